@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DirectionalSkillLayerMask : MonoBehaviour
+{
+	private void OnClick()
+	{
+		PropUI.ClearSelectProp();
+		SkillUI.ClearSelectSkill();
+	}
+}

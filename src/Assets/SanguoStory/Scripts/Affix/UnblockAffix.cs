@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UnblockAffix : AttributeAffixBase
+{
+    public UnblockAffix()
+    {
+    }
+
+    protected override bool Init()
+    {
+        target.AddBehavoirState(ActorBehaviorState.eUnblock);
+        return true;
+    }
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+class AtkUpLockTotemAffix : EventAffixBase
+{
+    public AtkUpLockTotemAffix()
+    {
+        isClearByLevel = true;
+        isTargetSelf = true;
+    }
+
+    public override void SetOwner(Actor actor)
+    {
+        base.SetOwner(actor);
+        Resume();
+    }
+
+    public override bool AutoWork()
+    {
+        if (!base.AutoWork())
+        {
+            return false;
+        }
+
+        CheckMonsters();        
+        return true;
+    }
+
+    protected void CheckMonsters()
+    {
+        List<Monster> monsters = GameData.GetAvailableMonsterList();
+        foreach (Monster monster in monsters)
+        {
+            if (!monster.IsHasBehaviorState(ActorBehaviorState.eAtkCanNotBeUp))
+            {
+                monster.AddBehavoirState(ActorBehaviorState.eAtkCanNotBeUp);
+            }
+        }
+    }
+
+    public override void Resume()
+    {
+        base.Resume();        
+
+        CheckMonsters();
+        isUsed = true;
+    }
+
+    public override void Suspend()
+    {
+        base.Suspend();  
+          
+        isUsed = false;
+    }
+
+    protected override void UnInit()
+    {
+        base.UnInit();
+        Suspend();
+    }
+}

@@ -1,0 +1,10 @@
+using Miletra;
+
+public class CommonTooltipMonsterSkillAttribute
+{
+	public string name;
+	
+	public string detail;
+	
+	public CommonTooltipMonsterSkillAttribute(){}
+}

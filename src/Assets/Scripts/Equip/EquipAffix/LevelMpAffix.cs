@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// 临时定义和列举的词条，没有统一的编号和使用场景，
+/// 之前的词条有一套统一的编号和使用场景，用词条编号索引和使用场景索引来确定具体的词条
+/// </summary>
+public class LevelMpAffix : LevelLoadAffixBase
+{
+    public LevelMpAffix()
+    {
+        isTargetSelf = true;
+    }
+    public override bool AutoWork()
+    {
+        if (!base.AutoWork()) return false;
+        if (target != null)
+        {
+            target.RestoreMagic(Mathf.CeilToInt(affectVal));
+        }
+        Debug.Log("LevelMpAffix trigger!");
+        return true;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UISelectButton : MonoBehaviour
+{
+    public virtual void Select()
+    {
+    }
+
+    public virtual void UnSelect()
+    {
+    }
+}

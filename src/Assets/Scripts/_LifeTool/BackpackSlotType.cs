@@ -1,0 +1,11 @@
+/// <summary>
+/// 背包格子类型
+/// </summary>
+public enum BackpackSlotType
+{
+    BackpackSlotEquip,
+
+    BackpackSlotRuneStone,
+
+    BackpackSlotThingOther,
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// 按钮操作类型
+/// </summary>
+public enum BtnOperateType
+{
+    eUnknow = 0,
+
+    eAdd,
+
+    eSub,
+
+    eSave,
+
+    eReset,
+
+    eClose,
+
+    eMax,
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// 判定等级
+/// </summary>
+public enum DecideLevel
+{
+    eUnknow = 0,
+
+    eLow,
+
+    eMiddle,
+
+    eHigh,
+
+    eMax,
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// 魔法攻击类型
+/// </summary>
+public enum MagicType
+{
+    eUnknow = 0,
+
+    eFire,
+
+    eFrost,
+
+    ePoison,
+
+    eThunder,
+
+    eMax
+}

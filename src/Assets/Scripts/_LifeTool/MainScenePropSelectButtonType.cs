@@ -1,0 +1,9 @@
+/// <summary>
+/// 主场景道具选择按钮类型
+/// </summary>
+public enum MainScenePropSelectButtonType
+{
+    MainScenePropSelectSale,
+
+    MainScenePropSelected,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GodSelectItem : MonoBehaviour {
+
+	public GodType type;
+
+	public UISprite sprite;
+}

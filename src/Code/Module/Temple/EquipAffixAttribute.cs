@@ -1,0 +1,12 @@
+using System;
+
+using Miletra;
+
+
+[Serializable]
+public class EquipAffixAttribute : AffixBaseAttribute
+{
+	public EquipAffixAttribute()
+	{
+	}
+};

@@ -1,0 +1,7 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+public class RedeemData {
+    public string key;
+    public RedeemPackage package;
+}

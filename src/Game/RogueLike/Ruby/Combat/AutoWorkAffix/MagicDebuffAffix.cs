@@ -1,0 +1,26 @@
+public class MagicDebuffAffix : AffixSkillBase
+{
+	public MagicDebuffAffix()
+	{
+		this.isTargetSelf = true;
+	}
+
+	protected override bool Init()
+	{
+		this.SetEffect((int)this.affectVal);
+		return true;
+	}
+
+	protected override void UnInit()
+	{
+		base.UnInit();
+		this.SetEffect((int)(-1f * this.affectVal));
+	}
+
+	protected void SetEffect(int val)
+	{
+		BaseAttribute baseAttribute = new BaseAttribute();
+		baseAttribute.magic = val;
+		this.target.AttrMaxEnhance(baseAttribute, true);
+	}
+}

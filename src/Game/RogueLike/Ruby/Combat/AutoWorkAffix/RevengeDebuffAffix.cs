@@ -1,0 +1,7 @@
+public class RevengeDebuffAffix : CureDebuffAffix
+{
+	public RevengeDebuffAffix()
+	{
+		this.isTargetSelf = true;
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class UnBlockMark : GridBase
+{
+    public UISprite sprite;
+
+    public override void OnLeftClick()
+    {
+
+    }
+
+    public override void OnRightClick()
+    {
+        PropAttribute attr = GameData.propMap[PropType.eUnblock];
+        CommonTooltip.Instance.ShowBattleItem(true, attr.name, attr.detail, sprite.atlas, sprite.spriteName);
+    }
+}

@@ -1,0 +1,30 @@
+public class KeyGiftSkill : PropSkillBase
+{
+    public KeyGiftSkill()
+    {
+        isTargetActive = false;
+    }
+
+    public override bool DoWork()
+    {
+        base.DoWork();
+
+        Monster monster = target as Monster;
+
+        if (monster != null && monster.state != ActorState.eDied) {
+            SkillFxManager.ShowKeyGiftFx(monster);
+
+            return true;
+        }
+
+        return false;
+    }
+
+    public override bool CheckSkillCanEffectMonster(Monster monster)
+    {
+        return monster != null && monster.state != ActorState.eDied && !GameData.isBossBattle
+            && monster.monsterLvlType != MonsterLevelType.eBoss
+            && monster.monsterLvlType != MonsterLevelType.eElite
+            && !monster.IsHasBuffState(ActorBuffState.eAllImmune);
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using System;
+using LuaInterface;
+
+[Serializable]
+public class EquipManualSkillAttribute : SkillBaseAttribute
+{
+    public EquipManualSkillType type;
+    public float intelligencePlus = 0.0f;
+
+    public EquipManualSkillAttribute()
+    {
+
+    }
+}

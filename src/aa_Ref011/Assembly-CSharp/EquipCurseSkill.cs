@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class EquipCurseSkill : MultiTargetsSkillBase
+{
+    public EquipCurseSkill()
+    {
+        this.isTargetActive = true;
+    }
+
+    protected void SetEffect(float rate)
+    {
+        BaseAttribute baseAttribute = new global::BaseAttribute();
+        baseAttribute.extAttr.resistRate = rate;
+        this.target.AttrMaxEnhance(baseAttribute, true);
+    }
+
+    public override bool DoWork()
+    {
+        if (!base.DoWork())
+        {
+            return false;
+        }
+        if (!this.isUsed && !this.isOverlap)
+        {
+            this.SetEffect(-1f * this.attr.val);
+            this.isUsed = true;
+        }
+        return true;
+    }
+
+    public override void EndWork()
+    {
+        if (this.isUsed)
+        {
+            this.SetEffect(this.attr.val);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class FireEnchantingSkill : SkillBase
+{
+    public FireEnchantingSkill()
+    {
+        this.isTargetActive = true;
+        this.isTargetSelf = true;
+    }
+
+    public override bool DoWork()
+    {
+        if (!base.DoWork())
+        {
+            return false;
+        }
+        if (!this.isUsed)
+        {
+            this.isUsed = true;
+        }
+        this.owner.isEnchanting = true;
+        this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eFire);
+        return true;
+    }
+
+    public override void EndWork()
+    {
+        if (this.isUsed)
+        {
+            this.owner.isEnchanting = false;
+            this.owner.AttackModePop();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class HurtEnhanceSkill : SkillBase
+{
+    public HurtEnhanceSkill()
+    {
+        this.isTargetActive = true;
+    }
+
+    public override bool DoWork()
+    {
+        if (!base.DoWork())
+        {
+            return false;
+        }
+        if (!this.isUsed && !this.isOverlap)
+        {
+            this.isUsed = true;
+            this.SetEffect(-1f * this.attr.val);
+        }
+        return true;
+    }
+
+    public override void EndWork()
+    {
+        if (this.isUsed)
+        {
+            this.SetEffect(this.attr.val);
+        }
+    }
+
+    protected void SetEffect(float val)
+    {
+        BaseAttribute baseAttribute = new global::BaseAttribute();
+        baseAttribute.extAttr.mgRate = val;
+        this.target.AttrMaxEnhance(baseAttribute, true);
+        Debug.Log("HurtEnhanceSkill trigger!");
+    }
+}

@@ -1,0 +1,40 @@
+using DbTool;
+using System.Collections.Generic;
+
+[DBTableAttr("god_debuff_templete")]
+public class GodDebuffAttribute:DbObjectBase<GodDebuffAttribute>
+{
+	public GodDebuffAttribute(){
+	}
+	[DBFieldAttr("id")]
+	public int id;
+	
+	[DBFieldAttr("god_id")]
+	public int godId;
+	
+	[DBFieldAttr("type")]
+	public GodDebuffType type;
+	
+	[DBFieldAttr("detail")]
+	public string detail;
+	
+	[DBFieldAttr("effect_val")]
+	public float effectVal;
+
+    
+    public static List<GodDebuffAttribute> GetByGodId(int godId)
+    {
+        List<TripleItem> cond = new List<TripleItem>();
+        cond.Add(new TripleItem("god_id", "=", godId.ToString()));
+        List<GodDebuffAttribute> attrList = GetDataFromDb(cond);
+        if (attrList != null && attrList.Count > 0)
+        {
+            foreach (var item in attrList)
+            {
+				item.detail = GameData.localizationDBMap[item.detail];
+            }
+            return attrList;
+        }
+        return null;
+    }
+}
