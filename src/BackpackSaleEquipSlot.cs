@@ -10,7 +10,7 @@ public class BackpackSaleEquipSlot : BackpackSlot
 		panel.Selected = this;
 	}
 
-    public override void RefreshSlotByEquipAttr(bool isOpacity, string bgSpriteName)
+    public override void RefreshSlotByEquipAttr(bool isOpacity, string bgSpriteName = null)
 	{
         string spriteBg = string.IsNullOrEmpty(bgSpriteName) ? slotBgName[0] : bgSpriteName;
 		Hero hero = Hero.GetCurHero();

@@ -24,7 +24,7 @@ public abstract class BackpackSlot : MonoBehaviour
 	public abstract BackpackSlot Replace(BackpackSlot item);
 	public abstract void OnRightButtonClick();
 	public abstract void OnLeftButtonClick();
-	public abstract void RefreshSlotByEquipAttr(bool isOpacity, string bgSpriteName = null);
+	public abstract void RefreshSlotByEquipAttr(bool isOpacity = true, string bgSpriteName = null);
 	#endregion
 
 	#region mouse

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Xml.Serialization;
-using LuaInterface;
 using Random = UnityEngine.Random;
 
 // 9 GENIUS

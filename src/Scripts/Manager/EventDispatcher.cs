@@ -7,7 +7,6 @@ using PixelCrushers.DialogueSystem.NGUI;
 using Language.Lua;
 
 using UnityEngine;
-using UnityEngine.UI;
 
 class EventDispatcher : Singleton2Mono<EventDispatcher>
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.IO;
-using Gold.SRPG.IAP;
-using Gold.SRPG.GameCenter;
 
 public class ConflictVersionInfo
 {

@@ -30,7 +30,7 @@ public class HeroAtkUpBySkullSkill : EventAffixBase
         int num = skullCount - this.curSkull;
         if (num > 0)
         {
-            Hero.GetCurHero().dmgAllBuff += (float)num;
+            Hero.GetCurHero().dmgAllBuff += num;
             this.curSkull = skullCount;
         }
     }
@@ -38,7 +38,7 @@ public class HeroAtkUpBySkullSkill : EventAffixBase
     protected override void UnInit()
     {
         base.UnInit();
-        Hero.GetCurHero().dmgAllBuff -= (float)this.curSkull;
+        Hero.GetCurHero().dmgAllBuff -= this.curSkull;
         this.curSkull = 0;
         this.isUsed = false;
     }
@@ -46,7 +46,7 @@ public class HeroAtkUpBySkullSkill : EventAffixBase
     public override void ResetTarget()
     {
         base.ResetTarget();
-        Hero.GetCurHero().dmgAllBuff -= (float)this.curSkull;
+        Hero.GetCurHero().dmgAllBuff -= this.curSkull;
         this.curSkull = 0;
     }
 }

@@ -1,4 +1,3 @@
-using DbTool;
 using System.Collections.Generic;
 
 [DBTableAttr("god_buff_rs_templete")]

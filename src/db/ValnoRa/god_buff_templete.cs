@@ -1,4 +1,3 @@
-using DbTool;
 using System.Collections.Generic;
 
 

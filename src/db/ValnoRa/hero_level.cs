@@ -1,5 +1,3 @@
-using DbTool;
-using CraftForDataOptimized;
 using System.Collections.Generic;
 
 

@@ -1,5 +1,3 @@
-using DbTool;
-using CraftForDataOptimized;
 
 
 [DBTableAttr("passive_skill_templete")]

@@ -6,7 +6,7 @@ public class BackpackEquipSlot:BackpackSlot
 	public EquipSlot slotType;
     public List<EquipSlot> externalSlot = new List<EquipSlot>();
 	public UISprite selectSprite;
-    public override void RefreshSlotByEquipAttr(bool isOpacity, string bgSpriteName = null)
+    public override void RefreshSlotByEquipAttr(bool isOpacity = true, string bgSpriteName = null)
 	{
         if (slotType == EquipSlot.eRing)
         {

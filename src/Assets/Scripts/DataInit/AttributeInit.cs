@@ -1,6 +1,4 @@
-using DbTool;
 using UnityEngine;
-using CraftForDataOptimized;
 using System;
 using System.Collections.Generic;
 
@@ -455,7 +453,7 @@ public class GodAttribute : DbObjectBase<GodAttribute>
                         BaseAttribute curAttr = new BaseAttribute();
                         curAttr.hp = -needHp;
                         tmpHero.AttrMaxEnhance(curAttr, true);
-                        tmpHero.dmgAllBuff -= 1f;
+                        tmpHero.dmgAllBuff -= 1;
                         isDone = true;
                     }
                     break;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using CraftForDataOptimized;
-using DbTool;
 
 #region Normal
 

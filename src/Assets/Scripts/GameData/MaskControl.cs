@@ -353,7 +353,7 @@ public class GridWork
         }
     }
 
-    public static Vector2[] UpdateGrids(int row, int col, bool isMonster, bool isLive, bool isIgnore = false)
+    public static Vector2[] UpdateGrids(int row, int col, bool isMonster, bool isLive = true, bool isIgnore = false)
     {
         bool isVertexWork = false;
         int[,] visibleNeighborsByHeroType = Hero.GetVisibleNeighborsByHeroType(Hero.GetCurHero().heroType);

@@ -36,7 +36,7 @@ public class MaskGrid : GridBase
         return "mask_" + row.ToString() + col.ToString();
     }
 
-    public static Vector3 Det2Pos(int row, int col, int z)
+    public static Vector3 Det2Pos(int row, int col, int z = 0)
     {
         return GridBase.GetPositionInGameScene(row, col, z);
     }

@@ -6,7 +6,7 @@ public class HeroSelectSkillButton : MonoBehaviour
 
 	private void OnClick()
 	{
-		if (skillAttr == null || skillAttr.skillType == NGConst.SkillType.NULL)
+		if (skillAttr == null || skillAttr.skillType == SkillType.eUnknow)
 		{
 			return;
 		}

@@ -114,7 +114,7 @@ public class GridBase : MonoBehaviour {
             - new Vector3(GameData.resolution.x / 2, GameData.resolution.y / 2,0);
     }
 
-    public static Vector3 GetPositionInGameScene(int row, int col, float z)
+    public static Vector3 GetPositionInGameScene(int row, int col, float z = 0f)
     {
         int leftOrigin = GameData.curSceneType == SceneType.eMain ? GameMacro.layoutLeftOrigin : GameMacro.layoutSubSceneLeftOrigin; //layout left origin in current scene
         int topOrigin  = GameData.curSceneType == SceneType.eMain ? GameMacro.layoutTopOrigin  : GameMacro.layoutSubSceneTopOrigin;  //layout top origin in current scene

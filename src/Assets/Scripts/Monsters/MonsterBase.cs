@@ -92,7 +92,7 @@ public class MonsterBase : Actor {
         return inactiveStateCount;
     }
 
-    public override void ChangeState(ActorState state, bool isForceDied) {
+    public override void ChangeState(ActorState state, bool isForceDied = false) {
         base.ChangeState(state, isForceDied);
     }
     protected void CheckIsShowMagicTag() {

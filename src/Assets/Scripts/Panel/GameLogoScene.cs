@@ -9,7 +9,7 @@ public class GameLogoScene : UnityEngine.MonoBehaviour, IJoyStickPanel
 		CommonTooltip.Instance.ClearAll();
 		if (!SteamWork.isCloudInitSuccessful && SteamWork.isCloudEnable)
 		{
-			CommonTooltip.Instance.ShowHintTip(value: true, Localization.Get("cm_tip"), Localization.Get("at_storage_first"), Localization.Get("cm_continue"), Localization.Get("cm_quit"), this);
+			CommonTooltip.Instance.ShowHintTip(show: true, Localization.Get("cm_tip"), Localization.Get("at_storage_first"), Localization.Get("cm_continue"), Localization.Get("cm_quit"), this);
 		}
 	}
 
@@ -17,9 +17,9 @@ public class GameLogoScene : UnityEngine.MonoBehaviour, IJoyStickPanel
 	{
 		if (isCanEnterMainScene)
 		{
-			CommonTooltip.Instance.ShowLoading(GameData.GetMainLevelName(), isEnter: true, isChangeScene: true, delegate
+			CommonTooltip.Instance.ShowLoading(GameData.GetMainLevelName(), closeWallAnimate: true, openWallAnimate: true, delegate
 			{
-				AsyncLoader.StartLoad(isRes: false);
+				AsyncLoader.StartLoad(isChangeLanguage: false);
 			});
 		}
 	}

@@ -77,7 +77,7 @@ public class MainSceneMainPanel : UnityEngine.MonoBehaviour, IJoyStickPanel
 		{
 			if (continueBtnObj.activeSelf)
 			{
-				CommonTooltip.Instance.ShowHintTip(value: true, Localization.Get("cm_tip"), Localization.Get("at_start_but_continue_exist"), Localization.Get("cm_confirm"), Localization.Get("cm_cancel"), this);
+				CommonTooltip.Instance.ShowHintTip(show: true, Localization.Get("cm_tip"), Localization.Get("at_start_but_continue_exist"), Localization.Get("cm_confirm"), Localization.Get("cm_cancel"), this);
 			}
 			else
 			{
@@ -203,11 +203,11 @@ public class MainSceneMainPanel : UnityEngine.MonoBehaviour, IJoyStickPanel
 		float buttonDown = GameControl.GetInstance().GetButtonDown(JoyStickControl.LeftStickY);
 		if (buttonDown > 0f)
 		{
-			buttonCollection.SelectNext(isNext: false);
+			buttonCollection.SelectNext(after: false);
 		}
 		else if (buttonDown < 0f)
 		{
-			buttonCollection.SelectNext(isNext: true);
+			buttonCollection.SelectNext(after: true);
 		}
 		else if (GameControl.GetInstance().GetButtonDown(JoyStickControl.A) != 0f)
 		{

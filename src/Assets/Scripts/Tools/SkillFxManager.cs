@@ -149,7 +149,7 @@ public class SkillFxManager : MonoBehaviour {
         }
     }
 
-    public static void RemoteMonsterAttackFx(Monster monster, Actor actor, bool isRealAttack) {
+    public static void RemoteMonsterAttackFx(Monster monster, Actor actor, bool isRealAttack = true) {
         GameObject atkFxPrefab = null;
         if (monster.attackMode == AttackMode.eMagicAttack) {
             // 魔法攻击
@@ -299,7 +299,7 @@ public class SkillFxManager : MonoBehaviour {
         }
     }
 
-    public static void BeBlockFx(bool isActor, Vector3 position) {
+    public static void BeBlockFx(bool isActor, Vector3 position = default(Vector3)) {
         Vector3 pos = isActor ? new Vector3(GameMacro.HeroPosition.x, GameMacro.HeroPosition.y, 0) : position;
         GameObject fontPrefab = GetInstObject(GameData.GetFxPrefabPath(GetMutiLanguagePrefab("hit_font_block")));
         GameObject parentTrans = Hero.GetCurHero().battleLayer3;
@@ -310,7 +310,7 @@ public class SkillFxManager : MonoBehaviour {
         }
     }
 
-    public static void BeMissFx(bool isActor, Vector3 position) {
+    public static void BeMissFx(bool isActor, Vector3 position = default(Vector3)) {
         Vector3 pos = isActor ? new Vector3(GameMacro.HeroPosition.x, GameMacro.HeroPosition.y, 0) : position;
         GameObject fontPrefab = GetInstObject(GameData.GetFxPrefabPath(GetMutiLanguagePrefab("hit_font_miss")));
         GameObject parentTrans = Hero.GetCurHero().battleLayer3;
@@ -460,7 +460,7 @@ public class SkillFxManager : MonoBehaviour {
         return new Vector3(GameMacro.HeroMPBarPosition.x, GameMacro.HeroMPBarPosition.y, 0);
     }
 
-    public static void ManaFly(Vector3 startPos, Vector3 endPos, bool restore) {
+    public static void ManaFly(Vector3 startPos, Vector3 endPos, bool restore = false) {
         GameObject prefabFly = GetInstObject(GameData.GetFxPrefabPath("add_mp"));
         GameObject parentTrans = Hero.GetCurHero().battleLayer3;
         if (parentTrans != null) {
@@ -480,7 +480,7 @@ public class SkillFxManager : MonoBehaviour {
         }
     }
 
-    public static void HpFly(Vector3 startPos, Vector3 endPos, bool restore) {
+    public static void HpFly(Vector3 startPos, Vector3 endPos, bool restore = false) {
         GameObject prefabFly = GetInstObject(GameData.GetFxPrefabPath("add_hp"));
         GameObject parentTrans = Hero.GetCurHero().battleLayer3;
         if (parentTrans != null) {

@@ -42,4 +42,5 @@ public enum AuxiliaryType
     eTemple,
 
     eMax,
+    eNone = eUnknow,
 }

@@ -5,6 +5,8 @@ public enum BackpackSlotType
 {
     BackpackSlotEquip,
 
+    BackpackSlotItem = BackpackSlotEquip,
+
     BackpackSlotRuneStone,
 
     BackpackSlotThingOther,

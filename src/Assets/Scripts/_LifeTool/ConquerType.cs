@@ -28,4 +28,8 @@ public enum ConquerType
     eRunestoneBoost,
 
     eMax,
+
+    eNone = eUnknow,
+
+    eNull = eUnknow,
 }

@@ -37,5 +37,9 @@ public enum EquipClassType
     /// </summary>
     eDecorateClass,
 
-    eMax
+    eMax,
+    /// <summary>
+    /// 普通 (default before the table sets it)
+    /// </summary>
+    eSimple,
 }

@@ -60,4 +60,11 @@ public enum EquipSlot
     eNecklace = 11,
 
     eMax,
+    eEquipSlotCount = eMax,
+    /// <summary>
+    /// 肩 (no equipment uses this slot)
+    /// </summary>
+    eShoulder,
+    eNeck = eNecklace,
+    eFinger = eRing,
 }

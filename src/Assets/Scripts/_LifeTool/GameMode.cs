@@ -20,4 +20,11 @@ public enum GameMode
     eDownthrow,
 
     eMax,
+
+    /// <summary>
+    /// 不限 (stored names of eUnknow)
+    /// </summary>
+    eNone = eUnknow,
+
+    eAmbiguous = eUnknow,
 }

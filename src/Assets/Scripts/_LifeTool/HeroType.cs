@@ -81,6 +81,11 @@ public enum HeroType
     /// 收藏家
     /// </summary>
     eCollector,
+    /// <summary>
+    /// 新手教程角色
+    /// </summary>
+    eMan,
 
     eMax,
+    HeroNull = eUnknow,
 }

@@ -13,5 +13,9 @@ public enum MagicType
 
     eThunder,
 
-    eMax
+    eMax,
+    /// <summary>
+    /// 入库时随机一种元素
+    /// </summary>
+    eReserved,
 }

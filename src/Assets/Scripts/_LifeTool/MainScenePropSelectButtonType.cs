@@ -4,6 +4,7 @@
 public enum MainScenePropSelectButtonType
 {
     MainScenePropSelectSale,
+    MainSceneSale = MainScenePropSelectSale,
 
     MainScenePropSelected,
 }

@@ -15,4 +15,5 @@ public enum MonsterSizeType
     /// 大
     /// </summary>
     eLarge,
+    eSmall = eNormal,
 }

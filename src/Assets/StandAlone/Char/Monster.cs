@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DG.Tweening;
-using LPCFramework;
-using DataAnalyticsSDK;
 
 public class Monster : MonsterBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using LuaInterface;
 
 [Serializable]
 public class EquipManualSkillAttribute : SkillBaseAttribute

@@ -193,7 +193,7 @@ public class EquipAttribute : BaseAttribute
         return GetPrice() * 5;
     }
 
-    public void PutOn(bool isRefresh,bool isForce = false)
+    public void PutOn(bool isRefresh = true,bool isForce = false)
 	{
         if (!isForce)
         {
@@ -288,7 +288,7 @@ public class EquipAttribute : BaseAttribute
         }
 	}
 	
-	public void GetOff(bool isRefresh , bool isForce = false)
+	public void GetOff(bool isRefresh = true, bool isForce = false)
 	{
 		if (!isPutOn)
 		{

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Gold.SRPG.IAP;
-using Gold.SRPG.GameCenter;
-using Gold.Common;
 
 public class IAPAndGamecenter : Singleton2Mono<IAPAndGamecenter>
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Reflection;
 using System.Collections.Generic;
-using CustomLog;
-using UnityEngine.UI;
-using UnityEngine.Events;
 
 [DBTableAttr("skill_templete")]
 public class HeroSkillTemplete : SkillAttributeBase<HeroSkillTemplete>

@@ -71,7 +71,7 @@ public class JoyStickButtonCollection : MonoBehaviour
 		}
 	}
 
-	public void SelectNext(bool after)
+	public void SelectNext(bool after = true)
 	{
 		if (GameData.GetUIControlType() == UIControlType.GuestureControl || this.mButtons.Count == 0)
 		{

@@ -35,7 +35,7 @@ public class EquipDatabase {
     /// UPDATE
 	///////////////
 	// Func1.
-	public static void UpdateEquip(int userEquipId, bool isEquiped, bool heroIsUsingBackup, EquipSlot equipppedSlot)
+	public static void UpdateEquip(int userEquipId, bool isEquiped, bool heroIsUsingBackup, EquipSlot equipppedSlot = EquipSlot.eUnknow)
 	{
 		// teach
 		if (GameData.curSceneType == SceneType.eTutorial)

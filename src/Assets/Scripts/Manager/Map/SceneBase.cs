@@ -76,6 +76,8 @@ public class SceneBase<T> : Singleton2Mono<T>
         return exitVector;
     }
 
+    protected void InitGridList(Vector2 entry) { InitGridList(entry, new Vector2(-1, -1)); }
+
     protected virtual void InitGridList(Vector2 entry, Vector2 exit)
     {
         //设置矩阵大小

@@ -284,7 +284,7 @@ public class Hero : Actor
             HeroAttrClone heroAttr = HeroAttrClone.GetHeroById(id);
             for (int index = 0; index < heroAttr.baseEquipList.Count; index++)
             {
-                EquipAttribute equip = GameData.equipBaseMap[heroAttr.baseEquipList[index]].DeepClone();
+                EquipAttribute equip = (EquipAttribute)GameData.equipBaseMap[heroAttr.baseEquipList[index]].DeepClone();
                 if (equip.attackMode == AttackMode.eMagicAttack)
                 {
                     equip.magicType = MagicType.eFire;
@@ -825,7 +825,7 @@ public class Hero : Actor
         if (GameData.puppetList.Count > 0)
         {
             isRoundCompleted = true;
-            Actor puppet = GameData.puppetList[0];
+            Actor puppet = (Actor)GameData.puppetList[0];
             if(puppet == null)
             {
                 return base.BeAttackedWork(enemy, attackHand);
@@ -887,12 +887,12 @@ public class Hero : Actor
     }
 
     //被魔法攻击
-    public override bool BeMagicalAttacked(Actor enemy, int dmg, MagicType type, EquipSlot attackHand, bool isBeatBack, bool needSound)
+    public override bool BeMagicalAttacked(Actor enemy, int dmg, MagicType type, EquipSlot attackHand, bool isBeatBack = false, bool needSound = true)
     {
         bool isEndGame = false;
         if (GameData.puppetList.Count > 0)
         {
-            Actor puppet = GameData.puppetList[0];
+            Actor puppet = (Actor)GameData.puppetList[0];
             if (puppet == null)
             {
                 return base.BeMagicalAttacked(enemy, dmg, type, attackHand, false, true);
@@ -912,12 +912,12 @@ public class Hero : Actor
     }
 
     //被物理攻击
-    public override bool BePhysicalAttacked(Actor enemy, int dmg, EquipSlot attackHand, bool isBeatBack, bool needSound)
+    public override bool BePhysicalAttacked(Actor enemy, int dmg, EquipSlot attackHand, bool isBeatBack = false, bool needSound = true)
     {
         bool isEndGame = false;
         if (GameData.puppetList.Count > 0)
         {
-            Actor puppet = GameData.puppetList[0];
+            Actor puppet = (Actor)GameData.puppetList[0];
             if (puppet == null)
             {
                 return base.BePhysicalAttacked(enemy, dmg, attackHand, false, true);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Miletra;
 
 //船新的buff模型 
 [DBTableAttr("debuff_templete")]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LuaInterface;
 
 [Serializable]
 [DBTableAttr("hero_templete")]
@@ -161,7 +160,7 @@ public class HeroAttrClone : BaseAttrClone<HeroAttrClone>
 		return true;
 	}
 	
-	public void Change2Unlock(bool state)
+	public void Change2Unlock(bool state = true)
 	{
 		isUnlock = state;
 		

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Miletra;
 
 [Serializable]
 [DBTableAttr("hero_templete_plus")]

@@ -1,4 +1,3 @@
-using Miletra;
 
 public class CommonTooltipMonsterSkillAttribute
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LuaInterface;
 
 [Serializable]
 [DBTableAttr("monster_templete")]
@@ -123,7 +122,7 @@ public class MonsterAttrClone : BaseAttrClone<MonsterAttrClone>
 		}
 	}
 	
-	public static MonsterAttrClone GetMonsterById(int id, bool isCorrect)
+	public static MonsterAttrClone GetMonsterById(int id, bool isCorrect = true)
 	{
 		MonsterAttrClone monster = (MonsterAttrClone)GameData.monsterBaseMap[id].DeepClone();
 		if (monster != null)

@@ -355,7 +355,7 @@ public class Actor : GridBase
 		return finalAttr.isCritical;
 	}
 
-	public virtual void ChangeState(ActorState state, bool isForceDied)
+	public virtual void ChangeState(ActorState state, bool isForceDied = false)
 	{
 		this.state = state;
 		this.isForceDied = isForceDied;
@@ -591,7 +591,7 @@ public class Actor : GridBase
 		preArmor = curArmor = maxArmor;
 	}
 
-	public virtual void InitAttr(bool isReset, bool isInitEquip, bool isInitBase = false)
+	public virtual void InitAttr(bool isReset = false, bool isInitEquip = false, bool isInitBase = false)
 	{
 		CommonUtils.ClampMaximum2Int(ref baseAttr.hp, 999);
 		CommonUtils.ClampMaximum2Int(ref baseAttr.magic, 25);
@@ -777,7 +777,7 @@ public class Actor : GridBase
 
 		if (eMain != null && eMain.weaponByHand == WeaponByHand.eTwoHanded && !IsHasBuffState(ActorBuffState.eTh2OhCall))
 		{
-			BeAttackedWork(enemy, eMain.equipSlot);
+			BeAttackedWork(enemy, eMain.curEquipedSlot);
 			Debug.Log("Twohand attack");
 		}
 		else if (eMain != null && (eMain.weaponByHand == WeaponByHand.eOneHanded || IsHasBuffState(ActorBuffState.eTh2OhCall)))
@@ -943,7 +943,7 @@ public class Actor : GridBase
 		return dmg;
 	}
 
-	public virtual bool BeMagicalAttacked(Actor enemy, int dmg, MagicType type, EquipSlot attackHand, bool isBeatBack, bool needSound)
+	public virtual bool BeMagicalAttacked(Actor enemy, int dmg, MagicType type, EquipSlot attackHand, bool isBeatBack = false, bool needSound = true)
 	{
 
 		if (enemy == null)
@@ -1037,7 +1037,7 @@ public class Actor : GridBase
 		return true;
 	}
 		
-	public virtual bool BeForceMagicalAttacked(int dmg, MagicType type, bool isBeatBack, bool needSound)
+	public virtual bool BeForceMagicalAttacked(int dmg, MagicType type, bool isBeatBack = false, bool needSound = true)
 	{
 		isBeHited = true;
 		if (IsHasBuffState(ActorBuffState.eMagicalImmune))
@@ -1091,7 +1091,7 @@ public class Actor : GridBase
 		return temp;
 	}
 	
-	public virtual bool BePhysicalAttacked(Actor enemy, int dmg, EquipSlot attackHand, bool isBeatBack, bool needSound)
+	public virtual bool BePhysicalAttacked(Actor enemy, int dmg, EquipSlot attackHand, bool isBeatBack = false, bool needSound = true)
 	{
 		if (enemy == null)
 		{
@@ -1182,7 +1182,7 @@ public class Actor : GridBase
 		return true;
 	}
 	
-	public virtual bool BeForcePhysicalAttacked(int dmg, bool isBeatBack, bool needSound)
+	public virtual bool BeForcePhysicalAttacked(int dmg, bool isBeatBack = false, bool needSound = true)
 	{
 		isBeHited = true;
 		
@@ -1480,7 +1480,7 @@ public class Actor : GridBase
 		return CommonUtils.CheckRate(blockRate);
 	}
 
-	public int GetFinalDmg(EquipSlot attackHand)
+	public int GetFinalDmg(EquipSlot attackHand = EquipSlot.eMainHand)
 	{
 		// calculate dmg according to the type of weapon
 		CalculateDmg(attackHand);
@@ -1611,7 +1611,7 @@ public class Actor : GridBase
 		return LoseHp(1.0f);
 	}
 
-	public void LoseHpEx(int lose, int minVal)
+	public void LoseHpEx(int lose, int minVal = 1)
 	{
 		finalAttr.hp -= lose;
 		if (IsHasBuffState(ActorBuffState.eUndead) || IsHasBuffState(ActorBuffState.eUndeadEx))
@@ -1749,7 +1749,7 @@ public class Actor : GridBase
 		curArmor += restore;
 	}
 
-	public void AttrMaxEnhance(BaseAttribute attr, bool isRefresh)
+	public void AttrMaxEnhance(BaseAttribute attr, bool isRefresh = true)
 	{
 		if (attr != null)
 		{

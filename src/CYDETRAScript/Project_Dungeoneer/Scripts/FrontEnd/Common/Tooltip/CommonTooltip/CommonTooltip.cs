@@ -182,7 +182,7 @@ public class CommonTooltip : MonoBehaviour
 	
 	// 技能面板
 	public void ShowSkillTip(bool show, string skillName, string skillDetail, string iconName, bool isNew, int slotIndex) {
-		CommonTooltipSkill panel = CYDETRAPanel.AddPanelTo<CommonTooltipSkill>(skillPanel, normalPanel);
+		CommonTooltipSkill panel = RSKPanel.AddPanelTo<CommonTooltipSkill>(skillPanel, normalPanel);
 		if (show) {
 			panel.mSkillName = skillName;
 			panel.mDetail = skillDetail;
@@ -201,7 +201,7 @@ public class CommonTooltip : MonoBehaviour
 	
 	// 怪物显示
 	public void ShowMonsterTip(bool show, Monster monster, bool isNew) {
-		CommonTooltipMonster panel = CYDETRAPanel.AddPanelTo<CommonTooltipMonster>(monsterTip, normalPanel);
+		CommonTooltipMonster panel = RSKPanel.AddPanelTo<CommonTooltipMonster>(monsterTip, normalPanel);
 		if (show) {
 			if (monster == null) {
 				return;
@@ -215,8 +215,8 @@ public class CommonTooltip : MonoBehaviour
 	}
     
 	// 战斗道具
-	public void ShowBattleItem(bool show, string name, string detail, UIAtlas firstAtlas, string firstIconName, UIAtlas secondAtlas, string secondIconName, bool isNew) {
-		CommonTooltipBattleItem panel = CYDETRAPanel.AddPanelTo<CommonTooltipBattleItem>(battleItem, normalPanel);
+	public void ShowBattleItem(bool show, string name, string detail, UIAtlas firstAtlas, string firstIconName, UIAtlas secondAtlas = null, string secondIconName = null, bool isNew = false) {
+		CommonTooltipBattleItem panel = RSKPanel.AddPanelTo<CommonTooltipBattleItem>(battleItem, normalPanel);
 		
 		if (show) {
 			panel.mName = name;
@@ -234,7 +234,7 @@ public class CommonTooltip : MonoBehaviour
 	
 	//战斗物品
 	public void ShowPropTip(bool show, PropAttribute attr, bool needDrop, int index, int useCount) {
-		CommonTooltipProp panel = CYDETRAPanel.AddPanelTo<CommonTooltipProp>(propPanel, normalPanel);
+		CommonTooltipProp panel = RSKPanel.AddPanelTo<CommonTooltipProp>(propPanel, normalPanel);
 
 		if (show) {
 			if (attr == null) {
@@ -251,8 +251,8 @@ public class CommonTooltip : MonoBehaviour
 	}
 	
 	//宝箱判定
-	public void ShowTreasureBox(bool show, TreasureBoxMainGame treasureBoxScript) {
-		CommonTooltipTreasureBox panel = CYDETRAPanel.AddPanelTo<CommonTooltipTreasureBox>(treasureBox, normalPanel);
+	public void ShowTreasureBox(bool show, TreasureBoxMainGame treasureBoxScript = null) {
+		CommonTooltipTreasureBox panel = RSKPanel.AddPanelTo<CommonTooltipTreasureBox>(treasureBox, normalPanel);
 		if (show) {
 			panel.mTreasureBoxScript = treasureBoxScript;
 			panel.Show();
@@ -267,7 +267,7 @@ public class CommonTooltip : MonoBehaviour
 	
 	//判定是否展示或者收回列表
 	public void ShowEquipDetail(bool show, EquipAttribute equipAttr, int displayPrice) {
-		CommonTooltipEquipDetail panel = CYDETRAPanel.AddPanelTo<CommonTooltipEquipDetail>(equipDetail, normalPanel);
+		CommonTooltipEquipDetail panel = RSKPanel.AddPanelTo<CommonTooltipEquipDetail>(equipDetail, normalPanel);
 		
 		if (show) {
 			if (equipAttr == null) {
@@ -282,7 +282,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 
 	public void ShowHintTip(bool show, string name, string detail, string confirmBtn, string cancelBtn, UnityEngine.Object target) {
-		CommonTooltipHint panel = CYDETRAPanel.AddPanelTo<CommonTooltipHint>(hint, normalPanel);
+		CommonTooltipHint panel = RSKPanel.AddPanelTo<CommonTooltipHint>(hint, normalPanel);
 		if (show) {
 			panel.mName = name;
 			panel.mDetail = detail;
@@ -297,7 +297,7 @@ public class CommonTooltip : MonoBehaviour
 
 	//隐藏或者显示退出界面
 	public void ShowExitGameTip (bool show, UnityEngine.Object target) {
-		CommonTooltipExitGamePanel panel = CYDETRAPanel.AddPanelTo<CommonTooltipExitGamePanel>(exitGamePanel, normalPanel);
+		CommonTooltipExitGamePanel panel = RSKPanel.AddPanelTo<CommonTooltipExitGamePanel>(exitGamePanel, normalPanel);
 		if (show) {
 			panel.target = target;
 			panel.Show();
@@ -314,7 +314,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 	
 	public void ShowPointModify(bool show) {
-		PointModifyInit panel = CYDETRAPanel.AddPanelTo<PointModifyInit>(pointModify, normalPanel);
+		PointModifyInit panel = RSKPanel.AddPanelTo<PointModifyInit>(pointModify, normalPanel);
 		if (show) {
 			panel.Show();
 		} else {
@@ -323,7 +323,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 	
 	public void ShowGodBox(bool show, UIAtlas atlas, string iconName, string detail, int costMoney, UnityEngine.Object target) {
-		CommonTooltipGodBox panel = CYDETRAPanel.AddPanelTo<CommonTooltipGodBox>(selectBox, normalPanel);
+		CommonTooltipGodBox panel = RSKPanel.AddPanelTo<CommonTooltipGodBox>(selectBox, normalPanel);
 		if (show) {
 			panel.mAtlas = atlas;
 			panel.mIconName = iconName;
@@ -337,7 +337,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 
     public void ShowHeroStatus(bool show) {
-        CommonTooltipHeroStatus panel = CYDETRAPanel.AddPanelTo<CommonTooltipHeroStatus>(heroStatusPanel, normalPanel);
+        CommonTooltipHeroStatus panel = RSKPanel.AddPanelTo<CommonTooltipHeroStatus>(heroStatusPanel, normalPanel);
 		if (show) {
 			panel.Show();
 		} else {
@@ -346,7 +346,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
 	public void ShowPurchase(bool show, UnityEngine.Object target) {
-		var panel = CYDETRAPanel.AddPanelTo<CommonToolTipPurchase>(purchasePanel, normalPanel);
+		var panel = RSKPanel.AddPanelTo<CommonToolTipPurchase>(purchasePanel, normalPanel);
 		if (show) {
 			panel.target = target;
 			panel.Show();
@@ -356,7 +356,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 
 	public void ShowSetting(bool show, bool withButtons) {
-		var panel = CYDETRAPanel.AddPanelTo<CommonTooltipSetting>(settingPanel, normalPanel);
+		var panel = RSKPanel.AddPanelTo<CommonTooltipSetting>(settingPanel, normalPanel);
 		if (show) {
 			panel.showButtons = withButtons;
 			panel.Show();
@@ -366,7 +366,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 
     public void ShowDungeonReward(bool show, List<BonusAttribute> list) {
-        var panel = CYDETRAPanel.AddPanelTo<CommonTooltipDungeonReward>(dungeonRewardPanel, normalPanel);
+        var panel = RSKPanel.AddPanelTo<CommonTooltipDungeonReward>(dungeonRewardPanel, normalPanel);
 		if (show) {
 			panel.attributes = list;
 			panel.Show();
@@ -376,7 +376,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
     public void ShowCarryOverPanel(bool show) {
-    	var panel = CYDETRAPanel.AddPanelTo<CommonTooltipCarrayOverPanel>(carryOverPanel, specialPanel);
+    	var panel = RSKPanel.AddPanelTo<CommonTooltipCarrayOverPanel>(carryOverPanel, specialPanel);
     	if (show) {
     		panel.Show();
     	} else {
@@ -385,7 +385,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
     public void ShowRuneWordsPanel(bool show) {
-        var panel = CYDETRAPanel.AddPanelTo<CommonTooltipRuneWordsPanel>(runeWordsPanel, specialPanel);
+        var panel = RSKPanel.AddPanelTo<CommonTooltipRuneWordsPanel>(runeWordsPanel, specialPanel);
         if (show) {
             panel.Show();
         } else {
@@ -555,7 +555,7 @@ public class CommonTooltip : MonoBehaviour
 	}
 
 	public void ShowBackpackItemDetail(bool show, UIAtlas atlas, string iconName, string name, string detail, bool hasPrice, int price, bool costMagic, int costNum) {
-		var panel = CYDETRAPanel.AddPanelTo<CommonTooltipBackItemDetail>(backpackItemDetail, normalPanel);
+		var panel = RSKPanel.AddPanelTo<CommonTooltipBackItemDetail>(backpackItemDetail, normalPanel);
 		if (show) {
 			panel.mAtlas = atlas;
 			panel.mIconName = iconName;
@@ -584,12 +584,12 @@ public class CommonTooltip : MonoBehaviour
 	}
 	
 	//展示进入场景动画
-	public void ShowLoading(string levelName, bool closeWallAnimate, bool openWallAnimate, OnChangeSceneBefore before = null) {
+	public void ShowLoading(string levelName, bool closeWallAnimate = true, bool openWallAnimate = true, OnChangeSceneBefore before = null) {
 		loading.Show(levelName, closeWallAnimate, openWallAnimate, before);
 	}
 
     public void ShowInstalRuneStone(bool show, string name, string detail, UnityEngine.Object target) {
-        CommonTooltipInstalRuneStone panel = CYDETRAPanel.AddPanelTo<CommonTooltipInstalRuneStone>(instalRuneStone, normalPanel);
+        CommonTooltipInstalRuneStone panel = RSKPanel.AddPanelTo<CommonTooltipInstalRuneStone>(instalRuneStone, normalPanel);
         if (show) {
             panel.mName = name;
             panel.mDetail = detail;
@@ -601,7 +601,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
     public void ShowGameOver(bool isShow, bool isGameOver = false) {
-        GameOverUI panel = CYDETRAPanel.AddPanelTo<GameOverUI>(gameOver, specialPanel);
+        GameOverUI panel = RSKPanel.AddPanelTo<GameOverUI>(gameOver, specialPanel);
         if (isShow) {
             CommonTooltipPanelBase.ClearList();
             panel.isGameOver = isGameOver;
@@ -614,7 +614,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
     public void ShowPoem(bool show) {
-        CommonTooltipPoem panel = CYDETRAPanel.AddPanelTo<CommonTooltipPoem>(poemPanel, normalPanel);
+        CommonTooltipPoem panel = RSKPanel.AddPanelTo<CommonTooltipPoem>(poemPanel, normalPanel);
         if (show) {
             panel.Show();
         } else {
@@ -627,7 +627,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
     public void ShowTombStoneTip(bool show, int hp, int mp, EquipAttribute equip1, EquipAttribute equip2, GameObject obj) {
-		CommonTooltipTombStone panel = CYDETRAPanel.AddPanelTo<CommonTooltipTombStone>(tombStoneTip, normalPanel);
+		CommonTooltipTombStone panel = RSKPanel.AddPanelTo<CommonTooltipTombStone>(tombStoneTip, normalPanel);
 		if (show) {
 			panel.mHp = hp;
 			panel.mMp = mp;
@@ -641,7 +641,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
     public void ShowXbowDirection(bool show, BallistaAuxiliary xBow) {
-        CommonTooltipXbowDirection panel = CYDETRAPanel.AddPanelTo<CommonTooltipXbowDirection>(xBowDirection, normalPanel);
+        CommonTooltipXbowDirection panel = RSKPanel.AddPanelTo<CommonTooltipXbowDirection>(xBowDirection, normalPanel);
         if (show) {
             panel.xBow = xBow;
             panel.Show();
@@ -651,7 +651,7 @@ public class CommonTooltip : MonoBehaviour
     }
 
 	public void ShowFirstWorshipTipPanel(bool show) {
-		CommonTooltipFirstWorshipPanel panel = CYDETRAPanel.AddPanelTo<CommonTooltipFirstWorshipPanel>(firstWorshipTipPanel, normalPanel);
+		CommonTooltipFirstWorshipPanel panel = RSKPanel.AddPanelTo<CommonTooltipFirstWorshipPanel>(firstWorshipTipPanel, normalPanel);
 		if (show) {
 			panel.Show();
 		} else {

@@ -1,0 +1,9 @@
+/// <summary>
+/// 宝物组项类型
+/// </summary>
+public enum TcItemType
+{
+    eEquip,
+
+    eSubTc,
+}

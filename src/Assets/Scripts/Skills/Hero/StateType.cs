@@ -1,0 +1,13 @@
+/// <summary>
+/// 变身状态类型
+/// </summary>
+public enum StateType
+{
+    eUnknow = 0,
+
+    eLife,
+
+    eCritical,
+
+    eDodge,
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+// 设置面板：音乐/音效音量；游戏中（showButtons）还可回到主界面或退出
+public class CommonTooltipSetting : CommonTooltipPanelBase
+{
+    [HideInInspector]
+    public bool showButtons;
+
+    public UISlider musicSlider;
+    public UISlider soundSlider;
+    public GameObject buttons;
+
+    protected override void Begin()
+    {
+        base.Begin();
+        musicSlider.value = GameData.GetMusicVolume(true);
+        soundSlider.value = GameData.GetSoundEffectVolume(true);
+        buttons.SetActive(showButtons);
+    }
+
+    public void OnMusicChange()
+    {
+        GameData.SetMusicVolume(musicSlider.value);
+    }
+
+    public void OnSoundChange()
+    {
+        GameData.SetSoundEffectVolume(soundSlider.value);
+    }
+
+    // 保存进度并回到主界面
+    public void OnMainMenuClick()
+    {
+        Hero hero = Hero.GetCurHero();
+        if (hero != null && hero.state != ActorState.eDied && GameData.GetCurrentLevel() >= 1)
+        {
+            hero.Stash(true);
+        }
+        UnShow();
+        Loading.GotoMainScene(delegate
+        {
+            BackpackInit.Instance.Close();
+            Loading.QuitAll();
+        });
+    }
+
+    public void OnCloseClick()
+    {
+        UnShow();
+    }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// 技能释放状态
+/// </summary>
+public enum SkillReleaseState
+{
+    eIdle,
+
+    eRelease,
+
+    eWaitForSetTarget,
+}

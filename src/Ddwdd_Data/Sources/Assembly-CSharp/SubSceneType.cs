@@ -1,0 +1,15 @@
+/// <summary>
+/// 子场景类型
+/// </summary>
+public enum SubSceneType
+{
+    eUnknow,
+
+    eCommon,
+
+    eArena,
+
+    eCarnival,
+
+    eTurnOver,
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// 神殿类型
+/// </summary>
+public enum TempleType
+{
+    eLife,
+
+    eMana,
+
+    eMoney,
+
+    eResist,
+
+    eRune,
+}
