@@ -11,4 +11,17 @@ public class BootTests : GameRun
         EngineLoop.RunFor(20);
         Assert.Equal("cartoon", EngineLoop.CurrentScene);
     }
+
+    [Fact]
+    public void EnterLoadsTheDatabaseAndReachesTheMainMenu()
+    {
+        Start();
+        EngineLoop.RunFor(20);
+        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
+        EngineLoop.RunFor(10);
+        Assert.Equal("main", EngineLoop.CurrentScene);
+        Assert.True(AsyncLoader.isLoaded);
+        Assert.NotEmpty(GameData.heroBaseList);
+        Assert.Contains("versionLabel", EngineLoop.Show());
+    }
 }
