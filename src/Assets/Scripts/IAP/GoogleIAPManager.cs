@@ -15,7 +15,7 @@ public class GoogleIAPManager : MonoBehaviour
 	private void Start()
 	{
 		InitPurchaseStatus();
-		mInstance = GetInstance();
+		mInstance = this;
 		GooglePlayLogin();
 	}
 
@@ -33,7 +33,7 @@ public class GoogleIAPManager : MonoBehaviour
 			}
 			else
 			{
-				if (Checking)
+				if (Checking && !isShowing)
 				{
 					ShowPurchasePanel();
 					isShowing = true;

@@ -52,6 +52,21 @@ public class IAPAndGamecenter : Singleton2Mono<IAPAndGamecenter>
 
     public void purchaseGood(string goodId)
     {
+        if (IsPurchasing)
+        {
+            return;
+        }
+        IsPurchasing = true;
+
+        UM_InAppPurchaseManager.Client.Purchase(goodId);
+        if (UM_InAppPurchaseManager.Client.IsProductPurchased(goodId))
+        {
+            purchaseSuccessful(goodId);
+        }
+        else
+        {
+            purchaseFailed(goodId);
+        }
     }
 
     public void restoreIAP()
@@ -67,6 +82,14 @@ public class IAPAndGamecenter : Singleton2Mono<IAPAndGamecenter>
 
     public void GetAllPurchaseInfo()
     {
+        purchaseInfoMap = new Dictionary<string, PurchaseInfo>();
+        foreach (string id in new string[] { WITCH, VAMPIRE, DRUID, PALADIN, COOK, DRAGONMEN, SUCCUBUS, MORTE, COLLECTOR, COINBOOST, RUNESTONEBOOST })
+        {
+            PurchaseInfo info = new PurchaseInfo();
+            info.productIdentifer = id;
+            info.isPurchased = UM_InAppPurchaseManager.Client.IsProductPurchased(id);
+            purchaseInfoMap[id] = info;
+        }
     }
 
     public void purchaseSuccessful(string product_id)
@@ -75,6 +98,9 @@ public class IAPAndGamecenter : Singleton2Mono<IAPAndGamecenter>
         IsPurchasing = false;
         switch (product_id.ToUpper())
         {
+            case WITCH:
+                UnlockHero(HeroType.eWitch, WITCH);
+                break;
             case VAMPIRE:
                 UnlockHero(HeroType.eVampire, VAMPIRE);
                 break;
@@ -136,7 +162,7 @@ public class IAPAndGamecenter : Singleton2Mono<IAPAndGamecenter>
 
                 if (onPurchaseComplete != null)
                 {
-                    onPurchaseComplete(PurchaseType.eHero, purchaseId);
+                    onPurchaseComplete(PurchaseType.eHeroIAP, purchaseId);
                 }
             }
         }

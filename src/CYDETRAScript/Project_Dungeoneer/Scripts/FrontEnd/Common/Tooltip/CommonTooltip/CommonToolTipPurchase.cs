@@ -3,6 +3,8 @@ using UnityEngine;
 // 购买完整版面板（第 5 层起的付费墙）
 public class CommonToolTipPurchase : CommonTooltipPanelBase
 {
+    public const string FULLVERSION = "RSK.FULLVERSION";
+
     [HideInInspector]
     public Object target;
 
@@ -16,7 +18,12 @@ public class CommonToolTipPurchase : CommonTooltipPanelBase
         GoogleIAPManager manager = target as GoogleIAPManager;
         if (manager != null)
         {
-            manager.Buy();
+            // 先经商店付款，付款成功才解锁
+            Singleton2Mono<SteamWork>.GetInstance().Purchase(FULLVERSION);
+            if (UM_InAppPurchaseManager.Client.IsProductPurchased(FULLVERSION))
+            {
+                manager.Buy();
+            }
         }
     }
 
