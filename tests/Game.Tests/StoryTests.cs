@@ -42,10 +42,11 @@ public class StoryTests : GameRun
     }
 
     [Fact]
-    public void ACorruptSaveIsRefusedWithAHintAndTheGameStartsAfresh()
+    public void ACorruptOrMissingSaveIsRefusedCleanly()
     {
         StartToMain();
-        File.WriteAllText(Path.Combine(userData, "rsk.sav"), "not a save");
+        string sav = Path.Combine(userData, "rsk.sav");
+        File.WriteAllText(sav, "not a save");
         NewProcess();
         Start();
         EngineLoop.RunFor(20);
@@ -54,6 +55,11 @@ public class StoryTests : GameRun
         EngineLoop.RunFor(10);
         Assert.Equal("main", EngineLoop.CurrentScene);
         Assert.True(AsyncLoader.isLoaded);
+
+        File.Delete(sav);
+        StartToMain();
+        Assert.Equal("main", EngineLoop.CurrentScene);
+        Assert.True(File.Exists(sav));
     }
 
     [Fact]

@@ -281,7 +281,15 @@ public class CloudData
         data.cgMap[HeroType.eAdventurer] = PlayerPrefs.GetInt("AdKilledCounts", 0);
         data.cgMap[HeroType.eWitch] = PlayerPrefs.GetInt("WiKilledCounts", 0);
         data.cgMap[HeroType.eVampire] = PlayerPrefs.GetInt("WaKilledCounts", 0);
-        data.heroGift = null;
+        string strHeroGift = PlayerPrefs.GetString("HeroGift", string.Empty);
+        if (strHeroGift.Length > 0)
+        {
+            data.heroGift = HeroGiftInfo.ParseToObject(CommonUtils.DecryptData(strHeroGift));
+        }
+        else
+        {
+            data.heroGift = null;
+        }
         return data;
     }
 

@@ -37,7 +37,7 @@ public class GameSaveManager : Singleton<GameSaveManager>
     {
         Init();
 
-        GameStashInfo info = rskStash.gameStash;
+        GameStashInfo info = rskStash != null ? rskStash.gameStash : null;
         if (info != null)
         {
             GameData.sceneMode = rskStash.gameStash.sceneMode;
@@ -69,8 +69,8 @@ public class GameSaveManager : Singleton<GameSaveManager>
     {
         Init();
 
-        GameStashInfo gameStash = rskStash.gameStash;
-        HeroStashInfo info = rskStash.heroStash;
+        GameStashInfo gameStash = rskStash != null ? rskStash.gameStash : null;
+        HeroStashInfo info = rskStash != null ? rskStash.heroStash : null;
         if (info != null)
         {
             Hero hero = Hero.GetCurHero();
