@@ -1993,7 +1993,7 @@ public class GameData
 
     public static bool FirstWorshipGodTipShowed {
         get {
-            return PlayerPrefs.GetInt("first_worship_god", 0) == 0;
+            return PlayerPrefs.GetInt("first_worship_god", 0) != 0;
         }
         set {
             PlayerPrefs.SetInt("first_worship_god", value ? 1 : 0);
