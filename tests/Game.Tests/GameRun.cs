@@ -13,6 +13,8 @@ public abstract class GameRun : IDisposable
     protected GameRun()
     {
         Environment.SetEnvironmentVariable("RSK_USERDATA", userData);
+        // The game keeps its data paths in statics (PlatformWork.PathInit): a fresh folder must be found anew.
+        typeof(PlatformWork).GetField("isPathInited", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
         EngineLoop.Reset();
     }
 

@@ -4,12 +4,6 @@ using Xunit;
 // Jobs 3-6: main menu, tutorial, pre-run shop, god select, through the game's own handlers.
 public class MenuTests : GameRun
 {
-    // The game keeps its data paths in statics: a new program start in this process must find them anew.
-    public MenuTests()
-    {
-        typeof(PlatformWork).GetField("isPathInited", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
-    }
-
     void EnterMainMenu()
     {
         Start();
