@@ -80,4 +80,26 @@ public class StoryTests : GameRun
         Assert.Equal(new[] { "eHeroIAP " + IAPAndGamecenter.COLLECTOR }, completed);
         Assert.True(HeroAttrClone.GetHeroById(14).isUnlock);
     }
+
+    [Fact]
+    public void ThePaywallShowsOnceFromFloorFiveAndOnlyAPaidBuyPassesIt()
+    {
+        StartToMain();
+        GameData.SetCurrentLevel(5);
+        EngineLoop.RunFor(1);
+        Assert.Contains("purchase(Clone)", EngineLoop.Show());
+        Assert.Single(CommonTooltipPanelBase.list);
+
+        EngineLoop.CallMethod("purchase(Clone)", "OnBuyClick", null);
+        EngineLoop.RunFor(1);
+        Assert.False(GoogleIAPManager.isPurchase);
+        Assert.Equal(0, PlayerPrefs.GetInt("ff_ispurchase"));
+        Assert.Contains("purchase(Clone)", EngineLoop.Show());
+
+        UM_InAppPurchaseManager.SetPurchasedForTests(CommonToolTipPurchase.FULLVERSION);
+        EngineLoop.CallMethod("purchase(Clone)", "OnBuyClick", null);
+        EngineLoop.RunFor(1);
+        Assert.True(GoogleIAPManager.isPurchase);
+        Assert.DoesNotContain("purchase(Clone)", EngineLoop.Show());
+    }
 }
