@@ -1,27 +1,34 @@
 using UnityEngine;
 using Xunit;
 
+// Jobs 1-2: boot, logos, cartoon, Enter loads the data and reaches the main menu.
 public class BootTests : GameRun
 {
     [Fact]
     public void FirstStartPlaysTheLogosThenTheCartoon()
     {
-        Start();
-        Assert.Equal("start", EngineLoop.CurrentScene);
-        EngineLoop.RunFor(20);
-        Assert.Equal("cartoon", EngineLoop.CurrentScene);
+        Fresh(() =>
+        {
+            Start();
+            Assert.Equal("start", EngineLoop.CurrentScene);
+            EngineLoop.RunFor(20);
+            Assert.Equal("cartoon", EngineLoop.CurrentScene);
+        });
     }
 
     [Fact]
     public void EnterLoadsTheDatabaseAndReachesTheMainMenu()
     {
-        Start();
-        EngineLoop.RunFor(20);
-        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
-        EngineLoop.RunFor(10);
-        Assert.Equal("main", EngineLoop.CurrentScene);
-        Assert.True(AsyncLoader.isLoaded);
-        Assert.NotEmpty(GameData.heroBaseList);
-        Assert.Contains("versionLabel", EngineLoop.Show());
+        Fresh(() =>
+        {
+            Start();
+            EngineLoop.RunFor(20);
+            EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
+            EngineLoop.RunFor(10);
+            Assert.Equal("main", EngineLoop.CurrentScene);
+            Assert.True(AsyncLoader.isLoaded);
+            Assert.NotEmpty(GameData.heroBaseList);
+            Assert.Contains("versionLabel", EngineLoop.Show());
+        });
     }
 }

@@ -1,27 +1,56 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game the way the host does, on a fresh user-data folder (RSK_USERDATA).
+// Starts the game the way the host does. Each test gets a fresh user-data folder (RSK_USERDATA); each Fresh
+// body in it is a new start of the program on that folder.
 public abstract class GameRun : IDisposable
 {
-    protected readonly string userData = Path.Combine(Path.GetTempPath(), "rsk-test-" + Guid.NewGuid().ToString("N"));
+    readonly bool outer = AssemblyLoadContext.GetLoadContext(typeof(GameRun).Assembly) == AssemblyLoadContext.Default;
 
     protected GameRun()
     {
-        Environment.SetEnvironmentVariable("RSK_USERDATA", userData);
-        // The game keeps its data paths in statics (PlatformWork.PathInit): a fresh folder must be found anew.
-        typeof(PlatformWork).GetField("isPathInited", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
-        EngineLoop.Reset();
+        if (outer) Environment.SetEnvironmentVariable("RSK_USERDATA", Path.Combine(Path.GetTempPath(), "rsk-test-" + Guid.NewGuid().ToString("N")));
     }
 
-    // A new start of the program on the same user data.
+    // Runs a test's body in a fresh copy of the game (its own statics), as a new process would.
+    // The body may use the test's members but no captured locals.
+    protected static void Fresh(Action body)
+    {
+        GameContext context = new GameContext();
+        try
+        {
+            MethodInfo method = body.Method;
+            Type type = context.LoadFromAssemblyName(typeof(GameRun).Assembly.GetName()).GetType(method.DeclaringType.FullName, true);
+            FieldInfo single = type.GetField("<>9", BindingFlags.Static | BindingFlags.Public);
+            object target = method.IsStatic ? null : single != null ? single.GetValue(null) : Activator.CreateInstance(type);
+            try { type.GetMethod(method.Name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            finally { if (target is IDisposable) ((IDisposable)target).Dispose(); }
+        }
+        finally { context.Unload(); }
+    }
+
+    class GameContext : AssemblyLoadContext
+    {
+        public GameContext() : base(true) { }
+
+        protected override Assembly Load(AssemblyName name)
+        {
+            if (name.Name != "Assembly-CSharp" && name.Name != typeof(GameRun).Assembly.GetName().Name) return null;
+            return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
+        }
+    }
+
+    // Inside a Fresh body: loads the first scene, as the host does.
     protected void Start()
     {
-        EngineLoop.Reset();
         EngineLoop.LoadFirstScene();
         EngineLoop.Step();
     }
@@ -29,6 +58,7 @@ public abstract class GameRun : IDisposable
     public void Dispose()
     {
         EngineLoop.Reset();
-        try { Directory.Delete(userData, true); } catch (IOException) { }
+        if (outer)
+            try { Directory.Delete(Environment.GetEnvironmentVariable("RSK_USERDATA"), true); } catch (IOException) { }
     }
 }
