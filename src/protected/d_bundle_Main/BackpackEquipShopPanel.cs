@@ -107,6 +107,7 @@ public class BackpackEquipShopPanel : RSKPanel, IJoyStickPanel
             BackpackInit.Instance.RefreshAttrbuite();
             SetRefresh(true);
             RefreshList();
+            GameData.userProperty.UpdateDataToDb();
         }
         else
         {

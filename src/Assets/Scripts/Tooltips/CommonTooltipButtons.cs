@@ -39,6 +39,7 @@ public class CommonTooltipButtons : CommonClickButton
                 BackpackInit.Instance.itemSlotList[pos].attr = newAttr;
                 BackpackInit.Instance.itemSlotList[pos].RefreshSlotByEquipAttr(true, null);
                 GameData.userProperty.goldCoins -= price;
+                GameData.userProperty.UpdateDataToDb();
                 BackpackInit.Instance.RefreshAttrbuite();
                 equipShopPanel.Selected.attr = null;
                 equipShopPanel.Selected.RefreshSlotByEquipAttr(true, null);

@@ -60,7 +60,7 @@ public class GameMacro
     public static int backpackSlotNum = backpackSlotRow * backpackSlotCol;
 
 	// 装备栏格子数
-	public static int equipSlotNum = 11;
+	public static int equipSlotNum = 12;
 
 	// 药瓶栏格子数
 	public static int propSlotNum = 3;
