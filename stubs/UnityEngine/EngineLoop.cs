@@ -384,7 +384,7 @@ namespace UnityEngine
             dst.name = src.name + "(Clone)";
             foreach (KeyValuePair<Component, Component> c in made)
                 foreach (FieldInfo f in SerializedFields(c.Key.GetType()))
-                    f.SetValue(c.Value, CopyValue(f.GetValue(c.Key), f.FieldType, map, 0));
+                    if (!KeepsOwnValue(f.FieldType)) f.SetValue(c.Value, CopyValue(f.GetValue(c.Key), f.FieldType, map, 0));
             if (parent != null) { dst.transform.parentT = parent; parent.children.Add(dst.transform); }
             else roots.Add(dst);
             bool inScene = parent == null || parent.go.inScene;
@@ -431,6 +431,13 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsNotSerialized)
                         yield return f;
+        }
+
+        // A class Unity does not serialize: the clone keeps what its own field initializer made.
+        static bool KeepsOwnValue(Type t)
+        {
+            return t.IsClass && !t.IsSerializable && !t.IsArray && t != typeof(string) && !typeof(Object).IsAssignableFrom(t)
+                && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
         }
 
         static object CopyValue(object v, Type type, Dictionary<object, object> map, int depth)

@@ -92,12 +92,12 @@ INSERT INTO monster_boss_templete (name, detail, avatar, wave, hit_rate, dodge_r
 INSERT INTO monster_elite_templete (name, appear_nums, base_id, min_floor, max_floor, tc_id) VALUES ('elite_name_ogre_chief', 1, 1, 3, 19, 1);
 INSERT INTO monster_affix_templete (id, name, detail, type, effect_val) VALUES
  (1, 'monster_affix_name_special_attack', 'monster_affix_detail_special_attack', 'eSpecialAttack', 0.3),
- (2, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 1),
+ (2, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 0.3),
  (3, 'monster_affix_name_suck_blood', 'monster_affix_detail_suck_blood', 'eSuckBlood', 0.2);
 INSERT INTO monster_affix (monster_id, affix_id, level_type) VALUES (1, 2, 'eNormal'), (1, 1, 'eElite');
 INSERT INTO monster_elite_affix_templete (id, level, name, detail, type, effect_val) VALUES
  (1, 1, 'monster_affix_name_special_attack', 'monster_affix_detail_special_attack', 'eSpecialAttack', 0.3),
- (2, 1, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 1),
+ (2, 1, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 0.3),
  (3, 1, 'monster_affix_name_thorn_armor', 'monster_affix_detail_thorn_armor', 'eThornArmor', 0.2);
 -- scene_mode is queried with "scene_mode <= current": 'eHell' (the lowest name) matches every mode.
 INSERT INTO monster_elite_affix_distribution_templete (affix_id, floor_min, floor_max, scene_mode) SELECT id, 1, 9999, 'eHell' FROM monster_elite_affix_templete;
