@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,10 @@ public abstract class GameRun : IDisposable
     // A new start of the program on the same user data.
     protected void Start()
     {
+        // A new process starts without the user-data paths an earlier test's run cached in the game's statics.
+        const BindingFlags f = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        typeof(PlatformWork).GetField("isPathInited", f).SetValue(null, false);
+        typeof(DbManager).GetField("dbPath", f).SetValue(null, null);
         EngineLoop.Reset();
         EngineLoop.LoadFirstScene();
         EngineLoop.Step();
