@@ -2,18 +2,22 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7-8: a dungeon floor, entered as the god screen's Exit does (DiabloScene.GotoLevel), played by clicks.
+// Jobs 7-8: a dungeon floor, entered through the menus (main menu, shop, god select), played by clicks.
 public class DungeonTests : GameRun
 {
     void EnterFloor(int seed)
     {
-        Loading.QuitAll(); // what leaving a run clears, as an earlier test's run may have left it in this process
         Random.InitState(seed);
         Start();
+        GameData.hasTutorialForceShowed = true; // a player who has been through the tutorial
         EngineLoop.RunFor(20);
         EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
         EngineLoop.RunFor(10);
-        DiabloScene.GotoLevel(1);
+        EngineLoop.CallMethod("mainPanel", "OnStartBtnClick", null);
+        EngineLoop.RunFor(5);
+        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
+        EngineLoop.RunFor(5);
+        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
         EngineLoop.RunFor(5);
     }
 
@@ -51,55 +55,67 @@ public class DungeonTests : GameRun
     [Fact]
     public void FloorOneGeneratesAndCellsOpenFromTheEntry()
     {
-        EnterFloor(1);
-        Assert.Equal("diablo", EngineLoop.CurrentScene);
-        Assert.Equal(GameMacro.gridRows * GameMacro.gridCols, GameData.maskList.Count);
-        Assert.NotEmpty(GameData.monsterList);
-        Assert.Contains(GameData.entryVector, GameData.openedGridList);
-        MaskGrid next = Closed(false) ?? Closed(true);
-        int opened = GameData.openedGridList.Count;
-        Click(next.name);
-        Assert.False(next.gameObject.activeSelf);
-        Assert.Equal(opened + 1, GameData.openedGridList.Count);
-        Assert.Contains("grid_", EngineLoop.Show());
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Assert.Equal("diablo", EngineLoop.CurrentScene);
+            Assert.Equal(GameMacro.gridRows * GameMacro.gridCols, GameData.maskList.Count);
+            Assert.NotEmpty(GameData.monsterList);
+            Assert.Contains(GameData.entryVector, GameData.openedGridList);
+            MaskGrid next = Closed(false) ?? Closed(true);
+            int opened = GameData.openedGridList.Count;
+            Click(next.name);
+            Assert.False(next.gameObject.activeSelf);
+            Assert.Equal(opened + 1, GameData.openedGridList.Count);
+            Assert.Contains("grid_", EngineLoop.Show());
+        });
     }
 
     [Fact]
-    public void HittingAMonsterKillsItForExperienceAndADrop()
+    public void HittingAMonsterKillsItForExperience()
     {
-        EnterFloor(1);
-        Monster monster = OpenToAMonster();
-        Hero hero = Hero.GetCurHero();
-        int exp = hero.exp;
-        while (monster.state != ActorState.eDied && hero.state != ActorState.eDied)
+        Fresh(() =>
         {
-            Click(monster.name);
-            EngineLoop.RunFor(1);
-        }
-        Assert.Equal(ActorState.eDied, monster.state);
-        Assert.True(hero.exp > exp);
-        Assert.False(monster.gameObject.activeInHierarchy);
+            EnterFloor(1);
+            Monster monster = OpenToAMonster();
+            Hero hero = Hero.GetCurHero();
+            int exp = hero.exp;
+            for (int i = 0; i < 20 && monster.state != ActorState.eDied && hero.state != ActorState.eDied; i++)
+            {
+                Click(monster.name);
+                EngineLoop.RunFor(1);
+            }
+            Assert.Equal(ActorState.eDied, monster.state);
+            Assert.True(hero.exp > exp);
+            Assert.False(monster.gameObject.activeInHierarchy);
+        });
     }
 
     [Fact]
     public void AMonsterThatDodgesEverythingTakesNoDamage()
     {
-        EnterFloor(1);
-        Monster monster = OpenToAMonster();
-        monster.FinalAttr.extAttr.dodgeRate = 1f;
-        int hp = monster.Hp;
-        Click(monster.name);
-        EngineLoop.RunFor(1);
-        Assert.Equal(hp, monster.Hp);
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Monster monster = OpenToAMonster();
+            monster.FinalAttr.extAttr.dodgeRate = 1f;
+            int hp = monster.Hp;
+            Click(monster.name);
+            EngineLoop.RunFor(1);
+            Assert.Equal(hp, monster.Hp);
+        });
     }
 
     [Fact]
     public void ExperienceAtTheLevelsMaximumRaisesTheLevel()
     {
-        EnterFloor(1);
-        Hero hero = Hero.GetCurHero();
-        hero.AddExp(HeroDatabase.GetHeroMaxExpByLevel(1) + 1);
-        EngineLoop.RunFor(1);
-        Assert.Equal(2, hero.level);
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Hero hero = Hero.GetCurHero();
+            hero.AddExp(HeroDatabase.GetHeroMaxExpByLevel(1) + 1);
+            EngineLoop.RunFor(1);
+            Assert.Equal(2, hero.level);
+        });
     }
 }
