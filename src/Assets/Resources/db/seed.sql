@@ -93,12 +93,12 @@ INSERT INTO monster_boss_templete (name, detail, avatar, wave, hit_rate, dodge_r
 INSERT INTO monster_elite_templete (name, appear_nums, base_id, min_floor, max_floor, tc_id) VALUES ('elite_name_ogre_chief', 1, 1, 3, 19, 1);
 INSERT INTO monster_affix_templete (id, name, detail, type, effect_val) VALUES
  (1, 'monster_affix_name_special_attack', 'monster_affix_detail_special_attack', 'eSpecialAttack', 0.3),
- (2, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 1),
+ (2, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 0.3),
  (3, 'monster_affix_name_suck_blood', 'monster_affix_detail_suck_blood', 'eSuckBlood', 0.2);
 INSERT INTO monster_affix (monster_id, affix_id, level_type) VALUES (1, 2, 'eNormal'), (1, 1, 'eElite');
 INSERT INTO monster_elite_affix_templete (id, level, name, detail, type, effect_val) VALUES
  (1, 1, 'monster_affix_name_special_attack', 'monster_affix_detail_special_attack', 'eSpecialAttack', 0.3),
- (2, 1, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 1),
+ (2, 1, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 0.3),
  (3, 1, 'monster_affix_name_thorn_armor', 'monster_affix_detail_thorn_armor', 'eThornArmor', 0.2);
 -- scene_mode is queried with "scene_mode <= current": 'eHell' (the lowest name) matches every mode.
 INSERT INTO monster_elite_affix_distribution_templete (affix_id, floor_min, floor_max, scene_mode) SELECT id, 1, 9999, 'eHell' FROM monster_elite_affix_templete;
@@ -133,7 +133,7 @@ INSERT INTO scene_level_infinite (floor_index, elite_monster_rate, max_elite_mon
 INSERT INTO trap_templete (type, name, detail, appear_nums) SELECT t, 'trap_name_' || lower(substr(t, 2)), 'trap_detail_' || lower(substr(t, 2)), 1 FROM
  (SELECT 'eSpikeTrap' AS t UNION ALL SELECT 'eAcidTrap' UNION ALL SELECT 'eGhostTrap' UNION ALL SELECT 'eVenomTrap' UNION ALL SELECT 'eBombTrap' UNION ALL SELECT 'eRockTrap');
 INSERT INTO auxiliary_templete (type, name, detail, effect_val, appear_nums, isShowed) SELECT t, 'auxiliary_name_' || lower(substr(t, 2)), 'auxiliary_detail_' || lower(substr(t, 2)), 0.2, 1, 0 FROM
- (SELECT 'eEtchCleaner' AS t UNION ALL SELECT 'eArmorCleaner' UNION ALL SELECT 'eArmorMender' UNION ALL SELECT 'eTent' UNION ALL SELECT 'eCurseCleaner' UNION ALL SELECT 'eAtkRobot' UNION ALL SELECT 'eMonsterCleaner' UNION ALL SELECT 'eTombstone' UNION ALL SELECT 'eBallista' UNION ALL SELECT 'eLifeTemple' UNION ALL SELECT 'eManaTemple' UNION ALL SELECT 'eLukyTemple' UNION ALL SELECT 'eWealthTemple' UNION ALL SELECT 'eResistTemple' UNION ALL SELECT 'eLifeIdol' UNION ALL SELECT 'eMagicIdol' UNION ALL SELECT 'eTotem' UNION ALL SELECT 'eTemple');
+ (SELECT 'eEtchCleaner' AS t UNION ALL SELECT 'eArmorCleaner' UNION ALL SELECT 'eArmorMender' UNION ALL SELECT 'eTent' UNION ALL SELECT 'eCurseCleaner' UNION ALL SELECT 'eAtkRobot' UNION ALL SELECT 'eMonsterCleaner' UNION ALL SELECT 'eTombstone' UNION ALL SELECT 'eBallista' UNION ALL SELECT 'eLifeTemple' UNION ALL SELECT 'eManaTemple' UNION ALL SELECT 'eLukyTemple' UNION ALL SELECT 'eWealthTemple' UNION ALL SELECT 'eResistTemple' UNION ALL SELECT 'eLifeIdol' UNION ALL SELECT 'eMagicIdol' UNION ALL SELECT 'eTotem');
 INSERT INTO terrain_templete (type, name, detail, effect_val, appear_nums) VALUES ('eChasm', 'terrain_name_chasm', 'terrain_detail_chasm', 0, 1), ('eColumn', 'terrain_name_column', 'terrain_detail_column', 0, 1);
 INSERT INTO interactive_templete (id, min_floor, max_floor, main_trap_type, main_trap_rate, main_auxiliary_type, main_auxiliary_rate, main_terrain_type, main_terrain_rate, sub_trap_appear_nums, sub_auxiliary_appear_nums, sub_terrain_appear_nums, scene_mode)
  VALUES (1, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eNormal'), (2, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eNightmare'), (3, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eHell');
