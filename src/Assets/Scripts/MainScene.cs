@@ -57,7 +57,7 @@ public class MainScenePropPanel : MonoBehaviour
             {
                 return 1;
             }
-            return -1;
+            return 0;
         }
         return 0;
     }

@@ -14,7 +14,7 @@ public class StartScene : MonoBehaviour {
     void Awake()
 	{
         RawImage_Video_Logo = GameObject.Find("RawImage_Video_Logo");
-        GameData.ChangeUIControlType(UIControlType.eMouse);
+        GameData.ChangeUIControlType(GameData.UIControlTypeFromLocal);
 		for(int i = 0;i < Logos.Length;i++)
 		{
 			Logos[i].gameObject.SetActive(false);

@@ -177,7 +177,7 @@ INSERT INTO carry_over_templete (id, type, name, detail, unlock_order) SELECT id
 INSERT INTO carry_over_group_templete (main_id, level, cost, effect_val, is_unlock) SELECT c.id, i, 100 * i, i, 0 FROM carry_over_templete c, n WHERE i <= 3;
 
 -- Conquers (challenge rules), each with its rune-stone reward.
-INSERT INTO conquer_templete (id, type, name, detail, sprite_name, floor_min, floor_max, game_mode, scene_mode, is_unlock, for_buy, drop_rate, conquer_factor) SELECT id, t, 'conquer_name_' || lower(substr(t, 2)), 'conquer_detail_' || lower(substr(t, 2)), 'conquer_' || lower(substr(t, 2)), 2, 19, 'eNormal', 'eNormal', 0, CASE WHEN id = 3 THEN 1 ELSE 0 END, 0.1, 1.2 FROM
+INSERT INTO conquer_templete (id, type, name, detail, sprite_name, floor_min, floor_max, game_mode, scene_mode, is_unlock, for_buy, drop_rate, conquer_factor) SELECT id, t, 'conquer_name_' || lower(substr(t, 2)), 'conquer_detail_' || lower(substr(t, 2)), 'conquer_' || lower(substr(t, 2)), 2, 19, 'eNormal', 'eNormal', 0, CASE WHEN id >= 10 THEN 1 ELSE 0 END, 0.1, 1.2 FROM
  (SELECT 1 AS id, 'eInfiniteMode' AS t UNION ALL SELECT 2, 'eDownthrowMode' UNION ALL SELECT 3, 'eLucky' UNION ALL SELECT 4, 'eBanCarryover' UNION ALL SELECT 5, 'eBanAuxiliary' UNION ALL SELECT 6, 'eBanGodRef' UNION ALL SELECT 7, 'eFasterThanTime' UNION ALL SELECT 8, 'eBanMagicDrop' UNION ALL SELECT 9, 'eAtkUpAndLifeRefDown' UNION ALL SELECT 10, 'eCoinBoost' UNION ALL SELECT 11, 'eRunestoneBoost');
 INSERT INTO conquer_rs_templete (conquer_id, rs_main_type, rs_sub_type) SELECT id, 'eSilver', 'eTypeI' FROM conquer_templete;
 

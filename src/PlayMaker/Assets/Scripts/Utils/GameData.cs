@@ -197,8 +197,8 @@ public class GameData
     public static bool isDiedByDropMode = false;
     public static int necAppearFloor = 0;
 
-    private static float mMusicVolume = 1f;
-    private static float mSoundEffectVolume = 1f;
+    private static float mMusicVolume = PlayerPrefs.GetFloat("MusicVolume", 1);
+    private static float mSoundEffectVolume = PlayerPrefs.GetFloat("SoundEffectVolume", 1);
 
     /// <summary>
     /// 最多玩家所在层数

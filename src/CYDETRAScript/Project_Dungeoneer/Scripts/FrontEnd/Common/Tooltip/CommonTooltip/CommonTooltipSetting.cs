@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// 设置面板：音乐/音效音量；游戏中（showButtons）还可回到主界面或退出
+// 设置面板：音乐/音效音量、语言、操作方式；游戏中（showButtons）还可回到主界面或退出
 public class CommonTooltipSetting : CommonTooltipPanelBase
 {
     [HideInInspector]
@@ -26,6 +26,16 @@ public class CommonTooltipSetting : CommonTooltipPanelBase
     public void OnSoundChange()
     {
         GameData.SetSoundEffectVolume(soundSlider.value);
+    }
+
+    public void OnLanguageClick(LanguageType type)
+    {
+        GameData.ChangeLanguage(type);
+    }
+
+    public void OnControlTypeClick(UIControlType type)
+    {
+        GameData.ChangeUIControlType(type);
     }
 
     // 保存进度并回到主界面
