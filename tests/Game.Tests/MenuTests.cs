@@ -101,4 +101,88 @@ public class MenuTests : GameRun
             Assert.Equal(250 - cost, GameData.userProperty.goldCoins);
         });
     }
+
+    [Fact]
+    public void SettingsAreKeptAfterARestart()
+    {
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            Call("mainPanel", "OnSettingBtnClick");
+            EngineLoop.FindForHost("setting(Clone)/musicSlider").GetComponent<UISlider>().value = 0.3f;
+            Call("setting(Clone)", "OnMusicChange");
+            EngineLoop.CallMethod("setting(Clone)", "OnControlTypeClick", "eMouseKeyboard");
+            EngineLoop.CallMethod("setting(Clone)", "OnLanguageClick", "eGer");
+            EngineLoop.RunFor(15);
+            Assert.Equal("main", EngineLoop.CurrentScene);
+        });
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            Assert.Equal(0.3f, GameData.GetMusicVolume(false));
+            Assert.Equal(UIControlType.eMouseKeyboard, GameData.GetUIControlType());
+            Assert.Equal("ger", Localization.language);
+            Call("mainPanel", "OnSettingBtnClick");
+            Assert.Equal(0.3f, EngineLoop.FindForHost("setting(Clone)/musicSlider").GetComponent<UISlider>().value);
+        });
+    }
+
+    [Fact]
+    public void StartingPropsChosenAreKeptAfterARestart()
+    {
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            EngineLoop.Click("propPanel/table/prop_0", 0);
+            EngineLoop.Click("propPanel/select1", 0);
+            Call("propPanel", "OnSwitchClick");
+            Call("propPanel", "SaveProp");
+        });
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            Assert.Equal(new[] { PropType.eLuckyCoin }, GameData.GetInitialPropConfig());
+            Assert.Equal(PropType.eLuckyCoin, EngineLoop.FindForHost("propPanel/select0").GetComponent<MainScenePropSelectButton>().Attr.type);
+        });
+    }
+
+    [Fact]
+    public void ARuneWordUsedSpendsItsRuneStoneAndOneForMoneyStaysUnpaid()
+    {
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            UserStarsAttribute stone = UserStarsAttribute.GetStarAttrByType(GameData.starList, SceneStarType.eSilver, SceneStarSubType.eTypeI);
+            stone.starNums = 1;
+            stone.UpdateData();
+            ConquerManager.UnlockByType(ConquerType.eLucky);
+            Call("mainPanel", "OnDropModeBtnClick");
+            Call("UI Root", "OnEquipShopClick");
+            EngineLoop.Click("runewords(Clone)/item0", 0);
+            Call("item0", "OnBuyBtnClick");
+            Assert.False(GameData.conquerBaseMap[ConquerType.eRunestoneBoost].isUnlock);
+            Call("item2", "OnBtnClick");
+            Call("hint(Clone)/confirmBtn", "OnHintOkClick");
+            Assert.Equal(ConquerType.eLucky, GameData.selectedConquer);
+            Assert.Equal(0, UserStarsAttribute.GetStarAttrByType(GameData.starList, SceneStarType.eSilver, SceneStarSubType.eTypeI).starNums);
+        });
+    }
+
+    [Fact]
+    public void ACarryOverLevelCostsItsCoinsAndIsRefusedWithoutThem()
+    {
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            SetCoins(150);
+            Call("mainPanel", "OnDropModeBtnClick");
+            Call("UI Root", "OnCarryOverClick");
+            Call("box_00", "OnUpgradBtnClick");
+            Call("box_00", "OnUpgradBtnClick");
+            Assert.Equal(50, GameData.userProperty.goldCoins);
+            Assert.Equal(1, CarryOverAttribute.GetCarryOverList()[0].curLevel);
+            Assert.Equal(1, GameData.extraHp);
+            Assert.False(EngineLoop.FindForHost("box_00/upgradeBtn").GetComponent<UIButton>().isEnabled);
+        });
+    }
 }
