@@ -185,4 +185,26 @@ public class MenuTests : GameRun
             Assert.False(EngineLoop.FindForHost("box_00/upgradeBtn").GetComponent<UIButton>().isEnabled);
         });
     }
+
+    [Fact]
+    public void AFirstNewGameGoesThroughTheTutorialToFloorOneAndTheRunCanBeContinued()
+    {
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            Call("mainPanel", "OnStartBtnClick", 8);
+            Assert.Equal("diablo_tutorial", EngineLoop.CurrentScene);
+            Assert.Equal((int)HeroType.eMan, Hero.GetCurHero().id);
+            Assert.NotNull(EngineLoop.FindForHost("stepObj/step_0"));
+            Call("tutorialTip", "OnTutorialOverBtnClick", 10);
+            Assert.Equal("diablo", EngineLoop.CurrentScene);
+            Assert.True(GameData.hasTutorialForceShowed);
+            CommonTooltip.Instance.ShowSetting(true, true);
+            Call("setting(Clone)", "OnMainMenuClick", 10);
+            Assert.True(EngineLoop.FindForHost("mainPanel/continueBtnObj").activeSelf);
+            Call("mainPanel", "OnContinueClick", 10);
+            Assert.Equal("diablo", EngineLoop.CurrentScene);
+            Assert.Equal(1, GameData.GetCurrentLevel());
+        });
+    }
 }
