@@ -21,7 +21,7 @@ public class AudioManager : Singleton2Mono<AudioManager>
 
     private static AudioClip Clip(string path)
     {
-        return Resources.Load("Sound/Source/" + path) as AudioClip;
+        return Resources.Load<AudioClip>("Sound/Source/" + path);
     }
 
     private AudioSource Fx(string name, float volume = 1f, string folder = "soundfx/")
