@@ -433,10 +433,10 @@ namespace UnityEngine
                         yield return f;
         }
 
-        // A class Unity does not serialize: the clone keeps what its own field initializer made.
+        // A class Unity does not serialize (also .NET's own collections but List<T>): the clone keeps what its own field initializer made.
         static bool KeepsOwnValue(Type t)
         {
-            return t.IsClass && !t.IsSerializable && !t.IsArray && t != typeof(string) && !typeof(Object).IsAssignableFrom(t)
+            return t.IsClass && (!t.IsSerializable || (t.Namespace ?? "").StartsWith("System")) && !t.IsArray && t != typeof(string) && !typeof(Object).IsAssignableFrom(t)
                 && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
         }
 

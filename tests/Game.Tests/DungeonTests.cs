@@ -5,7 +5,7 @@ using Xunit;
 // Jobs 7-8: a dungeon floor, entered through the menus (main menu, shop, god select), played by clicks.
 public class DungeonTests : GameRun
 {
-    void EnterFloor(int seed)
+    protected void EnterFloor(int seed)
     {
         Random.InitState(seed);
         Start();
@@ -22,20 +22,27 @@ public class DungeonTests : GameRun
     }
 
     // A click as NGUI delivers it; the host waits 0.3 s after each (GridBase drops clicks < 0.25 s apart).
-    static void Click(string name)
+    protected static void Click(string name)
     {
         EngineLoop.Click(name, 0);
         EngineLoop.RunFor(0.3f);
     }
 
-    static MaskGrid Closed(bool monster)
+    protected static MaskGrid Closed(bool monster)
     {
         return GameData.maskList.FirstOrDefault(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock
             && (m.bindType == MaskGridBindType.eMonster) == monster);
     }
 
+    // The new-monster tips the floor shows queue other panels behind them: the player closes them.
+    protected static void CloseTips()
+    {
+        while (EngineLoop.FindForHost("monster_tip(Clone)").activeSelf)
+            EngineLoop.CallMethod("monster_tip(Clone)", "OnMonsterTipCloseClick", null);
+    }
+
     // Opens free cells next to the opened area until an unblocked cell hides a monster; opens it.
-    static Monster OpenToAMonster()
+    protected static Monster OpenToAMonster()
     {
         for (int i = 0; i < 30; i++)
         {
@@ -116,6 +123,74 @@ public class DungeonTests : GameRun
             hero.AddExp(HeroDatabase.GetHeroMaxExpByLevel(1) + 1);
             EngineLoop.RunFor(1);
             Assert.Equal(2, hero.level);
+        });
+    }
+
+    [Fact]
+    public void ALevelUpsPointIsSpentOnAnAttribute()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Hero hero = Hero.GetCurHero();
+            int strength = hero.baseAttr.strength;
+            hero.AddExp(HeroDatabase.GetHeroMaxExpByLevel(1) + 1);
+            CloseTips();
+            EngineLoop.RunFor(2);
+            Assert.Equal(1, hero.attrPoints);
+            Assert.True(EngineLoop.FindForHost("point_modify(Clone)").activeSelf);
+            Click("strength");
+            EngineLoop.CallMethod("point_modify(Clone)", "OnAddClick", null);
+            Assert.Equal(strength + 1, hero.baseAttr.strength);
+            Assert.Equal(0, hero.attrPoints);
+            Assert.False(EngineLoop.FindForHost("point_modify(Clone)").activeSelf);
+        });
+    }
+
+    // Job 9: the hero's stun skill on a monster costs its mana; without the mana the skill is not taken up.
+    [Fact]
+    public void ASkillNeedsItsMana()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Monster monster = OpenToAMonster();
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            Click("skill_1");
+            Click(monster.name);
+            Assert.Equal(5, hero.Mp);
+            Assert.True(monster.IsHasDebuffState(ActorDebuffState.eStun));
+            hero.LoseMagic(1);
+            Click("skill_1");
+            Assert.Null(SkillUI.GetCurrentSkill());
+            Assert.Equal(4, hero.Mp);
+        });
+    }
+
+    // Job 10: a picked-up prop needs its soul cost, is used up by one use, and a prop can be dropped.
+    [Fact]
+    public void APropIsUsedUp()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            PropUIManager.AddProp(GameData.propMap[PropType.eLittleBloodBottle], 0);
+            PropUIManager.AddProp(GameData.propMap[PropType.eHammer], 0);
+            hero.LoseHp(5);
+            int hp = hero.Hp;
+            Click("prop_0");
+            Assert.Equal(hp, hero.Hp);
+            MagicBltUI.IncreaseVal(5);
+            Click("prop_0");
+            EngineLoop.RunFor(1);
+            Assert.Equal(hp + 1, hero.Hp);
+            Assert.False(EngineLoop.FindForHost("prop_0").activeSelf);
+            EngineLoop.Click("prop_1", 1);
+            EngineLoop.CallMethod("prop_tips(Clone)", "OnDropBtnClick", null);
+            Assert.Equal(0, PropUIManager.GetPropNum());
         });
     }
 }
