@@ -59,6 +59,25 @@ public class DungeonTests : GameRun
         return null;
     }
 
+    // Opens the free cell nearest to the given one until that one is open, fighting the monsters met on the way.
+    protected static void OpenTo(Vector2 pos)
+    {
+        for (int i = 0; i < 40 && GameData.maskList.Any(m => m.MatrixPos == pos && m.gameObject.activeSelf); i++)
+        {
+            MaskGrid next = GameData.maskList.Where(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock)
+                .OrderBy(m => Vector2.Distance(m.MatrixPos, pos)).First();
+            Click(next.name);
+            EngineLoop.RunFor(1);
+            CloseTips();
+            Monster monster = GameData.monsterList.Cast<Monster>().FirstOrDefault(x => x.MatrixPos == next.MatrixPos);
+            for (int j = 0; j < 20 && monster != null && monster.state != ActorState.eDied; j++)
+            {
+                Click(monster.name);
+                EngineLoop.RunFor(1);
+            }
+        }
+    }
+
     [Fact]
     public void FloorOneGeneratesAndCellsOpenFromTheEntry()
     {
@@ -191,6 +210,39 @@ public class DungeonTests : GameRun
             EngineLoop.Click("prop_1", 1);
             EngineLoop.CallMethod("prop_tips(Clone)", "OnDropBtnClick", null);
             Assert.Equal(0, PropUIManager.GetPropNum());
+        });
+    }
+
+    // Job 15: the locked exit stays shut without a key; the key's fly FX adds the key when it ends; the key opens the
+    // exit, which leads to floor 2, where the adventurer's passive skill restores a tenth of his hp and one per kill (job 9).
+    [Fact]
+    public void ALockedPortalNeedsAKey()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(3);
+            CloseTips();
+            Portal portal = GameData.exitPortal;
+            Assert.True(portal.isLocked);
+            OpenTo(portal.MatrixPos);
+            Click(portal.name);
+            EngineLoop.RunFor(1);
+            Assert.True(portal.isLocked);
+            SkillFxManager.ShowKeyFly(Vector3.zero, 1);
+            EngineLoop.RunFor(2);
+            Assert.Equal(1, GameData.userKeys);
+            Click(portal.name);
+            EngineLoop.RunFor(1);
+            Assert.False(portal.isLocked);
+            Assert.Equal(0, GameData.userKeys);
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(10);
+            int hp = hero.Hp + HeroLifeRestoreSkill.killCount;
+            Click(portal.name);
+            EngineLoop.RunFor(5);
+            Assert.Equal(2, GameData.GetCurrentLevel());
+            Assert.Equal(GameMacro.gridRows * GameMacro.gridCols, GameData.maskList.Count);
+            Assert.Equal(hp + Mathf.CeilToInt(hero.MaxHp * 0.1f), hero.Hp);
         });
     }
 }
