@@ -37,7 +37,8 @@ public class DungeonTests : GameRun
     // The new-monster tips the floor shows queue other panels behind them: the player closes them.
     protected static void CloseTips()
     {
-        while (EngineLoop.FindForHost("monster_tip(Clone)").activeSelf)
+        GameObject tip;
+        while ((tip = EngineLoop.FindForHost("monster_tip(Clone)")) != null && tip.activeSelf)
             EngineLoop.CallMethod("monster_tip(Clone)", "OnMonsterTipCloseClick", null);
     }
 
@@ -243,6 +244,46 @@ public class DungeonTests : GameRun
             Assert.Equal(2, GameData.GetCurrentLevel());
             Assert.Equal(GameMacro.gridRows * GameMacro.gridCols, GameData.maskList.Count);
             Assert.Equal(hp + Mathf.CeilToInt(hero.MaxHp * 0.1f), hero.Hp);
+        });
+    }
+
+    // Job 16: the hero dies after a kill: the game over page scores the run; its OK ends the run (back to the shop)
+    // and leaves the gift, which a later start finds on that floor in a tombstone.
+    [Fact]
+    public void ADeadHerosGiftWaitsInATombstone()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Monster monster = OpenToAMonster();
+            CloseTips();
+            Click(monster.name);
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(hero.Hp);
+            EngineLoop.RunFor(2);
+            Assert.Equal(ActorState.eDied, hero.state);
+            GameObject page = EngineLoop.FindForHost("game_over_page(Clone)");
+            Assert.True(page.activeSelf);
+            Assert.NotEqual("0", page.transform.Find("scoreLabel").GetComponent<UILabel>().text);
+            EngineLoop.CallMethod("game_over_page(Clone)", "OnOkClick", null);
+            EngineLoop.RunFor(5);
+            Assert.Equal("diablo_shop", EngineLoop.CurrentScene);
+            Assert.NotEmpty(PlayerPrefs.GetString("HeroGift"));
+        });
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Vector2 pos = GameData.maskList.First(m => m.bindType == MaskGridBindType.eTombStone).MatrixPos;
+            OpenTo(pos);
+            TombStone tomb = EngineLoop.FindForHost("dms_element_" + pos.x + pos.y).GetComponent<TombStone>();
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(10);
+            int hp = hero.Hp;
+            Click(tomb.name);
+            EngineLoop.CallMethod("tombstone_hint(Clone)", "OnTakeClick", null);
+            Assert.True(hero.Hp > hp);
+            Assert.Empty(PlayerPrefs.GetString("HeroGift"));
         });
     }
 }

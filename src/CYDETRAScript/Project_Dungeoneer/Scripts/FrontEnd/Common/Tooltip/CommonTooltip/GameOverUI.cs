@@ -27,12 +27,16 @@ public class GameOverUI : CommonTooltipPanelBase
         isCompleted = false;
     }
 
+    // The floors before (total) and the current one (data, not yet added up on a death).
     public static int GetFinalScores()
     {
-        DataInfo total = DataStatistics.total;
-        float sum = total.killNormalMonsterScores + total.killEliteMonsterScores + total.killBossMonsterScores
-            + total.soulScores + total.runstoneScores + total.trapScores + total.auxiliarySores;
-        return Mathf.CeilToInt(sum * sceneModeFactor * conquerFactor);
+        return Mathf.CeilToInt((Sum(DataStatistics.total) + Sum(DataStatistics.data)) * sceneModeFactor * conquerFactor);
+    }
+
+    static float Sum(DataInfo info)
+    {
+        return info.killNormalMonsterScores + info.killEliteMonsterScores + info.killBossMonsterScores
+            + info.soulScores + info.runstoneScores + info.trapScores + info.auxiliarySores;
     }
 
     protected override void Begin()
@@ -67,10 +71,16 @@ public class GameOverUI : CommonTooltipPanelBase
         floorLabel.text = GameData.GetCurrentLevel().ToString();
     }
 
-    // 返回主界面
+    // 返回主界面; a dead hero's run ends through Hero.DoHeroDied (tombstone gift saved, back to the shop)
     public void OnOkClick()
     {
         UnShow();
+        Hero hero = Hero.GetCurHero();
+        if (hero != null && hero.state == ActorState.eDied)
+        {
+            hero.DoHeroDied();
+            return;
+        }
         Loading.GotoMainScene(delegate
         {
             BackpackInit.Instance.Close();
