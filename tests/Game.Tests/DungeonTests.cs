@@ -286,4 +286,28 @@ public class DungeonTests : GameRun
             Assert.Empty(PlayerPrefs.GetString("HeroGift"));
         });
     }
+
+    // Job 15: a run continued on floor 19 (the floor the game saved) is the floor before the boss; its boss entry
+    // (shown when the floor is cleared) leads to floor 20, the boss battle, with a boss in the middle.
+    [Fact]
+    public void TheBossEntryLeadsToTheBossFloor()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            UserPlayInfoAttribute.UpdateCurrentLvl(GameData.jalravikId, 19);
+            DiabloScene.GotoLevel(0);
+            EngineLoop.RunFor(5);
+            Assert.True(GameData.IsPreBossScene());
+            SkillFxManager.ShowBossEntry();
+            EngineLoop.RunFor(1);
+            Click("boss_entry(Clone)");
+            EngineLoop.RunFor(5);
+            Assert.Equal(20, GameData.GetCurrentLevel());
+            Assert.True(GameData.isBossBattle);
+            Monster boss = EngineLoop.FindForHost("monster_" + GameMacro.gridRows / 2 + GameMacro.gridCols / 2).GetComponent<Monster>();
+            Assert.Equal(MonsterLevelType.eBoss, boss.monsterLvlType);
+        });
+    }
 }

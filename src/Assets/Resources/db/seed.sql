@@ -78,13 +78,13 @@ INSERT INTO pr_group_templete (main_id, scene_mode, can_drop, can_sell) SELECT i
 
 -- Monsters: normal (1 close, 2 remote), boss minions (3-7), bosses; the floors 1-19 use 1 and 2; the boss floor (20, hell 25) a boss.
 INSERT INTO monster_templete (id, type, name, detail, avatar, wave, hit_rate, dodge_rate, blk_rate, critical_rate, hp, damage, give_exp, armor, resist_rate, range_mode, attack_mode, magic_type, remote_physic_attack_type, scene_mode) VALUES
- (1, 'eOgre', 'monster_name_ogre', 'monster_detail_ogre', 'ogre', 'ogre', 0.8, 0.05, 0.05, 0.05, 8, 2, 5, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
- (2, 'eScaryPumpkin', 'monster_name_scary_pumpkin', 'monster_detail_scary_pumpkin', 'scary_pumpkin', 'scary_pumpkin', 0.8, 0.05, 0.0, 0.05, 6, 2, 5, 0, 0, 'eRemote', 'ePhysicalAttack', 'eUnknow', 'eArrow', 'eNormal'),
- (3, 'eSubMonster1', 'monster_name_sub_monster1', 'monster_detail_sub_monster', 'sub_monster1', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
- (4, 'eSubMonster2', 'monster_name_sub_monster2', 'monster_detail_sub_monster', 'sub_monster2', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
- (5, 'eSubMonster3', 'monster_name_sub_monster3', 'monster_detail_sub_monster', 'sub_monster3', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eRemote', 'eMagicAttack', 'eFire', 'eArrow', 'eNormal'),
- (6, 'eSubMonster4', 'monster_name_sub_monster4', 'monster_detail_sub_monster', 'sub_monster4', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
- (7, 'eSubMonster5', 'monster_name_sub_monster5', 'monster_detail_sub_monster', 'sub_monster5', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eRemote', 'ePhysicalAttack', 'eUnknow', 'eMace', 'eNormal');
+ (1, 'eOgre', 'monster_name_ogre', '', 'ogre', 'ogre', 0.8, 0.05, 0.05, 0.05, 8, 2, 5, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
+ (2, 'eScaryPumpkin', 'monster_name_scary_pumpkin', '', 'scary_pumpkin', 'scary_pumpkin', 0.8, 0.05, 0.0, 0.05, 6, 2, 5, 0, 0, 'eRemote', 'ePhysicalAttack', 'eUnknow', 'eArrow', 'eNormal'),
+ (3, 'eSubMonster1', 'monster_name_sub_monster1', '', 'sub_monster1', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
+ (4, 'eSubMonster2', 'monster_name_sub_monster2', '', 'sub_monster2', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
+ (5, 'eSubMonster3', 'monster_name_sub_monster3', '', 'sub_monster3', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eRemote', 'eMagicAttack', 'eFire', 'eArrow', 'eNormal'),
+ (6, 'eSubMonster4', 'monster_name_sub_monster4', '', 'sub_monster4', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eClose', 'ePhysicalAttack', 'eUnknow', 'eAxe', 'eNormal'),
+ (7, 'eSubMonster5', 'monster_name_sub_monster5', '', 'sub_monster5', 'sub_monster', 0.8, 0.0, 0.0, 0.0, 5, 1, 2, 0, 0, 'eRemote', 'ePhysicalAttack', 'eUnknow', 'eMace', 'eNormal');
 INSERT INTO monster_group_templete (main_id, hp, damage, hit_rate, dodge_rate, blk_rate, critical_rate, armor, resist_rate, scene_mode)
  SELECT id, hp * f, damage * f, hit_rate, dodge_rate, blk_rate, critical_rate, armor, resist_rate, m FROM monster_templete, (SELECT 'eNormal' AS m, 1 AS f UNION ALL SELECT 'eNightmare', 2 UNION ALL SELECT 'eHell', 3);
 INSERT INTO monster_boss_templete (name, detail, avatar, wave, hit_rate, dodge_rate, blk_rate, critical_rate, level, hp, damage, type, give_exp, tc_id, armor, resist_rate, range_mode, attack_mode, magic_type, scene_mode, min_floor, max_floor)

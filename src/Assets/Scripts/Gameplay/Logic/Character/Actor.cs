@@ -565,7 +565,10 @@ public class Actor : GridBase
 			{
 				GameData.RemoveAutoWork(this);
 			}
-			StartCoroutine(PlayInfoShow(true));
+			if (preFrameState != ActorState.eDied)
+			{
+				StartCoroutine(PlayInfoShow(true));
+			}
 		}
 	}
 	
