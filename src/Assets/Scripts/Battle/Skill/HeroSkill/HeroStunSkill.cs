@@ -39,8 +39,11 @@ public class HeroStunSkill : MultiTargetsSkillBase
     {
         base.EndWork();
 
-        Monster monsterObj = target as Monster;
-        monsterObj.RemoveDebuffState(ActorDebuffState.eStun);
+        if (isUsed)
+        {
+            Monster monsterObj = target as Monster;
+            monsterObj.RemoveDebuffState(ActorDebuffState.eStun);
+        }
     }
     #endregion
 }
