@@ -118,4 +118,68 @@ public class ItemsFloorTests : GameRun
             Assert.Equal(SceneType.eMain, GameData.curSceneType);
         });
     }
+
+    // Job 11: a kill drops a treasure box (killer mode: the box is what matters, not the fight); its tooltip hands the equipment on.
+    [Fact]
+    public void ATreasureBoxFromAKillGivesItsEquipment()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);   // the remote monster at 3,1 drops a helmet
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;
+            Click("monster_31");
+            CloseTips(null);
+            Click("treasure_box_31");
+            Assert.Contains("mission_equip_num \"Helmet\"", EngineLoop.Show());
+            Click("treasure_equip_0");
+            Assert.Equal(5, hero.equipList[(int)EquipSlot.eHead].id);
+            Assert.DoesNotContain(CommonTooltipPanelBase.list, p => p is CommonTooltipTreasureBox);
+            Assert.Null(EngineLoop.FindForHost("Battle/treasure_box_31"));
+        });
+    }
+
+    // Job 12: the prop trader sells a prop for coins (coins as an earlier run leaves them); the coins are saved.
+    [Fact]
+    public void ThePropTraderSellsAProp()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(4);   // a prop trader at 1,1
+            Reach("mask_11");
+            Click("dms_element_11");
+            Assert.Contains("item_change_panel(Clone)", EngineLoop.Show());
+            GameData.userProperty.goldCoins = 100;
+            Click("items/prop0");
+            PropType type = RSKPanel.GetPanel<BackpackPropShopPanel>(BackpackInit.propShopPanel).SelectSale.propAttr.type;
+            EngineLoop.CallMethod("item_change_panel(Clone)", "OnBuyPropClick", null);
+            Assert.Contains(PropUIManager.GetPropList(), p => p != null && p.type == type);
+            Assert.True(GameData.userProperty.goldCoins < 100);
+            Assert.Equal(GameData.userProperty.goldCoins, UserPropertyAttribute.GetUserProperty(GameData.jalravikId).goldCoins);
+        });
+    }
+
+    // Jobs 13, 19: a kill drops a rune stone, the hero picks it up and installs it in the life temple for more life.
+    [Fact]
+    public void ARuneStoneFromAKillIsInstalledInTheLifeTemple()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);   // a life temple at 0,1; a copper stone II drops at 1,4
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;
+            ClearAll();
+            CloseTips("dungeon_reward(Clone)");
+            EngineLoop.CallMethod("dungeon_reward(Clone)", "OnConfirmBtnClick", null);
+            CloseTips(null);
+            Click("runestone_14");
+            Assert.Equal(1, UserStarsAttribute.GetStarAttrByType(GameData.starList, SceneStarType.eCopper, SceneStarSubType.eTypeII).starNums);
+            int maxHp = hero.MaxHp;
+            Click("auxiliary_01");
+            Click("runestone_give(Clone)/stones/CopperII");
+            EngineLoop.CallMethod("runestone_give(Clone)", "OnConfirmClick", null);
+            Assert.Equal(maxHp + 10, hero.MaxHp);
+            Assert.Equal(0, UserStarsAttribute.GetStarAttrByType(UserStarsAttribute.GetByUserId(GameData.jalravikId), SceneStarType.eCopper, SceneStarSubType.eTypeII).starNums);
+        });
+    }
 }
