@@ -5,7 +5,8 @@ using Xunit;
 // Dungeon NPCs, gods and sub-scenes on floor 1 (JOBS.md 12-14), placed by the game's own generation for a fixed seed.
 public class ItemsFloorTests : GameRun
 {
-    void EnterFloor(int seed)
+    // god: a god worshipped in the god select scene before the floor (the coins it costs as an earlier run leaves them).
+    void EnterFloor(int seed, string god = null)
     {
         Random.InitState(seed);
         Start();
@@ -17,6 +18,12 @@ public class ItemsFloorTests : GameRun
         EngineLoop.RunFor(5);
         EngineLoop.CallMethod("UI Root", "OnExitClick", null);
         EngineLoop.RunFor(5);
+        if (god != null)
+        {
+            GameData.userProperty.goldCoins = 200;
+            EngineLoop.CallMethod("UI Root", "On" + god + "GodClick", null);
+            EngineLoop.CallMethod("god_belive(Clone)", "OnBelieveBtnClick", null);
+        }
         EngineLoop.CallMethod("UI Root", "OnExitClick", null);
         EngineLoop.RunFor(5);
     }
@@ -180,6 +187,67 @@ public class ItemsFloorTests : GameRun
             EngineLoop.CallMethod("runestone_give(Clone)", "OnConfirmClick", null);
             Assert.Equal(maxHp + 10, hero.MaxHp);
             Assert.Equal(0, UserStarsAttribute.GetStarAttrByType(UserStarsAttribute.GetByUserId(GameData.jalravikId), SceneStarType.eCopper, SceneStarSubType.eTypeII).starNums);
+        });
+    }
+
+    // Job 13: a god worshipped before the run is betrayed for the floor's god; the betrayed god's debuff reaches the hero.
+    [Fact]
+    public void PrayingToAnotherGodBetraysTheFirstWithItsDebuff()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(5, "Rock");   // the god of magic at 1,3
+            Hero hero = Hero.GetCurHero();
+            Assert.Equal(GodType.eGodOfRock, GodAttribute.curGod.type);
+            Assert.Equal(80, GameData.userProperty.goldCoins);   // 100 and a tenth of the coins
+            int debuffs = hero.godDebuffSkillList.Count;   // the out-of-run worship's debuff
+            Reach("mask_13");
+            Click("dms_element_13");
+            EngineLoop.CallMethod("god_belive(Clone)", "OnBelieveBtnClick", null);
+            Assert.Equal(GodType.eGodOfMagic, GodAttribute.curGod.type);
+            Assert.True(GameData.godMap[GodType.eGodOfRock].isBetrayal);
+            Assert.Contains(hero.godDebuffSkillList.Skip(debuffs), d => d is RockDebuffAffix);
+        });
+    }
+
+    // Job 13: the ballista, turned toward a monster in its row, shoots it.
+    [Fact]
+    public void TheBallistaShootsAlongItsRow()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);   // a ballista at 1,5; opening the way shows a monster at 1,4
+            Reach("mask_15");
+            CloseTips(null);
+            MonsterBase monster = GameData.monsterList.Cast<MonsterBase>().First(m => m.name == "monster_14");
+            Click("auxiliary_15");
+            int hp0 = monster.Hp;
+            EngineLoop.CallMethod("xbow_direction(Clone)", "OnLeftClick", null);
+            EngineLoop.RunFor(2);
+
+            Assert.Equal(hp0 - GameData.sceneMonsterAttr.hp, monster.Hp);   // the floor's monster life in one bolt
+        });
+    }
+
+    // Job 12: the tattooist serves only a hero whom a god blesses: then it shows the god's tattoos.
+    [Fact]
+    public void TheTattooistServesOnlyABlessedHero()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(24);   // a god at 0,1, a tattooist at 3,0
+            Reach("mask_30");
+            CloseTips(null);
+            Click("dms_element_30");
+            Assert.False(BackpackInit.Instance.isOpen);
+            Reach("mask_01");
+            CloseTips(null);
+            Click("dms_element_01");
+            EngineLoop.CallMethod("god_belive(Clone)", "OnBelieveBtnClick", null);
+            CloseTips(null);
+            Click("dms_element_30");
+            Assert.True(BackpackInit.Instance.isOpen);
+            Assert.Contains("tatoo_panel(Clone)", EngineLoop.Show());
         });
     }
 }
