@@ -97,6 +97,7 @@ public class IronThroneBossMonster : Monster
         AddDebuffState(ActorDebuffState.ePetrochemical, true);
 
         StartCoroutine(InitSubMonsters());
+        StartCoroutine(ClearState());
         //Appear
         Reappear();
 

@@ -63,6 +63,7 @@ public class SpawnerBossMonster : Monster
             }
         }        
         StartCoroutine("InitSubMonsters");
+        StartCoroutine(ClearState());
         Reappear();
     }
 

@@ -40,7 +40,10 @@ public class HeroStunSkill : MultiTargetsSkillBase
         base.EndWork();
 
         Monster monsterObj = target as Monster;
-        monsterObj.RemoveDebuffState(ActorDebuffState.eStun);
+        if (isUsed)
+        {
+            monsterObj.RemoveDebuffState(ActorDebuffState.eStun);
+        }
     }
     #endregion
 }

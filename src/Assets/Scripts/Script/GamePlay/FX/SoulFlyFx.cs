@@ -20,5 +20,6 @@ public class SoulFlyFx : PositionFxBase
         {
             MagicBltUI.IncreaseVal(this.soul);
         }
+        NGUITools.Destroy(this.gameObject);
     }
 }
