@@ -39,9 +39,9 @@ public class HeroStunSkill : MultiTargetsSkillBase
     {
         base.EndWork();
 
-        Monster monsterObj = target as Monster;
         if (isUsed)
         {
+            Monster monsterObj = target as Monster;
             monsterObj.RemoveDebuffState(ActorDebuffState.eStun);
         }
     }
