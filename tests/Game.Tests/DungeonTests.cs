@@ -60,7 +60,7 @@ public class DungeonTests : GameRun
         return null;
     }
 
-    // Opens the free cell nearest to the given one until that one is open, fighting the monsters met on the way.
+    // Opens the free cell nearest to the given one until that one is open, fighting the monsters met on the way there.
     protected static void OpenTo(Vector2 pos)
     {
         for (int i = 0; i < 40 && GameData.maskList.Any(m => m.MatrixPos == pos && m.gameObject.activeSelf); i++)
@@ -71,11 +71,17 @@ public class DungeonTests : GameRun
             EngineLoop.RunFor(1);
             CloseTips();
             Monster monster = GameData.monsterList.Cast<Monster>().FirstOrDefault(x => x.MatrixPos == next.MatrixPos);
-            for (int j = 0; j < 20 && monster != null && monster.state != ActorState.eDied; j++)
-            {
-                Click(monster.name);
-                EngineLoop.RunFor(1);
-            }
+            if (monster != null && next.MatrixPos != pos) Fight(monster);
+        }
+    }
+
+    // Attacks the monster, one click a round, until it or the hero dies.
+    protected static void Fight(Monster monster)
+    {
+        for (int j = 0; j < 20 && monster.state != ActorState.eDied && Hero.GetCurHero().state != ActorState.eDied; j++)
+        {
+            Click(monster.name);
+            EngineLoop.RunFor(1);
         }
     }
 
@@ -167,6 +173,72 @@ public class DungeonTests : GameRun
         });
     }
 
+    // Job 8: a hit (forced by the hit-call buff) on a monster's block-once buff is blocked and takes nothing; on its
+    // armour the armour takes the hit's damage (less the monster's magic-guard rate) and the hp stays.
+    [Fact]
+    public void ABlockTakesNothingAndArmourTakesTheHitsDamage()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Monster monster = GameData.monsterList.Cast<Monster>().First(m => m.rangeMode == AttackRange.eClose);
+            OpenTo(monster.MatrixPos);
+            Hero hero = Hero.GetCurHero();
+            int hp = monster.Hp;
+            monster.AddBuffState(ActorBuffState.eBlockOnce);
+            hero.AddBuffState(ActorBuffState.eHitCall);
+            Click(monster.name);
+            EngineLoop.RunFor(2);
+            Assert.Equal(hp, monster.Hp);
+            Assert.False(monster.IsHasBuffState(ActorBuffState.eBlockOnce));
+            monster.ArmorEnhance(100);
+            Click(monster.name);
+            int dmg = Mathf.CeilToInt(hero.FinalAttr.damage * (1 - monster.FinalAttr.extAttr.mgRate));
+            Assert.Equal(hp, monster.Hp);
+            Assert.Equal(100 - dmg, monster.CurArmor);
+        });
+    }
+
+    // Jobs 8, 10: a kill's soul and its mana tag's mana come when their fly FX end, which leave the floor; a coin box
+    // the kill drops and a blood vial give their coins and hp when their FX end, not before.
+    [Fact]
+    public void FlyFxGiveTheirResultsWhenTheyEnd()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            hero.LoseMagic(5);
+            Monster monster = GameData.monsterList.Cast<Monster>().First(m => m.rangeMode == AttackRange.eClose && !m.isHasKey);
+            monster.isHasMagicTag = true;
+            OpenTo(monster.MatrixPos);
+            int soul = MagicBltUI.MagicVal();
+            Fight(monster);
+            EngineLoop.RunFor(1);
+            Assert.Equal(soul + 1, MagicBltUI.MagicVal());
+            Assert.Equal(6, hero.Mp);
+            Assert.DoesNotContain("add_soul(Clone)", EngineLoop.Show());
+            Assert.DoesNotContain("add_mp(Clone)", EngineLoop.Show());
+            TreasureBoxMainGame box = EngineLoop.FindForHost("treasure_box_" + monster.MatrixPos.x + monster.MatrixPos.y).GetComponent<TreasureBoxMainGame>();
+            int coins = GameData.userProperty.goldCoins;
+            Click(box.name);
+            Assert.Equal(coins, GameData.userProperty.goldCoins);
+            EngineLoop.RunFor(1);
+            Assert.Equal(coins + box.attr.coinNum, GameData.userProperty.goldCoins);
+            Vector2 pos = GameData.maskList.First(m => m.bindType == MaskGridBindType.eBlood).MatrixPos;
+            OpenTo(pos);
+            hero.LoseHp(5);
+            int hp = hero.Hp;
+            Click("blood_" + pos.x + pos.y);
+            Assert.Equal(hp, hero.Hp);
+            EngineLoop.RunFor(1);
+            Assert.True(hero.Hp > hp);
+            Assert.DoesNotContain("add_hp(Clone)", EngineLoop.Show());
+        });
+    }
+
     // Job 9: the hero's stun skill on a monster costs its mana; without the mana the skill is not taken up.
     [Fact]
     public void ASkillNeedsItsMana()
@@ -214,7 +286,8 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 15: the locked exit stays shut without a key; the key's fly FX adds the key when it ends; the key opens the
+    // Job 15: the locked exit stays shut without a key; the monster that carries the key drops it, and its fly FX adds
+    // the key when it ends; the key opens the
     // exit, which leads to floor 2, where the adventurer's passive skill restores a tenth of his hp and one per kill (job 9).
     [Fact]
     public void ALockedPortalNeedsAKey()
@@ -229,7 +302,11 @@ public class DungeonTests : GameRun
             Click(portal.name);
             EngineLoop.RunFor(1);
             Assert.True(portal.isLocked);
-            SkillFxManager.ShowKeyFly(Vector3.zero, 1);
+            Monster keeper = GameData.monsterList.Cast<Monster>().First(m => m.isHasKey);
+            OpenTo(keeper.MatrixPos);
+            Fight(keeper);
+            Click("key_" + keeper.MatrixPos.x + keeper.MatrixPos.y);
+            Assert.Equal(0, GameData.userKeys);
             EngineLoop.RunFor(2);
             Assert.Equal(1, GameData.userKeys);
             Click(portal.name);
@@ -288,13 +365,15 @@ public class DungeonTests : GameRun
     }
 
     // Job 15: a run continued on floor 19 (the floor the game saved) is the floor before the boss; its boss entry
-    // (shown when the floor is cleared) leads to floor 20, the boss battle, with a boss in the middle.
+    // (shown when the floor is cleared) leads to floor 20, the boss battle, with a boss in the middle. The boss's
+    // immunity (taken on half its hits) ends with the round; the hero hurts it (or its minions, while it is stone)
+    // until it dies and the end poem shows.
     [Fact]
-    public void TheBossEntryLeadsToTheBossFloor()
+    public void TheBossEntryLeadsToTheBossWhoIsFoughtToDeath()
     {
         Fresh(() =>
         {
-            EnterFloor(1);
+            EnterFloor(3);
             CloseTips();
             UserPlayInfoAttribute.UpdateCurrentLvl(GameData.jalravikId, 19);
             DiabloScene.GotoLevel(0);
@@ -308,6 +387,19 @@ public class DungeonTests : GameRun
             Assert.True(GameData.isBossBattle);
             Monster boss = EngineLoop.FindForHost("monster_" + GameMacro.gridRows / 2 + GameMacro.gridCols / 2).GetComponent<Monster>();
             Assert.Equal(MonsterLevelType.eBoss, boss.monsterLvlType);
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            for (int i = 0; i < 40 && boss.state != ActorState.eDied; i++)
+            {
+                hero.RestoreAllHp();
+                Monster target = !boss.IsHasDebuffState(ActorDebuffState.ePetrochemical) ? boss : GameData.visiableMonsterList.Cast<Monster>()
+                    .First(m => m != boss && m.state != ActorState.eDied && !m.IsHasDebuffState(ActorDebuffState.ePetrochemical));
+                Click(target.name);
+                EngineLoop.RunFor(2);
+                Assert.False(boss.state == ActorState.eAlive && boss.IsHasBuffState(ActorBuffState.eAllImmune));
+            }
+            Assert.Equal(ActorState.eDied, boss.state);
+            Assert.Contains("poem(Clone)", EngineLoop.Show());
         });
     }
 }
