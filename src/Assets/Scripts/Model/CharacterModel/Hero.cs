@@ -1755,6 +1755,7 @@ public class Hero : Actor
         RSKStash stash = RSKStash.MakeStash(isForceQuit);
         string stringStash = stash.ChangeToString();
         PlayerPrefs.SetString("RSKStash", CommonUtils.EncryptData(stringStash));
+        Singleton2Mono<SteamWork>.GetInstance().SmallSaveCloudDataOfGameSave(stash);
     }
     public static void ResetStash()
     {
