@@ -5,7 +5,7 @@ using Xunit;
 // Jobs 7-8: a dungeon floor, entered through the menus (main menu, shop, god select), played by clicks.
 public class DungeonTests : GameRun
 {
-    void EnterFloor(int seed)
+    protected void EnterFloor(int seed)
     {
         Random.InitState(seed);
         Start();
@@ -22,20 +22,28 @@ public class DungeonTests : GameRun
     }
 
     // A click as NGUI delivers it; the host waits 0.3 s after each (GridBase drops clicks < 0.25 s apart).
-    static void Click(string name)
+    protected static void Click(string name)
     {
         EngineLoop.Click(name, 0);
         EngineLoop.RunFor(0.3f);
     }
 
-    static MaskGrid Closed(bool monster)
+    protected static MaskGrid Closed(bool monster)
     {
         return GameData.maskList.FirstOrDefault(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock
             && (m.bindType == MaskGridBindType.eMonster) == monster);
     }
 
+    // The new-monster tips the floor shows queue other panels behind them: the player closes them.
+    protected static void CloseTips()
+    {
+        GameObject tip;
+        while ((tip = EngineLoop.FindForHost("monster_tip(Clone)")) != null && tip.activeSelf)
+            EngineLoop.CallMethod("monster_tip(Clone)", "OnMonsterTipCloseClick", null);
+    }
+
     // Opens free cells next to the opened area until an unblocked cell hides a monster; opens it.
-    static Monster OpenToAMonster()
+    protected static Monster OpenToAMonster()
     {
         for (int i = 0; i < 30; i++)
         {
@@ -50,6 +58,25 @@ public class DungeonTests : GameRun
             EngineLoop.RunFor(2);
         }
         return null;
+    }
+
+    // Opens the free cell nearest to the given one until that one is open, fighting the monsters met on the way.
+    protected static void OpenTo(Vector2 pos)
+    {
+        for (int i = 0; i < 40 && GameData.maskList.Any(m => m.MatrixPos == pos && m.gameObject.activeSelf); i++)
+        {
+            MaskGrid next = GameData.maskList.Where(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock)
+                .OrderBy(m => Vector2.Distance(m.MatrixPos, pos)).First();
+            Click(next.name);
+            EngineLoop.RunFor(1);
+            CloseTips();
+            Monster monster = GameData.monsterList.Cast<Monster>().FirstOrDefault(x => x.MatrixPos == next.MatrixPos);
+            for (int j = 0; j < 20 && monster != null && monster.state != ActorState.eDied; j++)
+            {
+                Click(monster.name);
+                EngineLoop.RunFor(1);
+            }
+        }
     }
 
     [Fact]
@@ -116,6 +143,171 @@ public class DungeonTests : GameRun
             hero.AddExp(HeroDatabase.GetHeroMaxExpByLevel(1) + 1);
             EngineLoop.RunFor(1);
             Assert.Equal(2, hero.level);
+        });
+    }
+
+    [Fact]
+    public void ALevelUpsPointIsSpentOnAnAttribute()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Hero hero = Hero.GetCurHero();
+            int strength = hero.baseAttr.strength;
+            hero.AddExp(HeroDatabase.GetHeroMaxExpByLevel(1) + 1);
+            CloseTips();
+            EngineLoop.RunFor(2);
+            Assert.Equal(1, hero.attrPoints);
+            Assert.True(EngineLoop.FindForHost("point_modify(Clone)").activeSelf);
+            Click("strength");
+            EngineLoop.CallMethod("point_modify(Clone)", "OnAddClick", null);
+            Assert.Equal(strength + 1, hero.baseAttr.strength);
+            Assert.Equal(0, hero.attrPoints);
+            Assert.False(EngineLoop.FindForHost("point_modify(Clone)").activeSelf);
+        });
+    }
+
+    // Job 9: the hero's stun skill on a monster costs its mana; without the mana the skill is not taken up.
+    [Fact]
+    public void ASkillNeedsItsMana()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Monster monster = OpenToAMonster();
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            Click("skill_1");
+            Click(monster.name);
+            Assert.Equal(5, hero.Mp);
+            Assert.True(monster.IsHasDebuffState(ActorDebuffState.eStun));
+            hero.LoseMagic(1);
+            Click("skill_1");
+            Assert.Null(SkillUI.GetCurrentSkill());
+            Assert.Equal(4, hero.Mp);
+        });
+    }
+
+    // Job 10: a picked-up prop needs its soul cost, is used up by one use, and a prop can be dropped.
+    [Fact]
+    public void APropIsUsedUp()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            PropUIManager.AddProp(GameData.propMap[PropType.eLittleBloodBottle], 0);
+            PropUIManager.AddProp(GameData.propMap[PropType.eHammer], 0);
+            hero.LoseHp(5);
+            int hp = hero.Hp;
+            Click("prop_0");
+            Assert.Equal(hp, hero.Hp);
+            MagicBltUI.IncreaseVal(5);
+            Click("prop_0");
+            EngineLoop.RunFor(1);
+            Assert.Equal(hp + 1, hero.Hp);
+            Assert.False(EngineLoop.FindForHost("prop_0").activeSelf);
+            EngineLoop.Click("prop_1", 1);
+            EngineLoop.CallMethod("prop_tips(Clone)", "OnDropBtnClick", null);
+            Assert.Equal(0, PropUIManager.GetPropNum());
+        });
+    }
+
+    // Job 15: the locked exit stays shut without a key; the key's fly FX adds the key when it ends; the key opens the
+    // exit, which leads to floor 2, where the adventurer's passive skill restores a tenth of his hp and one per kill (job 9).
+    [Fact]
+    public void ALockedPortalNeedsAKey()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(3);
+            CloseTips();
+            Portal portal = GameData.exitPortal;
+            Assert.True(portal.isLocked);
+            OpenTo(portal.MatrixPos);
+            Click(portal.name);
+            EngineLoop.RunFor(1);
+            Assert.True(portal.isLocked);
+            SkillFxManager.ShowKeyFly(Vector3.zero, 1);
+            EngineLoop.RunFor(2);
+            Assert.Equal(1, GameData.userKeys);
+            Click(portal.name);
+            EngineLoop.RunFor(1);
+            Assert.False(portal.isLocked);
+            Assert.Equal(0, GameData.userKeys);
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(10);
+            int hp = hero.Hp + HeroLifeRestoreSkill.killCount;
+            Click(portal.name);
+            EngineLoop.RunFor(5);
+            Assert.Equal(2, GameData.GetCurrentLevel());
+            Assert.Equal(GameMacro.gridRows * GameMacro.gridCols, GameData.maskList.Count);
+            Assert.Equal(hp + Mathf.CeilToInt(hero.MaxHp * 0.1f), hero.Hp);
+        });
+    }
+
+    // Job 16: the hero dies after a kill: the game over page scores the run; its OK ends the run (back to the shop)
+    // and leaves the gift, which a later start finds on that floor in a tombstone.
+    [Fact]
+    public void ADeadHerosGiftWaitsInATombstone()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            Monster monster = OpenToAMonster();
+            CloseTips();
+            Click(monster.name);
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(hero.Hp);
+            EngineLoop.RunFor(2);
+            Assert.Equal(ActorState.eDied, hero.state);
+            GameObject page = EngineLoop.FindForHost("game_over_page(Clone)");
+            Assert.True(page.activeSelf);
+            Assert.NotEqual("0", page.transform.Find("scoreLabel").GetComponent<UILabel>().text);
+            EngineLoop.CallMethod("game_over_page(Clone)", "OnOkClick", null);
+            EngineLoop.RunFor(5);
+            Assert.Equal("diablo_shop", EngineLoop.CurrentScene);
+            Assert.NotEmpty(PlayerPrefs.GetString("HeroGift"));
+        });
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Vector2 pos = GameData.maskList.First(m => m.bindType == MaskGridBindType.eTombStone).MatrixPos;
+            OpenTo(pos);
+            TombStone tomb = EngineLoop.FindForHost("dms_element_" + pos.x + pos.y).GetComponent<TombStone>();
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(10);
+            int hp = hero.Hp;
+            Click(tomb.name);
+            EngineLoop.CallMethod("tombstone_hint(Clone)", "OnTakeClick", null);
+            Assert.True(hero.Hp > hp);
+            Assert.Empty(PlayerPrefs.GetString("HeroGift"));
+        });
+    }
+
+    // Job 15: a run continued on floor 19 (the floor the game saved) is the floor before the boss; its boss entry
+    // (shown when the floor is cleared) leads to floor 20, the boss battle, with a boss in the middle.
+    [Fact]
+    public void TheBossEntryLeadsToTheBossFloor()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            UserPlayInfoAttribute.UpdateCurrentLvl(GameData.jalravikId, 19);
+            DiabloScene.GotoLevel(0);
+            EngineLoop.RunFor(5);
+            Assert.True(GameData.IsPreBossScene());
+            SkillFxManager.ShowBossEntry();
+            EngineLoop.RunFor(1);
+            Click("boss_entry(Clone)");
+            EngineLoop.RunFor(5);
+            Assert.Equal(20, GameData.GetCurrentLevel());
+            Assert.True(GameData.isBossBattle);
+            Monster boss = EngineLoop.FindForHost("monster_" + GameMacro.gridRows / 2 + GameMacro.gridCols / 2).GetComponent<Monster>();
+            Assert.Equal(MonsterLevelType.eBoss, boss.monsterLvlType);
         });
     }
 }
