@@ -64,7 +64,7 @@ public enum EquipSlot
     /// <summary>
     /// 肩 (no equipment uses this slot)
     /// </summary>
-    eShoulder,
+    eShoulder = eChest,
     eNeck = eNecklace,
     eFinger = eRing,
 }
