@@ -60,8 +60,8 @@ public class ItemsFloorTests : GameRun
         {
             CloseTips(null);
             MonsterBase mon = GameData.monsterList.Cast<MonsterBase>().FirstOrDefault(x => x.gameObject.activeInHierarchy && x.state != ActorState.eDied
-                && !GameData.maskList.Any(m => m.gameObject.activeSelf && m.MatrixPos == x.MatrixPos));
-            MaskGrid next = GameData.maskList.FirstOrDefault(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock);
+                && !GameData.maskList.Any(m => m.gameObject.activeInHierarchy && m.MatrixPos == x.MatrixPos));
+            MaskGrid next = GameData.maskList.FirstOrDefault(m => m.gameObject.activeInHierarchy && m.gridState == GridState.eUnblock);
             if (mon == null && next == null) return;
             Click(mon != null ? mon.name : next.name);
         }
@@ -248,6 +248,58 @@ public class ItemsFloorTests : GameRun
             Click("dms_element_30");
             Assert.True(BackpackInit.Instance.isOpen);
             Assert.Contains("tatoo_panel(Clone)", EngineLoop.Show());
+        });
+    }
+
+    // Enters the arena of floor 1 (seed 1, at 0,2) with the key a monster carries, paying the deposit the arena master asks.
+    void EnterArena()
+    {
+        EnterFloor(1);
+        Reach("mask_02");
+        CloseTips(null);
+        EngineLoop.RunFor(2);
+        GameData.userKeys = 1;
+        GameData.userProperty.goldCoins = 100;   // as an earlier run leaves them
+        Click("dms_element_02");
+        EngineLoop.RunFor(3);
+        Assert.Contains("Pay the deposit to fight in the arena.", EngineLoop.Show());
+        EngineLoop.CallMethod("Dialogue UI", "OnClick", "1");
+        EngineLoop.RunFor(6);
+        Assert.Equal(SceneType.eSubArena, GameData.curSceneType);
+        Assert.Equal(50, GameData.userProperty.goldCoins);
+    }
+
+    // Job 14: the arena, cleared, gives its first level's coins, counts the next level and lets the hero out.
+    [Fact]
+    public void TheArenaClearedGivesItsRewardAndLetsTheHeroOut()
+    {
+        Fresh(() =>
+        {
+            EnterArena();
+            Click("arena_scene_gate(Clone)");
+            Assert.Equal(SceneType.eSubArena, GameData.curSceneType);
+            Hero.GetCurHero().isKillerMode = true;   // as the killer props make it: a click kills
+            ClearAll();
+            Assert.Equal(450, GameData.userProperty.goldCoins);
+            Assert.Equal(2, UserPlayInfoAttribute.GetUserPlayInfoByUserId(GameData.jalravikId).curArenaLvl);
+            Click("arena_scene_gate(Clone)");
+            Assert.Equal(SceneType.eMain, GameData.curSceneType);
+        });
+    }
+
+    // Job 14: the deposit brings a hero who dies in the arena back to the floor alive, once.
+    [Fact]
+    public void TheArenaDepositRevivesTheHeroOnce()
+    {
+        Fresh(() =>
+        {
+            EnterArena();
+            Hero hero = Hero.GetCurHero();
+            hero.LoseAllHp();   // as the arena's monsters' blows do
+            EngineLoop.RunFor(1);
+            Assert.Equal(SceneType.eMain, GameData.curSceneType);
+            Assert.Equal(ActorState.eAlive, hero.state);
+            Assert.False(ArenaScene.IsPayDeposit());
         });
     }
 }

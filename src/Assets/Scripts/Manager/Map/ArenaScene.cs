@@ -79,6 +79,11 @@ public class ArenaScene : SceneBase<ArenaScene>
         CheckIsCleared();
     }
 
+    protected void OnDisable()
+    {
+        isPayDeposit = false;
+    }
+
     protected override bool AutoWork()
     {
         return base.AutoWork();
