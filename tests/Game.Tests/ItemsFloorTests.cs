@@ -302,4 +302,46 @@ public class ItemsFloorTests : GameRun
             Assert.False(ArenaScene.IsPayDeposit());
         });
     }
+
+    // Job 14: the carnival: coins to pick for ten seconds, bombs that blow the coins around them away; then back to the floor.
+    [Fact]
+    public void TheCarnivalGivesTheCoinsPickedInItsTime()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(9);   // a carnival at 1,4
+            Reach("mask_14");
+            CloseTips(null);
+            EngineLoop.RunFor(2);
+            GameData.userKeys = 1;   // the key a monster of the floor carries
+            Click("dms_element_14");
+            EngineLoop.RunFor(1);
+            Assert.Equal(SceneType.eSubCarnival, GameData.curSceneType);
+            int coins = GameData.userProperty.goldCoins;
+            CarnivalCoinItem coin = Object.FindObjectsOfType<CarnivalCoinItem>().First();
+            Click(coin.name);
+            EngineLoop.RunFor(10);
+            Assert.Equal(SceneType.eMain, GameData.curSceneType);
+            Assert.Equal(coins + 5, GameData.userProperty.goldCoins);
+        });
+    }
+
+    // Jobs 14, 19: floor 2 is an acid floor, as the save records; the conquer lying on it is unlocked for good when picked up.
+    [Fact]
+    public void AnAcidFloorAndAConquerPickedUpOnIt()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(2);
+            DiabloScene.GotoLevel(2);   // as the exit portal does
+            EngineLoop.RunFor(5);
+            Assert.Equal(SpecialSceneType.eAcid, RSKStash.MakeStash(false).gameStash.curSpecialSceneType);
+            Assert.False(GameData.conquerBaseMap[ConquerType.eCoinBoost].isUnlock);
+            Reach("mask_00");   // the conquer of coins at 0,0
+            CloseTips(null);
+            Click("dms_element_00");
+            Assert.True(GameData.conquerBaseMap[ConquerType.eCoinBoost].isUnlock);
+            Assert.True(ConquerAttribute.GetConquerMap()[ConquerType.eCoinBoost].isUnlock);
+        });
+    }
 }
