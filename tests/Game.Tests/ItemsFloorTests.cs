@@ -344,4 +344,29 @@ public class ItemsFloorTests : GameRun
             Assert.True(ConquerAttribute.GetConquerMap()[ConquerType.eCoinBoost].isUnlock);
         });
     }
+
+    // Job 12: the cleared floor's reward leads to the skill trader once a skill slot is free (level 3); a skill is learned for coins.
+    [Fact]
+    public void TheSkillTraderOfTheFloorRewardTeachesASkill()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(7);
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;   // as the killer props make it: a click kills
+            ClearAll();
+            CloseTips("dungeon_reward(Clone)");
+            Assert.Equal(3, hero.level);
+            Click(Object.FindObjectsOfType<DungeonRewardButton>().First(b => b.Attr != null && b.Attr.type == BonusType.eSkillShop).name);
+            EngineLoop.CallMethod("dungeon_reward(Clone)", "OnConfirmBtnClick", null);
+            Assert.Contains("skill_by_panel(Clone)", EngineLoop.Show());
+            GameData.userProperty.goldCoins += 100;   // as an earlier run leaves them
+            int coins = GameData.userProperty.goldCoins;
+            Click("skills/skill0");
+            HeroSkillAttribute skill = RSKPanel.GetPanel<BackpackSkillShopPanel>(BackpackInit.skillShop).SelectSale.Attr;
+            EngineLoop.CallMethod("skill_by_panel(Clone)", "OnBuyPropClick", null);
+            Assert.True(SkillUI.IsSkillLearned(skill.skillType));
+            Assert.Equal(coins - skill.learnCost, GameData.userProperty.goldCoins);
+        });
+    }
 }
