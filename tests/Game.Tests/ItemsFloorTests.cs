@@ -369,4 +369,35 @@ public class ItemsFloorTests : GameRun
             Assert.Equal(coins - skill.learnCost, GameData.userProperty.goldCoins);
         });
     }
+
+    // Job 13: an opened pillar stands animated; lit for 10 souls (five kills' worth; killer mode spares the fights) it marks the monsters around it.
+    [Fact]
+    public void APillarLitWithSoulsMarksTheMonstersAroundIt()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(7);   // a pillar at 0,5 beside a hidden monster at 0,4
+            Pillars pillar = GameData.GetLayerByName("battleLayer1").GetComponentsInChildren<Pillars>(true).First();
+            Hero.GetCurHero().isKillerMode = true;
+            for (int i = 0; i < 40 && MagicBltUI.MagicVal() < 10; i++)   // the other monsters, not the one beside the pillar
+            {
+                CloseTips(null);
+                MonsterBase mon = GameData.monsterList.Cast<MonsterBase>().FirstOrDefault(x => x.gameObject.activeInHierarchy && x.state != ActorState.eDied
+                    && x.name != "monster_04" && !GameData.maskList.Any(m => m.gameObject.activeSelf && m.MatrixPos == x.MatrixPos));
+                Click(mon != null ? mon.name : GameData.maskList.First(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock && m.name != "mask_04").name);
+            }
+            Reach("mask_05");
+            CloseTips(null);
+            EngineLoop.RunFor(2);   // the last kill's soul flies in
+            int souls = MagicBltUI.MagicVal();
+            Assert.True(pillar.spriteAni.isPlaying);
+            MaskGrid hidden = GameData.maskList.First(m => m.name == "mask_04");
+            Click("terrain_05");
+            EngineLoop.CallMethod("hint(Clone)/confirmBtn", "OnHintOkClick", null);
+            EngineLoop.RunFor(1);
+            Assert.Equal(souls - 10, MagicBltUI.MagicVal());
+            Assert.Equal("pillars_purple", pillar.sprite.spriteName);
+            Assert.NotEmpty(hidden.clearObjs);
+        });
+    }
 }

@@ -12,7 +12,7 @@ public class Pillars : TerrainItem
     protected override void Start()
     {
         base.Start();
-        if (spriteAni != null && type == TerrainType.eChasm)
+        if (spriteAni != null && type == TerrainType.eColumn)
         {
             spriteAni.PlayRandom();
         }
