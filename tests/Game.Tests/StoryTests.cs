@@ -16,7 +16,7 @@ public class StoryTests : GameRun
     }
 
     // A new run on floor 1 through the menus (main, shop, god select). The game's event logic places an event NPC:
-    // with seed 1 the soul sanctuary on floor 1; with seed 10 the awakening on floor 2 (floor 1 left at once).
+    // with seed 1 the soul sanctuary on floor 1; with seed 4 the awakening on floor 2 (floor 1 left at once).
     void EnterFloor(int seed)
     {
         Random.InitState(seed);
@@ -193,7 +193,7 @@ public class StoryTests : GameRun
     {
         Fresh(() =>
         {
-            EnterFloor(10);
+            EnterFloor(4);
             DiabloScene.GotoLevel(2); // as the exit portal does
             EngineLoop.RunFor(5);
             OpenTheEventCell();
