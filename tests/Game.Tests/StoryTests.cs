@@ -233,4 +233,25 @@ public class StoryTests : GameRun
             Assert.Contains(GameData.eventManagerList, e => e.type == QuestEventType.eAwaken);
         });
     }
+
+    // Job 18: quitting the program in the middle of a run (the host's quit) stashes it as it is then.
+    [Fact]
+    public void QuittingTheProgramInARunKeepsItForContinue()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            OpenTheEventCell();
+            Answer(1);
+            EngineLoop.Quit();
+        });
+        Fresh(() =>
+        {
+            StartToMain();
+            EngineLoop.CallMethod("mainPanel", "OnContinueClick", null);
+            EngineLoop.RunFor(10);
+            Assert.Equal("diablo", EngineLoop.CurrentScene);
+            Assert.Equal(7, Strength);
+        });
+    }
 }

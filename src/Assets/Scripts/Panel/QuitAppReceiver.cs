@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 退出游戏
+/// 退出游戏: a run in progress is stashed and saved first (GameData.ForceQuitWork)
 /// </summary>
 public class QuitAppReceiver : Singleton2Mono<QuitAppReceiver>
 {
@@ -12,6 +12,10 @@ public class QuitAppReceiver : Singleton2Mono<QuitAppReceiver>
         if (!isQuitting)
         {
             isQuitting = true;
+            if (Hero.GetCurHero() != null)
+            {
+                GameData.ForceQuitWork();
+            }
             Application.Quit();
         }
     }
