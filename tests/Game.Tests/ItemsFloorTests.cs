@@ -351,7 +351,7 @@ public class ItemsFloorTests : GameRun
     {
         Fresh(() =>
         {
-            EnterFloor(7);
+            EnterFloor(11);   // floor 1 cleared brings level 3 and a skill trader in its reward
             Hero hero = Hero.GetCurHero();
             hero.isKillerMode = true;   // as the killer props make it: a click kills
             ClearAll();
