@@ -8,6 +8,8 @@ static class Program
 
     static void Main()
     {
+        string seed = Environment.GetEnvironmentVariable("RSK_SEED");   // a fixed seed for repeatable floors, as the tests use
+        if (seed != null) UnityEngine.Random.InitState(int.Parse(seed));
         EngineLoop.LoadFirstScene();
         EngineLoop.Step();
         string line;

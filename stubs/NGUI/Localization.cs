@@ -57,6 +57,7 @@ public static class Localization
         if (mLoaded) return;
         mLoaded = true;
         TextAsset asset = Resources.Load<TextAsset>("Localization");
+        if (asset == null) asset = Resources.Load<TextAsset>("language");   // the game's own language table, same form
         if (asset == null) return;
         string text = asset.text;
         List<string> row = new List<string>();
