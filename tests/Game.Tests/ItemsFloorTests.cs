@@ -400,4 +400,34 @@ public class ItemsFloorTests : GameRun
             Assert.NotEmpty(hidden.clearObjs);
         });
     }
+
+    // Job 13: the tent restores life by half the opened cells, once.
+    [Fact]
+    public void TheTentRestoresLifeOnce()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(8);   // a tent at 1,1, behind monsters fought on the way
+            Hero hero = Hero.GetCurHero();
+            MaskGrid tent = GameData.maskList.First(m => m.name == "mask_11");
+            for (int i = 0; i < 40 && tent.gameObject.activeSelf; i++)
+            {
+                CloseTips(null);
+                MonsterBase mon = GameData.monsterList.Cast<MonsterBase>().FirstOrDefault(x => x.gameObject.activeInHierarchy && x.state != ActorState.eDied
+                    && x.rangeMode == AttackRange.eClose && !GameData.maskList.Any(m => m.gameObject.activeSelf && m.MatrixPos == x.MatrixPos));
+                MaskGrid next = GameData.maskList.Where(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock).OrderBy(m => Dist(m, tent)).FirstOrDefault();
+                Click(next != null ? next.name : mon.name);
+            }
+            CloseTips(null);
+            EngineLoop.RunFor(2);
+            int hp = hero.Hp;
+            Assert.True(hp < hero.MaxHp);
+            Click("auxiliary_11");
+            Assert.Equal(Mathf.Min(hero.MaxHp, hp + Mathf.CeilToInt(GameData.openedGridList.Count / 2f)), hero.Hp);
+            Assert.Equal("scrap_cave_fire_off", EngineLoop.FindForHost("auxiliary_11").GetComponent<TentAuxiliary>().sprite.spriteName);
+            int restored = hero.Hp;
+            Click("auxiliary_11");
+            Assert.Equal(restored, hero.Hp);
+        });
+    }
 }
