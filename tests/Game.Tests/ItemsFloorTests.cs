@@ -430,4 +430,18 @@ public class ItemsFloorTests : GameRun
             Assert.Equal(restored, hero.Hp);
         });
     }
+
+    // Job 13: the floor's hint shows its text once; it is kept as shown.
+    [Fact]
+    public void TheFloorsHintShowsOnceAndIsKeptAsShown()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);   // the hint at 0,0
+            CloseTips(null);
+            Click("dms_element_00");
+            Assert.Contains("Open cells to explore; find the key and the portal.", EngineLoop.Show());
+            Assert.Null(HintAttribute.GetByLevel(1));
+        });
+    }
 }
