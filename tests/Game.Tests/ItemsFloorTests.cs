@@ -45,6 +45,21 @@ public class ItemsFloorTests : GameRun
                 .OrderBy(m => m.bindType == MaskGridBindType.eMonster ? 1 : 0).ThenBy(m => Dist(m, target)).First().name);
     }
 
+    // Opens free cells toward a cell until it is open, fighting the monsters that block the way.
+    static void FightTo(string mask)
+    {
+        MaskGrid target = GameData.maskList.First(m => m.name == mask);
+        for (int i = 0; i < 40 && target.gameObject.activeSelf; i++)
+        {
+            CloseTips(null);
+            MonsterBase mon = GameData.monsterList.Cast<MonsterBase>().FirstOrDefault(x => x.gameObject.activeInHierarchy && x.state != ActorState.eDied
+                && x.rangeMode == AttackRange.eClose && !GameData.maskList.Any(m => m.gameObject.activeSelf && m.MatrixPos == x.MatrixPos));
+            MaskGrid next = GameData.maskList.Where(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock).OrderBy(m => Dist(m, target)).FirstOrDefault();
+            Click(next != null ? next.name : mon.name);
+        }
+        CloseTips(null);
+    }
+
     // Closes the tips a floor shows (first sights; a level-up's points panel as its last point closes it) down to one.
     static void CloseTips(string keep)
     {
@@ -409,16 +424,7 @@ public class ItemsFloorTests : GameRun
         {
             EnterFloor(8);   // a tent at 1,1, behind monsters fought on the way
             Hero hero = Hero.GetCurHero();
-            MaskGrid tent = GameData.maskList.First(m => m.name == "mask_11");
-            for (int i = 0; i < 40 && tent.gameObject.activeSelf; i++)
-            {
-                CloseTips(null);
-                MonsterBase mon = GameData.monsterList.Cast<MonsterBase>().FirstOrDefault(x => x.gameObject.activeInHierarchy && x.state != ActorState.eDied
-                    && x.rangeMode == AttackRange.eClose && !GameData.maskList.Any(m => m.gameObject.activeSelf && m.MatrixPos == x.MatrixPos));
-                MaskGrid next = GameData.maskList.Where(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock).OrderBy(m => Dist(m, tent)).FirstOrDefault();
-                Click(next != null ? next.name : mon.name);
-            }
-            CloseTips(null);
+            FightTo("mask_11");
             EngineLoop.RunFor(2);
             int hp = hero.Hp;
             Assert.True(hp < hero.MaxHp);
@@ -442,6 +448,27 @@ public class ItemsFloorTests : GameRun
             Click("dms_element_00");
             Assert.Contains("Open cells to explore; find the key and the portal.", EngineLoop.Show());
             Assert.Null(HintAttribute.GetByLevel(1));
+        });
+    }
+
+    // Job 13: an acid floor's trap etches the hero; its etch cleaner takes the etch away.
+    [Fact]
+    public void TheEtchCleanerOfAnAcidFloorTakesTheEtchAway()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(2);
+            DiabloScene.GotoLevel(2);   // as the exit portal does: an acid floor, its etch cleaner at 2,2, an acid trap at 2,5
+            EngineLoop.RunFor(5);
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;   // the fights on the way are not the point
+            FightTo("mask_25");
+            Assert.True(EtchAffix.overlapCount > 0);
+            int etched = hero.takeDmgAllDebuff;
+            FightTo("mask_22");
+            Click("auxiliary_22");
+            Assert.Equal(0, EtchAffix.overlapCount);
+            Assert.True(hero.takeDmgAllDebuff < etched);
         });
     }
 }
