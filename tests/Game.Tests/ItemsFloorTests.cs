@@ -471,4 +471,19 @@ public class ItemsFloorTests : GameRun
             Assert.True(hero.takeDmgAllDebuff < etched);
         });
     }
+
+    // Job 14: an ogre room floor holds the room's ogres only.
+    [Fact]
+    public void AnOgreRoomFloorHoldsItsOgres()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(163);
+            DiabloScene.GotoLevel(2);   // as the exit portal does
+            EngineLoop.RunFor(5);
+            Assert.Equal(SpecialSceneType.eOgre, RSKStash.MakeStash(false).gameStash.curSpecialSceneType);
+            Assert.NotEmpty(GameData.monsterList);
+            Assert.All(GameData.monsterList.Cast<MonsterBase>(), m => Assert.Equal(MonsterType.eOgre, m.monsterType));
+        });
+    }
 }
