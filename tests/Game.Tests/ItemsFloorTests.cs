@@ -161,6 +161,37 @@ public class ItemsFloorTests : GameRun
         });
     }
 
+    // Issue 8: an elite's magic drop carries its rolled affixes in its name; wearing it adds the suffix's armor, taking it off removes it.
+    [Fact]
+    public void AMagicDropCarriesItsAffixesOntoTheHero()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(5);   // the monster at 3,1, made an elite (the elites' class 1), drops a magic necklace
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;
+            MonsterBase mon = GameData.monsterList.Cast<MonsterBase>().First(x => x.name == "monster_31");
+            mon.monsterLvlType = MonsterLevelType.eElite;
+            mon.tcId = 1;
+            Click("monster_31");
+            CloseTips(null);
+            EquipAttribute necklace = EngineLoop.FindForHost("treasure_box_31").GetComponent<TreasureBoxMainGame>().attr.equipList[0];
+            Assert.Equal(EquipQuality.eMagic, necklace.quality);
+            Assert.Equal(EquipSuffixType.eArmor, necklace.suffixList.Single().type);
+            Assert.Equal(necklace.prefixList.Single().id, necklace.magicPrefixId);
+            Assert.Equal("Hit Rate Necklace Armor", necklace.name);
+            int armor = hero.EnhanceAttr.extAttr.armor;
+            Click("treasure_box_31");
+            Click("treasure_equip_0");
+            Assert.Same(necklace, hero.equipList[(int)EquipSlot.eNecklace]);
+            Assert.Equal(armor + (int)necklace.suffixList[0].maxVal, hero.EnhanceAttr.extAttr.armor);
+            EngineLoop.Click("bag", 0);
+            EngineLoop.Click("personalPanel/equipPanel/necklace", 1);
+            Assert.Null(hero.equipList[(int)EquipSlot.eNecklace]);
+            Assert.Equal(armor, hero.EnhanceAttr.extAttr.armor);
+        });
+    }
+
     // Job 12: the prop trader sells a prop for coins (coins as an earlier run leaves them); the coins are saved.
     [Fact]
     public void ThePropTraderSellsAProp()

@@ -21,7 +21,7 @@ public class TreasureManager
         if (equipIds.Count > 0 && CommonUtils.CheckRate(rate))
         {
             int id = PickId(equipIds);
-            attr.equipList.Add((EquipAttribute)GameData.equipBaseMap[id].DeepClone());
+            attr.equipList.Add(RollAffixes((EquipAttribute)GameData.equipBaseMap[id].DeepClone()));
             dropedList.Add(id);
         }
         else if (CommonUtils.CheckRate(GameMacro.propDropRate))
@@ -76,10 +76,53 @@ public class TreasureManager
         for (int i = 0; i < num && ids.Count > 0; i++)
         {
             int id = PickId(ids);
-            result.Add((EquipAttribute)GameData.equipBaseMap[id].DeepClone());
+            result.Add(RollAffixes((EquipAttribute)GameData.equipBaseMap[id].DeepClone()));
             dropedList.Add(id);
         }
         return result;
+    }
+
+    // 魔法装备：一个前缀和/或一个后缀；稀有装备：各 1-2 个，外加稀有名
+    protected static EquipAttribute RollAffixes(EquipAttribute equip)
+    {
+        if (equip.quality != EquipQuality.eMagic && equip.quality != EquipQuality.eRare)
+        {
+            return equip;
+        }
+        List<EquipPrefixAttribute> prefixes = EquipDatabase.GetEquipPrefixByLevel(equip.qualityLevel, equip);
+        List<EquipSuffixAttribute> suffixes = EquipDatabase.GetEquipSuffixByLevel(equip.qualityLevel, equip);
+        int both = Random.Range(0, 3);
+        int prefixNum = equip.quality == EquipQuality.eRare ? Random.Range(1, 3) : (both != 1 ? 1 : 0);
+        int suffixNum = equip.quality == EquipQuality.eRare ? Random.Range(1, 3) : (both != 0 ? 1 : 0);
+        for (int i = 0; i < prefixNum && prefixes.Count > 0; i++)
+        {
+            EquipPrefixAttribute prefix = prefixes[Random.Range(0, prefixes.Count)];
+            prefixes.Remove(prefix);
+            prefix.minVal = prefix.maxVal = RollValue(prefix.minVal, prefix.maxVal);
+            equip.prefixList.Add(prefix);
+            equip.magicPrefixId = prefix.id;
+        }
+        for (int i = 0; i < suffixNum && suffixes.Count > 0; i++)
+        {
+            EquipSuffixAttribute suffix = suffixes[Random.Range(0, suffixes.Count)];
+            suffixes.Remove(suffix);
+            suffix.minVal = suffix.maxVal = RollValue(suffix.minVal, suffix.maxVal);
+            equip.suffixList.Add(suffix);
+            equip.magicSuffixId = suffix.id;
+        }
+        if (equip.quality == EquipQuality.eRare)
+        {
+            equip.rareAffixId = RareEquipPrefixNameAttribute.GetRareEquipPrefixName(1)[0].id;
+            equip.rareEquipNameId = RareEquipNameAttribute.GetRareEquipNameByType(equip.subType, 1)[0].id;
+        }
+        equip.InitEquipInfo();
+        return equip;
+    }
+
+    // 整数值的词缀取整数（力量、护甲…），比例值取小数
+    protected static float RollValue(float min, float max)
+    {
+        return max >= 1f ? Random.Range((int)min, (int)max + 1) : Random.Range(min, max);
     }
 
     public static void ClearDropedList()
