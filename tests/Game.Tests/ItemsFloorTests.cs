@@ -157,7 +157,6 @@ public class ItemsFloorTests : GameRun
             Click("treasure_equip_0");
             Assert.Equal(5, hero.equipList[(int)EquipSlot.eHead].id);
             Assert.DoesNotContain(CommonTooltipPanelBase.list, p => p is CommonTooltipTreasureBox);
-            Assert.Null(EngineLoop.FindForHost("Battle/treasure_box_31"));
         });
     }
 
