@@ -5,22 +5,6 @@ using Xunit;
 // Jobs 7-8: a dungeon floor, entered through the menus (main menu, shop, god select), played by clicks.
 public class DungeonTests : GameRun
 {
-    protected void EnterFloor(int seed)
-    {
-        Random.InitState(seed);
-        Start();
-        GameData.hasTutorialForceShowed = true; // a player who has been through the tutorial
-        EngineLoop.RunFor(20);
-        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
-        EngineLoop.RunFor(10);
-        EngineLoop.CallMethod("mainPanel", "OnStartBtnClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
-    }
-
     // A click as NGUI delivers it; the host waits 0.3 s after each (GridBase drops clicks < 0.25 s apart).
     protected static void Click(string name)
     {

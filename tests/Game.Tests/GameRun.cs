@@ -55,6 +55,30 @@ public abstract class GameRun : IDisposable
         EngineLoop.Step();
     }
 
+    // A player past the tutorial starts a new run through the menus (main, shop) up to the god select; the floors
+    // come from UnityEngine.Random seeded with seed.
+    protected void ToGodSelect(int seed)
+    {
+        UnityEngine.Random.InitState(seed);
+        GameData.hasTutorialForceShowed = true; // a player who has been through the tutorial (so in rsk.sav)
+        Start();
+        EngineLoop.RunFor(20);
+        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
+        EngineLoop.RunFor(10);
+        EngineLoop.CallMethod("mainPanel", "OnStartBtnClick", null);
+        EngineLoop.RunFor(5);
+        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
+        EngineLoop.RunFor(5);
+    }
+
+    // The same run on to floor 1.
+    protected void EnterFloor(int seed)
+    {
+        ToGodSelect(seed);
+        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
+        EngineLoop.RunFor(5);
+    }
+
     public void Dispose()
     {
         EngineLoop.Reset();

@@ -6,18 +6,9 @@ using Xunit;
 public class ItemsFloorTests : GameRun
 {
     // god: a god worshipped in the god select scene before the floor (the coins it costs as an earlier run leaves them).
-    void EnterFloor(int seed, string god = null)
+    void EnterFloor(int seed, string god)
     {
-        Random.InitState(seed);
-        Start();
-        GameData.hasTutorialForceShowed = true;
-        EngineLoop.RunFor(20);
-        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
-        EngineLoop.RunFor(10);
-        EngineLoop.CallMethod("mainPanel", "OnStartBtnClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
+        ToGodSelect(seed);
         if (god != null)
         {
             GameData.userProperty.goldCoins = 200;

@@ -7,20 +7,9 @@ public class ItemsTests : GameRun
 {
     Hero hero;
 
-    void EnterFloor(int seed = 1)
+    void EnterFloor()
     {
-        Random.InitState(seed);
-        Start();
-        GameData.hasTutorialForceShowed = true;
-        EngineLoop.RunFor(20);
-        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
-        EngineLoop.RunFor(10);
-        EngineLoop.CallMethod("mainPanel", "OnStartBtnClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
+        EnterFloor(1);
         hero = Hero.GetCurHero();
     }
 

@@ -15,23 +15,8 @@ public class StoryTests : GameRun
         EngineLoop.RunFor(10);
     }
 
-    // A new run on floor 1 through the menus (main, shop, god select). The game's event logic places an event NPC:
-    // with seed 1 the soul sanctuary on floor 1; with seed 4 the awakening on floor 2 (floor 1 left at once).
-    void EnterFloor(int seed)
-    {
-        Random.InitState(seed);
-        GameData.hasTutorialForceShowed = true; // a player who has been through the tutorial (so in rsk.sav)
-        Start();
-        EngineLoop.RunFor(20);
-        EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
-        EngineLoop.RunFor(10);
-        EngineLoop.CallMethod("mainPanel", "OnStartBtnClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
-        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
-        EngineLoop.RunFor(5);
-    }
+    // A new run on floor 1 (GameRun.EnterFloor): the game's event logic places an event NPC: with seed 1 the soul
+    // sanctuary on floor 1; with seed 4 the awakening on floor 2 (floor 1 left at once).
 
     // Opens cells towards the floor's event NPC (fighting what is met) until its own cell is open.
     static void OpenTheEventCell()
