@@ -1,26 +1,10 @@
 using UnityEngine;
 
-// 恐惧头盔：受惊吓的怪物攻击力减半
-public class HelmetFx : FxWorkBase
+// 恐惧头盔：受惊吓的怪物攻击力减半，播完销毁
+public class HelmetFx : MonsterBeAttackFxBase
 {
-    public float lifeTime = 1f;
-
-    private float mTimeCount;
-
-    protected override void Update()
-    {
-        mTimeCount += Time.deltaTime;
-        base.Update();
-    }
-
-    protected override bool CheckEnd()
-    {
-        return mTimeCount >= lifeTime;
-    }
-
     protected override void EndWork()
     {
-        base.EndWork();
         Monster monster = target as Monster;
         if (monster != null && monster.state != ActorState.eDied)
         {
@@ -32,6 +16,6 @@ public class HelmetFx : FxWorkBase
                 monster.AttrMaxEnhance(bAttr, true);
             }
         }
-        NGUITools.Destroy(gameObject);
+        base.EndWork();
     }
 }

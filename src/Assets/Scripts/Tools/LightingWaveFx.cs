@@ -1,26 +1,6 @@
 using UnityEngine;
 
-// 闪电波：从 StartPos 到 EndPos 的光波，播完销毁
-public class LightingWaveFx : FxWorkBase
+// 闪电波：从 StartPos 到 EndPos 的光波，播完（lifeTime 后）销毁
+public class LightingWaveFx : MonsterBeAttackFxBase
 {
-    public float lifeTime = 1f;
-
-    private float mTimeCount;
-
-    protected override void Update()
-    {
-        mTimeCount += Time.deltaTime;
-        base.Update();
-    }
-
-    protected override bool CheckEnd()
-    {
-        return mTimeCount >= lifeTime;
-    }
-
-    protected override void EndWork()
-    {
-        base.EndWork();
-        NGUITools.Destroy(gameObject);
-    }
 }
