@@ -19,6 +19,15 @@ public class ItemsFloorTests : GameRun
         EngineLoop.RunFor(5);
     }
 
+    // The nightmare difficulty's floor 1: a temple of any kind, idols, cleaners and the robot among its auxiliaries.
+    void EnterNightmareFloor(int seed)
+    {
+        ToGodSelect(seed);
+        EngineLoop.Click("hardSelectObj/normal", 0);
+        EngineLoop.CallMethod("UI Root", "OnExitClick", null);
+        EngineLoop.RunFor(5);
+    }
+
     static void Click(string name)
     {
         EngineLoop.Click(name, 0);
@@ -505,6 +514,53 @@ public class ItemsFloorTests : GameRun
             Assert.Equal(SpecialSceneType.eOgre, RSKStash.MakeStash(false).gameStash.curSpecialSceneType);
             Assert.NotEmpty(GameData.monsterList);
             Assert.All(GameData.monsterList.Cast<MonsterBase>(), m => Assert.Equal(MonsterType.eOgre, m.monsterType));
+        });
+    }
+
+    // Job 13: a life idol refuses the hero short of its 40 souls; with them it takes them for a fifth of his life, once.
+    [Fact]
+    public void ALifeIdolTradesFortySoulsForLifeAndRefusesWithoutThem()
+    {
+        Fresh(() =>
+        {
+            EnterNightmareFloor(5);   // a life idol at 3,0
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;
+            FightTo("mask_30");
+            EngineLoop.RunFor(2);
+            hero.LoseHp(hero.Hp / 2);
+            int hp = hero.Hp;
+            Assert.True(MagicBltUI.MagicVal() < 40);
+            Click("auxiliary_30");
+            EngineLoop.CallMethod("hint(Clone)/confirmBtn", "OnHintOkClick", null);
+            Assert.Equal(hp, hero.Hp);
+            MagicBltUI.IncreaseValEx(40);   // souls of kills
+            int souls = MagicBltUI.MagicVal();
+            Click("auxiliary_30");
+            EngineLoop.CallMethod("hint(Clone)/confirmBtn", "OnHintOkClick", null);
+            Assert.Equal(souls - 40, MagicBltUI.MagicVal());
+            Assert.True(hero.Hp > hp);
+            Assert.Equal("auxiliary_lifedo_on", EngineLoop.FindForHost("auxiliary_30").GetComponent<LifeIdolAuxiliary>().sprite.spriteName);
+        });
+    }
+
+    // Jobs 13, 19: a rune stone installed in the resist temple raises the hero's resistance.
+    [Fact]
+    public void ARuneStoneInTheResistTempleRaisesTheHerosResistance()
+    {
+        Fresh(() =>
+        {
+            EnterNightmareFloor(5);   // a resist temple at 3,3
+            Hero hero = Hero.GetCurHero();
+            hero.isKillerMode = true;
+            FightTo("mask_33");
+            CloseTips(null);
+            UserStarsAttribute.GetStarAttrByType(GameData.starList, SceneStarType.eGold, SceneStarSubType.eTypeI).starNums = 1;   // a stone picked up earlier
+            float resist = hero.FinalAttr.extAttr.resistRate;
+            Click("auxiliary_33");
+            Click("runestone_give(Clone)/stones/GoldI");
+            EngineLoop.CallMethod("runestone_give(Clone)", "OnConfirmClick", null);
+            Assert.Equal(resist + 0.15f, hero.FinalAttr.extAttr.resistRate, 3);
         });
     }
 }

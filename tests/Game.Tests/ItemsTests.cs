@@ -48,11 +48,19 @@ public class ItemsTests : GameRun
             EngineLoop.CallMethod("equipTip", "OnEquipButtonClick", null);
             Assert.Equal(1, hero.equipList[(int)EquipSlot.eMainHand].id);
             Assert.Null(hero.itemList[0]);
+            UserHeroEquipAttribute row = UserHeroEquipAttribute.GetDataById(hero.equipList[(int)EquipSlot.eMainHand].userEquipId);
+            Assert.Equal(1, row.equipId);   // the database holds the hero's equipment as he wears it
+            Assert.True(row.isEquiped);
+            Assert.Equal(EquipSlot.eMainHand, row.equipSlot);
 
+            EngineLoop.Click("bag", 0);
             TakeBox(6);      // a second coat to the bag, thrown away
+            int thrown = hero.itemList[0].userEquipId;
+            EngineLoop.Click("bag", 0);
             EngineLoop.Click("bag0/itemSlot00", 0);
             EngineLoop.CallMethod("equipTip", "OnThrowEquipClick", null);
             Assert.Null(hero.itemList[0]);
+            Assert.Null(UserHeroEquipAttribute.GetDataById(thrown));
         });
     }
 

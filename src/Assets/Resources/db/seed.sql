@@ -131,20 +131,22 @@ INSERT INTO scene_level_downthrow (floor_index, elite_monster_rate, max_elite_mo
 INSERT INTO scene_level_infinite (floor_index, elite_monster_rate, max_elite_monster, remote_monster_rate, max_remote_monster, key_prob, blood_vial_prob, trap_prob, terrain_prob, god_prob, tattoo_prob, auxiliary_prob, mana_drop_prob, prop_max, mode, matrix_type)
  SELECT i, 0.1, 2, 0.2, 2, 0.5, 0.2, 0.3, 0.2, 0.3, 0.1, 0.3, 0.2, 3, m, 'eR5C8' FROM n, modes;
 
--- Interactives: traps, auxiliaries, terrains.
+-- Interactives: traps, auxiliaries, terrains. Easy floors: the life temple, mana temple, tent and ballista;
+-- nightmare and hell floors: a temple of any kind, and the idols, totem, cleaners, mender and robot besides.
 INSERT INTO trap_templete (type, name, detail, appear_nums) SELECT t, 'trap_name_' || lower(substr(t, 2)), 'trap_detail_' || lower(substr(t, 2)), 1 FROM
  (SELECT 'eSpikeTrap' AS t UNION ALL SELECT 'eAcidTrap' UNION ALL SELECT 'eGhostTrap' UNION ALL SELECT 'eVenomTrap' UNION ALL SELECT 'eBombTrap' UNION ALL SELECT 'eRockTrap');
 INSERT INTO auxiliary_templete (type, name, detail, effect_val, appear_nums, isShowed) SELECT t, 'auxiliary_name_' || lower(substr(t, 2)), 'auxiliary_detail_' || lower(substr(t, 2)), 0.2, 1, 0 FROM
  (SELECT 'eEtchCleaner' AS t UNION ALL SELECT 'eArmorCleaner' UNION ALL SELECT 'eArmorMender' UNION ALL SELECT 'eTent' UNION ALL SELECT 'eCurseCleaner' UNION ALL SELECT 'eAtkRobot' UNION ALL SELECT 'eMonsterCleaner' UNION ALL SELECT 'eTombstone' UNION ALL SELECT 'eBallista' UNION ALL SELECT 'eLifeTemple' UNION ALL SELECT 'eManaTemple' UNION ALL SELECT 'eLukyTemple' UNION ALL SELECT 'eWealthTemple' UNION ALL SELECT 'eResistTemple' UNION ALL SELECT 'eLifeIdol' UNION ALL SELECT 'eMagicIdol' UNION ALL SELECT 'eTotem');
 INSERT INTO terrain_templete (type, name, detail, effect_val, appear_nums) VALUES ('eChasm', 'terrain_name_chasm', 'terrain_detail_chasm', 0, 1), ('eColumn', 'terrain_name_column', 'terrain_detail_column', 0, 1);
 INSERT INTO interactive_templete (id, min_floor, max_floor, main_trap_type, main_trap_rate, main_auxiliary_type, main_auxiliary_rate, main_terrain_type, main_terrain_rate, sub_trap_appear_nums, sub_auxiliary_appear_nums, sub_terrain_appear_nums, scene_mode)
- VALUES (1, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eNormal'), (2, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eNightmare'), (3, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eHell');
+ VALUES (1, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1, 'eNormal'), (2, 1, 9999, 'eSpikeTrap', 0.5, 'eTemple', 0.5, 'eChasm', 0.3, 1, 3, 1, 'eNightmare'), (3, 1, 9999, 'eSpikeTrap', 0.5, 'eTemple', 0.5, 'eChasm', 0.3, 1, 3, 1, 'eHell');
 INSERT INTO interactive_templete_downthrow (id, min_floor, max_floor, main_trap_type, main_trap_rate, main_auxiliary_type, main_auxiliary_rate, main_terrain_type, main_terrain_rate, sub_trap_appear_nums, sub_auxiliary_appear_nums, sub_terrain_appear_nums)
  VALUES (1, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1);
 INSERT INTO interactive_templete_infinite (id, min_floor, max_floor, main_trap_type, main_trap_rate, main_auxiliary_type, main_auxiliary_rate, main_terrain_type, main_terrain_rate, sub_trap_appear_nums, sub_auxiliary_appear_nums, sub_terrain_appear_nums)
  VALUES (1, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1);
 INSERT INTO interactive_sub_trap_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eAcidTrap' AS t UNION ALL SELECT 'eBombTrap');
 INSERT INTO interactive_sub_auxiliary_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eManaTemple' AS t UNION ALL SELECT 'eTent' UNION ALL SELECT 'eBallista');
+INSERT INTO interactive_sub_auxiliary_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eLifeIdol' AS t UNION ALL SELECT 'eMagicIdol' UNION ALL SELECT 'eTotem' UNION ALL SELECT 'eCurseCleaner' UNION ALL SELECT 'eArmorCleaner' UNION ALL SELECT 'eArmorMender' UNION ALL SELECT 'eAtkRobot' UNION ALL SELECT 'eMonsterCleaner') WHERE id > 1;
 INSERT INTO interactive_sub_terrain_pool_templete (main_id, type) VALUES (1, 'eColumn'), (2, 'eColumn'), (3, 'eColumn');
 INSERT INTO interactive_sub_trap_pool_templete_downthrow (main_id, type) VALUES (1, 'eAcidTrap'), (1, 'eBombTrap');
 INSERT INTO interactive_sub_trap_pool_templete_infinite (main_id, type) VALUES (1, 'eAcidTrap'), (1, 'eBombTrap');

@@ -23,12 +23,17 @@ public class EquipDatabase {
 		if (attr.attackMode == AttackMode.eMagicAttack && attr.magicType == MagicType.eReserved) {
 			attr.magicType = (MagicType)Random.Range((int)MagicType.eFire, (int)MagicType.eThunder + 1);
 		}
+		UserHeroEquipAttribute row = new UserHeroEquipAttribute { userHeroId = userHeroId, equipId = attr.id, isEquiped = attr.isEquiped, isBackup = attr.isBackup, equipSlot = attr.curEquipedSlot };
+		row.InsertDataToDb();
+		int userEquipId = UserHeroEquipAttribute.ExecuteQuery("SELECT * FROM user_hero_equip WHERE id = last_insert_rowid()")[0].id;
+		EquipBindPrefixAttribute.AddEquipPrefix(userEquipId, attr.prefixList);
+		EquipBindSuffixAttribute.AddEquipSuffix(userEquipId, attr.suffixList);
         // 12' Unlock achievement.
         if (attr.quality == EquipQuality.eRare)
         {
             Singleton2Mono<SteamWork>.GetInstance().UnlockAchievement(AchType.eACH12);
         }
-		return 0;
+		return userEquipId;
 	}
 
 	///////////////
