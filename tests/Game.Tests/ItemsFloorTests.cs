@@ -523,24 +523,24 @@ public class ItemsFloorTests : GameRun
     {
         Fresh(() =>
         {
-            EnterNightmareFloor(5);   // a life idol at 3,0
+            EnterNightmareFloor(54);   // a life idol at 3,4
             Hero hero = Hero.GetCurHero();
             hero.isKillerMode = true;
-            FightTo("mask_30");
+            FightTo("mask_34");
             EngineLoop.RunFor(2);
             hero.LoseHp(hero.Hp / 2);
             int hp = hero.Hp;
             Assert.True(MagicBltUI.MagicVal() < 40);
-            Click("auxiliary_30");
+            Click("auxiliary_34");
             EngineLoop.CallMethod("hint(Clone)/confirmBtn", "OnHintOkClick", null);
             Assert.Equal(hp, hero.Hp);
             MagicBltUI.IncreaseValEx(40);   // souls of kills
             int souls = MagicBltUI.MagicVal();
-            Click("auxiliary_30");
+            Click("auxiliary_34");
             EngineLoop.CallMethod("hint(Clone)/confirmBtn", "OnHintOkClick", null);
             Assert.Equal(souls - 40, MagicBltUI.MagicVal());
             Assert.True(hero.Hp > hp);
-            Assert.Equal("auxiliary_lifedo_on", EngineLoop.FindForHost("auxiliary_30").GetComponent<LifeIdolAuxiliary>().sprite.spriteName);
+            Assert.Equal("auxiliary_lifedo_on", EngineLoop.FindForHost("auxiliary_34").GetComponent<LifeIdolAuxiliary>().sprite.spriteName);
         });
     }
 
@@ -561,6 +561,82 @@ public class ItemsFloorTests : GameRun
             Click("runestone_give(Clone)/stones/GoldI");
             EngineLoop.CallMethod("runestone_give(Clone)", "OnConfirmClick", null);
             Assert.Equal(resist + 0.15f, hero.FinalAttr.extAttr.resistRate, 3);
+        });
+    }
+
+    // Job 13: the monster cleaner takes 60 souls for a wound to every monster on the floor.
+    [Fact]
+    public void TheMonsterCleanerTakesSixtySoulsToWoundEveryMonster()
+    {
+        Fresh(() =>
+        {
+            EnterNightmareFloor(1);   // a monster cleaner at 1,3
+            Hero.GetCurHero().isKillerMode = true;
+            FightTo("mask_13");
+            EngineLoop.RunFor(2);
+            MagicBltUI.IncreaseValEx(60);   // souls of kills
+            int souls = MagicBltUI.MagicVal();
+            var monsters = GameData.GetAvailableMonsterList().ToDictionary(m => m, m => m.Hp);
+            Assert.NotEmpty(monsters);
+            Click("auxiliary_13");
+            EngineLoop.CallMethod("hint(Clone)/confirmBtn", "OnHintOkClick", null);
+            Assert.Equal(souls - 60, MagicBltUI.MagicVal());
+            Assert.All(monsters, m => Assert.Equal(m.Value - 1, m.Key.Hp));
+        });
+    }
+
+    // Job 13: a tombstone (seed 1: the curse, not the wider soul bar) is broken once.
+    [Fact]
+    public void ATombstoneBrokenCursesTheHeroOnce()
+    {
+        Fresh(() =>
+        {
+            EnterNightmareFloor(1);   // a tombstone at 3,3
+            Hero.GetCurHero().isKillerMode = true;
+            FightTo("mask_33");
+            Assert.Equal(0, CurseAffix.overlapCount);
+            Click("auxiliary_33");
+            Assert.Equal(1, CurseAffix.overlapCount);
+            Assert.Equal(Color.gray, EngineLoop.FindForHost("auxiliary_33").GetComponent<TombstoneAuxiliary>().tombSprite.color);
+            Click("auxiliary_33");
+            Assert.Equal(1, CurseAffix.overlapCount);
+        });
+    }
+
+    // Job 13: the curse cleaner lifts the hero's curses.
+    [Fact]
+    public void TheCurseCleanerLiftsTheCurses()
+    {
+        Fresh(() =>
+        {
+            EnterNightmareFloor(16);   // a curse cleaner at 1,3
+            Hero.GetCurHero().isKillerMode = true;
+            FightTo("mask_13");
+            CurseAffix.SetEffect(-2);   // as a cursed monster's death or a tombstone curses
+            Click("auxiliary_13");
+            Assert.Equal(0, CurseAffix.overlapCount);
+            Assert.Equal("Saint_tomb_2", EngineLoop.FindForHost("auxiliary_13").GetComponent<UISprite>().spriteName);
+        });
+    }
+
+    // Jobs 13, 19: the robot, given a rune stone, strikes a monster with thunder as each cell is opened.
+    [Fact]
+    public void TheRobotGivenARuneStoneStrikesAMonsterAsACellOpens()
+    {
+        Fresh(() =>
+        {
+            EnterNightmareFloor(45);   // a robot at 2,3
+            Hero.GetCurHero().isKillerMode = true;
+            FightTo("mask_23");
+            CloseTips(null);
+            UserStarsAttribute.GetStarAttrByType(GameData.starList, SceneStarType.eCopper, SceneStarSubType.eTypeI).starNums = 1;   // a stone picked up earlier
+            Click("auxiliary_23");
+            Click("runestone_give(Clone)/stones/CopperI");
+            EngineLoop.CallMethod("runestone_give(Clone)", "OnConfirmClick", null);
+            var monsters = GameData.GetAvailableMonsterList().ToDictionary(m => m, m => m.Hp);
+            Click(GameData.maskList.First(m => m.gameObject.activeSelf && m.gridState == GridState.eUnblock && m.bindType != MaskGridBindType.eMonster).name);
+            EngineLoop.RunFor(2);
+            Assert.Single(monsters, m => m.Key.Hp < m.Value);
         });
     }
 }

@@ -132,7 +132,7 @@ INSERT INTO scene_level_infinite (floor_index, elite_monster_rate, max_elite_mon
  SELECT i, 0.1, 2, 0.2, 2, 0.5, 0.2, 0.3, 0.2, 0.3, 0.1, 0.3, 0.2, 3, m, 'eR5C8' FROM n, modes;
 
 -- Interactives: traps, auxiliaries, terrains. Easy floors: the life temple, mana temple, tent and ballista;
--- nightmare and hell floors: a temple of any kind, and the idols, totem, cleaners, mender and robot besides.
+-- nightmare and hell floors: a temple of any kind, and the idols, totem, cleaners, mender, robot and tombstone besides.
 INSERT INTO trap_templete (type, name, detail, appear_nums) SELECT t, 'trap_name_' || lower(substr(t, 2)), 'trap_detail_' || lower(substr(t, 2)), 1 FROM
  (SELECT 'eSpikeTrap' AS t UNION ALL SELECT 'eAcidTrap' UNION ALL SELECT 'eGhostTrap' UNION ALL SELECT 'eVenomTrap' UNION ALL SELECT 'eBombTrap' UNION ALL SELECT 'eRockTrap');
 INSERT INTO auxiliary_templete (type, name, detail, effect_val, appear_nums, isShowed) SELECT t, 'auxiliary_name_' || lower(substr(t, 2)), 'auxiliary_detail_' || lower(substr(t, 2)), 0.2, 1, 0 FROM
@@ -146,7 +146,7 @@ INSERT INTO interactive_templete_infinite (id, min_floor, max_floor, main_trap_t
  VALUES (1, 1, 9999, 'eSpikeTrap', 0.5, 'eLifeTemple', 0.5, 'eChasm', 0.3, 1, 1, 1);
 INSERT INTO interactive_sub_trap_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eAcidTrap' AS t UNION ALL SELECT 'eBombTrap');
 INSERT INTO interactive_sub_auxiliary_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eManaTemple' AS t UNION ALL SELECT 'eTent' UNION ALL SELECT 'eBallista');
-INSERT INTO interactive_sub_auxiliary_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eLifeIdol' AS t UNION ALL SELECT 'eMagicIdol' UNION ALL SELECT 'eTotem' UNION ALL SELECT 'eCurseCleaner' UNION ALL SELECT 'eArmorCleaner' UNION ALL SELECT 'eArmorMender' UNION ALL SELECT 'eAtkRobot' UNION ALL SELECT 'eMonsterCleaner') WHERE id > 1;
+INSERT INTO interactive_sub_auxiliary_pool_templete (main_id, type, scene_mode) SELECT id, t, scene_mode FROM interactive_templete, (SELECT 'eLifeIdol' AS t UNION ALL SELECT 'eMagicIdol' UNION ALL SELECT 'eTotem' UNION ALL SELECT 'eCurseCleaner' UNION ALL SELECT 'eArmorCleaner' UNION ALL SELECT 'eArmorMender' UNION ALL SELECT 'eAtkRobot' UNION ALL SELECT 'eMonsterCleaner' UNION ALL SELECT 'eTombstone') WHERE id > 1;
 INSERT INTO interactive_sub_terrain_pool_templete (main_id, type) VALUES (1, 'eColumn'), (2, 'eColumn'), (3, 'eColumn');
 INSERT INTO interactive_sub_trap_pool_templete_downthrow (main_id, type) VALUES (1, 'eAcidTrap'), (1, 'eBombTrap');
 INSERT INTO interactive_sub_trap_pool_templete_infinite (main_id, type) VALUES (1, 'eAcidTrap'), (1, 'eBombTrap');
