@@ -1,45 +1,8 @@
 using UnityEngine;
 
-// 背包中的符文石格子：显示某种符文石的数量，可拖入/点入熔炉格子
-public class RuneStoneInBackpack : BackpackSlot
+// 背包中的符文石格子：显示某种符文石的数量（同安装面板的符文石按钮），可拖入/点入熔炉格子
+public class RuneStoneInBackpack : CommonTooltipInstallRuneStoneButton
 {
-    public SceneStarType type;
-    public SceneStarSubType subType;
-    public UILabel numberLabel;
-    [HideInInspector]
-    public UserStarsAttribute runeAttr;
-    private int mRuneNum;
-
-    public int DisplayRuneNum
-    {
-        get { return mRuneNum; }
-        set
-        {
-            mRuneNum = value;
-            RefreshDisplayRuneNum();
-        }
-    }
-
-    public void FitByType()
-    {
-        runeAttr = UserStarsAttribute.GetStarAttrByType(GameData.starList, type, subType);
-        icon.spriteName = RuneStoneMono.GetRuneStoneSpriteName(type, subType, false);
-        RefreshDisplayNumByAttr();
-    }
-
-    public void RefreshDisplayNumByAttr()
-    {
-        if (runeAttr != null)
-        {
-            DisplayRuneNum = runeAttr.starNums;
-        }
-    }
-
-    public void RefreshDisplayRuneNum()
-    {
-        numberLabel.text = DisplayRuneNum.ToString();
-    }
-
     // 从熔炉格子拖回背包：放回符文石
     public override BackpackSlot Replace(BackpackSlot item)
     {
@@ -71,15 +34,6 @@ public class RuneStoneInBackpack : BackpackSlot
                 break;
             }
         }
-    }
-
-    public override void OnLeftButtonClick()
-    {
-        OnRightButtonClick();
-    }
-
-    public override void RefreshSlotByEquipAttr(bool isOpacity, string bgSpriteName = null)
-    {
     }
 
     public override bool DragAvailable()
