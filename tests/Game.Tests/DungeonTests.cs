@@ -308,8 +308,9 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 16: the hero dies after a kill: the game over page scores the run; its OK ends the run (back to the shop)
-    // and leaves the gift, which a later start finds on that floor in a tombstone.
+    // Job 16: the hero dies after a kill: the game over page scores the run; its OK ends the run (back to the shop,
+    // where a carry-over bought is kept after a restart) and leaves the gift, which the next run finds on that floor
+    // in a tombstone.
     [Fact]
     public void ADeadHerosGiftWaitsInATombstone()
     {
@@ -330,21 +331,35 @@ public class DungeonTests : GameRun
             EngineLoop.RunFor(5);
             Assert.Equal("diablo_shop", EngineLoop.CurrentScene);
             Assert.NotEmpty(PlayerPrefs.GetString("HeroGift"));
-        });
-        Fresh(() =>
-        {
-            EnterFloor(1);
+            GameData.userProperty.goldCoins = 100;
+            EngineLoop.CallMethod("UI Root", "OnCarryOverClick", null);
+            EngineLoop.CallMethod("box_00", "OnUpgradBtnClick", null);
+            EngineLoop.CallMethod("UI Root", "OnExitClick", null);
+            EngineLoop.RunFor(5);
+            EngineLoop.CallMethod("UI Root", "OnExitClick", null);
+            EngineLoop.RunFor(5);
+            hero = Hero.GetCurHero();
+            Assert.True(hero.IsAlive());
+            Assert.Equal(hero.Hp.ToString(), hero.hpLabel.text);
             CloseTips();
             Vector2 pos = GameData.maskList.First(m => m.bindType == MaskGridBindType.eTombStone).MatrixPos;
             OpenTo(pos);
             TombStone tomb = EngineLoop.FindForHost("dms_element_" + pos.x + pos.y).GetComponent<TombStone>();
-            Hero hero = Hero.GetCurHero();
             hero.LoseHp(10);
             int hp = hero.Hp;
             Click(tomb.name);
             EngineLoop.CallMethod("tombstone_hint(Clone)", "OnTakeClick", null);
             Assert.True(hero.Hp > hp);
             Assert.Empty(PlayerPrefs.GetString("HeroGift"));
+            EngineLoop.Quit();
+        });
+        Fresh(() =>
+        {
+            Start();
+            EngineLoop.RunFor(20);
+            EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
+            EngineLoop.RunFor(10);
+            Assert.Equal(1, CarryOverAttribute.GetCarryOverList()[0].curLevel);
         });
     }
 

@@ -65,6 +65,28 @@ public class MenuTests : GameRun
         });
     }
 
+    // Job 5: the hero selected in the shop is the one on floor 1, with its own life, attack and avatar.
+    [Fact]
+    public void TheWitchSelectedInTheShopReachesFloorOneWithHerOwnStats()
+    {
+        Fresh(() =>
+        {
+            EnterMainMenu();
+            Call("mainPanel", "OnDropModeBtnClick");
+            Call("UI Root", "OnSelectHero", 0);
+            EngineLoop.Click("heroParent/hero_1", 0);
+            Call("heroPanel", "OnSelectClick");
+            Call("UI Root", "OnExitClick");
+            Call("UI Root", "OnExitClick");
+            Hero hero = Hero.GetCurHero();
+            Assert.Equal(6, hero.id);
+            Assert.True(hero.IsAlive());
+            Assert.Equal("24", hero.hpLabel.text);
+            Assert.Equal(hero.CalculateAtk(EquipSlot.eMainHand, true).ToString(), hero.attackLabel.text);
+            Assert.Equal("avatar_witch", hero.avatarSprite.spriteName);
+        });
+    }
+
     [Fact]
     public void TooFewCoinsLeaveTheHeroBuyButtonDisabledAndThePaidHeroLocked()
     {

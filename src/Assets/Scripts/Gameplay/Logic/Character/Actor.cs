@@ -1501,7 +1501,7 @@ public class Actor : GridBase
 			EquipAttribute eq = equipList[i];
 			if (eq != null)
 			{
-				eq.PutOn();
+				eq.PutOn(false);
 			}
 		}
 	}
