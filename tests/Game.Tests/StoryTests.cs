@@ -191,7 +191,8 @@ public class StoryTests : GameRun
     }
 
     // Job 18: the in-game settings' Main Menu stashes the run (PlayerPrefs and rsk.sav); after a restart the main
-    // menu offers Continue, which brings back the floor, the hero as he was and the events already met.
+    // menu offers Continue, which brings back the floor, the hero as he was (his damage buff too: a safe exit) and the
+    // events already met.
     [Fact]
     public void ARunSavedFromTheSettingsContinuesAfterARestart()
     {
@@ -200,6 +201,7 @@ public class StoryTests : GameRun
             EnterFloor(1);
             OpenTheEventCell();
             Answer(1);
+            Hero.GetCurHero().dmgAllBuff = 3; // a blessing of attack (an event's eBlessOfAtk)
             EngineLoop.Click("settingBtn", 0);
             EngineLoop.CallMethod("setting(Clone)", "OnMainMenuClick", null);
             EngineLoop.RunFor(5);
@@ -214,6 +216,7 @@ public class StoryTests : GameRun
             Assert.Equal("diablo", EngineLoop.CurrentScene);
             Assert.Equal(1, GameData.GetCurrentLevel());
             Assert.Equal(7, Strength);
+            Assert.Equal(3, Hero.GetCurHero().dmgAllBuff);
             Assert.DoesNotContain(GameData.eventManagerList, e => e.type == QuestEventType.eSoulSanctuary);
             Assert.Contains(GameData.eventManagerList, e => e.type == QuestEventType.eAwaken);
         });

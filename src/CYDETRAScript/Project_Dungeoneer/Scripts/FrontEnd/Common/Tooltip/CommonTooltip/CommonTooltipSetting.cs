@@ -41,17 +41,8 @@ public class CommonTooltipSetting : CommonTooltipPanelBase
     // 保存进度并回到主界面
     public void OnMainMenuClick()
     {
-        Hero hero = Hero.GetCurHero();
-        if (hero != null && hero.state != ActorState.eDied && GameData.GetCurrentLevel() >= 1)
-        {
-            hero.Stash(true);
-        }
         UnShow();
-        Loading.GotoMainScene(delegate
-        {
-            BackpackInit.Instance.Close();
-            Loading.QuitAll();
-        });
+        Hero.ForceQuit(true, true);
     }
 
     public void OnCloseClick()
