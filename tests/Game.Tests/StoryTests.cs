@@ -82,7 +82,7 @@ public class StoryTests : GameRun
         {
             Start();
             EngineLoop.RunFor(20);
-            Assert.Contains("at_storage_first", EngineLoop.Show());
+            Assert.Contains(Localization.Get("at_storage_first"), EngineLoop.Show());
             EngineLoop.CallMethod("GameLogoScene", "OnEnterClick", null);
             EngineLoop.RunFor(10);
             Assert.Equal("main", EngineLoop.CurrentScene);
