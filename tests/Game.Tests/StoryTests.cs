@@ -120,7 +120,8 @@ public class StoryTests : GameRun
     }
 
     // Job 20: a run goes down floor by floor (as the exit portal leads); from floor 5 the unpaid game shows the
-    // purchase panel once; the billing stand-in answers unpaid until a test sets the purchase.
+    // purchase panel once, and again when the run is left and continued; the billing stand-in answers unpaid until
+    // a test sets the purchase.
     [Fact]
     public void ThePaywallShowsOnceFromFloorFiveAndOnlyAPaidBuyPassesIt()
     {
@@ -146,10 +147,19 @@ public class StoryTests : GameRun
             Assert.Equal(0, PlayerPrefs.GetInt("ff_ispurchase"));
             Assert.Contains("purchase(Clone)", EngineLoop.Show());
 
+            EngineLoop.Click("settingBtn", 0);
+            EngineLoop.CallMethod("setting(Clone)", "OnMainMenuClick", null);
+            EngineLoop.RunFor(5);
+            EngineLoop.CallMethod("mainPanel", "OnContinueClick", null);
+            EngineLoop.RunFor(10);
+            Assert.Equal(5, GameData.GetCurrentLevel());
+            Assert.Contains("purchase(Clone)", EngineLoop.Show());
+
             UM_InAppPurchaseManager.SetPurchasedForTests(CommonToolTipPurchase.FULLVERSION);
             EngineLoop.CallMethod("purchase(Clone)", "OnBuyClick", null);
             EngineLoop.RunFor(1);
             Assert.True(GoogleIAPManager.isPurchase);
+            EngineLoop.RunFor(1);
             Assert.DoesNotContain("purchase(Clone)", EngineLoop.Show());
         });
     }

@@ -33,7 +33,7 @@ public class GoogleIAPManager : MonoBehaviour
 			}
 			else
 			{
-				if (Checking && !isShowing)
+				if (Checking && !CommonTooltipPanelBase.list.Exists(x => x is CommonToolTipPurchase))
 				{
 					ShowPurchasePanel();
 					isShowing = true;
