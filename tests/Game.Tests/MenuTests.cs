@@ -147,7 +147,7 @@ public class MenuTests : GameRun
     }
 
     [Fact]
-    public void ARuneWordUsedSpendsItsRuneStoneAndOneForMoneyStaysUnpaid()
+    public void ARuneWordUsedThroughItsHintSpendsItsRuneStoneAndOneForMoneyStaysUnpaid()
     {
         Fresh(() =>
         {
@@ -158,12 +158,15 @@ public class MenuTests : GameRun
             ConquerManager.UnlockByType(ConquerType.eLucky);
             Call("mainPanel", "OnDropModeBtnClick");
             Call("UI Root", "OnEquipShopClick");
+            Assert.False(EngineLoop.FindForHost("runewords(Clone)/item3").activeSelf);   // two for buy, the unlocked one, no fourth
             EngineLoop.Click("runewords(Clone)/item0", 0);
             Call("item0", "OnBuyBtnClick");
             Assert.False(GameData.conquerBaseMap[ConquerType.eRunestoneBoost].isUnlock);
             Call("item2", "OnBtnClick");
+            Assert.Contains("hint(Clone)", EngineLoop.Show());
             Call("hint(Clone)/confirmBtn", "OnHintOkClick");
             Assert.Equal(ConquerType.eLucky, GameData.selectedConquer);
+            Assert.DoesNotContain("runewords(Clone)", EngineLoop.Show());
             Assert.Equal(0, UserStarsAttribute.GetStarAttrByType(GameData.starList, SceneStarType.eSilver, SceneStarSubType.eTypeI).starNums);
         });
     }

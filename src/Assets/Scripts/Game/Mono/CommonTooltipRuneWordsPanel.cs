@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // 符文之语面板：列出已解锁（或可购买）的征服条件，选中一项后可使用
-public class CommonTooltipRuneWordsPanel : CommonTooltipPanelBase
+public class CommonTooltipRuneWordsPanel : RSKPanel
 {
     public RuneWordUIItem[] items = new RuneWordUIItem[0];
 
@@ -28,9 +28,9 @@ public class CommonTooltipRuneWordsPanel : CommonTooltipPanelBase
         }
     }
 
-    protected override void Begin()
+    public void Show()
     {
-        base.Begin();
+        gameObject.SetActive(true);
         List<ConquerAttribute> list = ConquerAttribute.GetListByUnlockState(GameData.conquerBaseMap);
         for (int i = 0; i < items.Length; i++)
         {
@@ -53,5 +53,10 @@ public class CommonTooltipRuneWordsPanel : CommonTooltipPanelBase
     public void OnCloseClick()
     {
         UnShow();
+    }
+
+    public void UnShow()
+    {
+        gameObject.SetActive(false);
     }
 }

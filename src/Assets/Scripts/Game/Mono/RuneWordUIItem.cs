@@ -71,7 +71,7 @@ public class RuneWordUIItem : MonoBehaviour
         var cid = GetConquerPurchaseId(Attr.type);
         if (Singleton2Mono<IAPAndGamecenter>.GetInstance().IsPurchasesInfoLoaded())
         {
-            if (Singleton2Mono<IAPAndGamecenter>.GetInstance().purchaseInfoMap.ContainsKey(cid))
+            if (cid != null && Singleton2Mono<IAPAndGamecenter>.GetInstance().purchaseInfoMap.ContainsKey(cid))
             {
                 buyButtonLabel.text =
                     Singleton2Mono<IAPAndGamecenter>.GetInstance().purchaseInfoMap[cid].price;
