@@ -18,6 +18,12 @@ public class MenuTests : GameRun
         EngineLoop.RunFor(wait);
     }
 
+    void ClickStep(string path, int button)
+    {
+        EngineLoop.Click(path, button);
+        EngineLoop.RunFor(2);
+    }
+
     void SetCoins(int coins)
     {
         GameData.userProperty.goldCoins = coins;
@@ -187,16 +193,39 @@ public class MenuTests : GameRun
     }
 
     [Fact]
-    public void AFirstNewGameGoesThroughTheTutorialToFloorOneAndTheRunCanBeContinued()
+    public void AFirstNewGameWalksTheTutorialStepByStepToFloorOneAndTheRunCanBeContinued()
     {
         Fresh(() =>
         {
+            UnityEngine.Random.InitState(1);
             EnterMainMenu();
             Call("mainPanel", "OnStartBtnClick", 8);
             Assert.Equal("diablo_tutorial", EngineLoop.CurrentScene);
             Assert.Equal((int)HeroType.eMan, Hero.GetCurHero().id);
-            Assert.NotNull(EngineLoop.FindForHost("stepObj/step_0"));
-            Call("tutorialTip", "OnTutorialOverBtnClick", 10);
+            TutorialTip tip = TutorialTip.GetInstance();
+            Assert.Equal("Welcome to the dungeon. Click Next to begin.", tip.detailLabel.text);
+            ClickStep("step_0", 0);
+            ClickStep("step_1", 0);
+            Assert.True(tip.firstMonster.gameObject.activeSelf);
+            ClickStep("step_2", 1);
+            Call("monster_tip(Clone)", "OnMonsterTipCloseClick", 1);
+            ClickStep("step_3", 1);
+            Call("skill_tips(Clone)", "OnEscapeClick", 1);
+            Assert.Equal(4, tip.TutorialStepIndex);
+            ClickStep("step_4", 0);
+            ClickStep("monster_14", 0);
+            Assert.Equal(5, Hero.GetCurHero().Mp);
+            Call("tutorialTip", "OnNextBtnClick", 1);
+            ClickStep("step_5", 0);
+            Assert.True(tip.firstMonster.Hp < 8 || tip.firstMonster.state == ActorState.eDied);
+            ClickStep("step_6", 1);
+            Call("prop_tips(Clone)", "OnEscapeClick", 1);
+            ClickStep("step_7", 0);
+            Assert.False(PropUIManager.GetPropSlotAtIndex(0).activeSelf);
+            Call("tutorialTip", "OnNextBtnClick", 1);
+            Assert.Equal(8, tip.TutorialStepIndex);
+            ClickStep("step_8", 0);
+            EngineLoop.RunFor(10);
             Assert.Equal("diablo", EngineLoop.CurrentScene);
             Assert.True(GameData.hasTutorialForceShowed);
             CommonTooltip.Instance.ShowSetting(true, true);
