@@ -270,6 +270,41 @@ public class DungeonTests : GameRun
         });
     }
 
+    // Jobs 8, 10: the soul bottle shows the souls and refuses the hero short of 20; with them it gives back life and
+    // mana and empties. The trap mark prop is refused short of its souls; paid, it marks the cell chosen.
+    [Fact]
+    public void TheSoulBottleAndATrapMarkArePaidInSouls()
+    {
+        Fresh(() =>
+        {
+            EnterFloor(1);
+            CloseTips();
+            Hero hero = Hero.GetCurHero();
+            hero.LoseHp(10);
+            hero.LoseMagic(5);
+            int hp = hero.Hp;
+            MagicBltUI.IncreaseVal(19);
+            Click("magicBottle");
+            Assert.Equal(hp, hero.Hp);
+            Assert.Contains("mbLable \"19\"", EngineLoop.Show());
+            MagicBltUI.IncreaseVal(1);
+            Click("magicBottle");
+            Assert.Equal(hp + Mathf.CeilToInt(hero.MaxHp * 0.15f), hero.Hp);
+            Assert.Equal(7, hero.Mp);
+            Assert.Equal(0, MagicBltUI.MagicVal());
+            PropUIManager.AddProp(GameData.propMap[PropType.eTrapMark], 0);
+            Click("prop_0");
+            Assert.Null(PropUI.GetCurrentSkill());
+            MagicBltUI.IncreaseVal(5);
+            Click("prop_0");
+            Vector2 pos = GameData.usableGridList[0];
+            Click("grid_" + pos.x + pos.y);
+            Assert.NotNull(EngineLoop.FindForHost("mark_" + pos.x + pos.y).GetComponent<TrapMark>());
+            Assert.DoesNotContain(pos, GameData.usableGridList);
+            Assert.Equal(0, MagicBltUI.MagicVal());
+        });
+    }
+
     // Job 15: the locked exit stays shut without a key; the monster that carries the key drops it, and its fly FX adds
     // the key when it ends; the key opens the
     // exit, which leads to floor 2, where the adventurer's passive skill restores a tenth of his hp and one per kill (job 9).
