@@ -40,7 +40,7 @@ public class SkillLockAffix : EventAffixBase
     protected override void UnInit()
     {
         base.UnInit();
-        Suspend();        
+        if (isUsed) Suspend();        
         BuffManagerBase.GetInstance().setDeBuff(ActorDebuffState.eSlience, refCount);     
     }
 
