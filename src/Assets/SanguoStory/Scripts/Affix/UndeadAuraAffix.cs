@@ -48,7 +48,10 @@ public class UndeadAuraAffix : EventAffixBase
         base.Suspend();
 
         HelpBehavior.SetMonsterDomainEffect( ( Monster )owner, false );
-        refCount--;
+        if (isUsed)
+        {
+            refCount--;
+        }
         if (refCount <= 0)
         {
             for ( int i = 0; i < monsterList.Count; i ++ )
