@@ -36,7 +36,10 @@ public class MgAuraOfBossAffix : EventAffixBase
         base.Resume();
 
         HelpBehavior.SetMonsterDomainEffect((Monster)owner, true);
-        SetEffect(boss, affectVal);
+        if (boss != null)
+        {
+            SetEffect(boss, affectVal);
+        }
         isUsed = true;
     }
 
