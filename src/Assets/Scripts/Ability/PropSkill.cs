@@ -491,6 +491,7 @@ public class TrapCleanSkill : PropSkillBase {
                 }
                 int index = Random.Range(0, bindATrapGridList.Count);
                 MaskGrid maskGrid = bindATrapGridList[index];
+                bindATrapGridList.RemoveAt(index);
                 TrapBase trap = maskGrid.bindObject.GetComponent<TrapBase>();
                 trap.TrapEffective = false;
                 maskGrid.ForceTurnOver(false);
