@@ -272,7 +272,7 @@ public class CommonUtils
         for (int i = 0; i < newVer.Length; ++i)
         {
             int newV = int.Parse(newVer[i]);
-            int oldV = int.Parse(oldVer[i]);
+            int oldV = i < oldVer.Length ? int.Parse(oldVer[i]) : 0;
             if (newV > oldV)
             {
                 return EquationSign.eGreatThan;
