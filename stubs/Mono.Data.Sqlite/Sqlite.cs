@@ -117,10 +117,12 @@ namespace Mono.Data.Sqlite
 
         public bool HasRows { get { return inner.HasRows; } }
         public int RecordsAffected { get { return inner.RecordsAffected; } }
+        public int FieldCount { get { return inner.FieldCount; } }
 
         public bool Read() { return inner.Read(); }
         public bool IsDBNull(int i) { return inner.IsDBNull(i); }
         public int GetOrdinal(string name) { return inner.GetOrdinal(name); }
+        public string GetName(int i) { return inner.GetName(i); }
         public void Close() { inner.Close(); }
         public object this[string name] { get { return this[GetOrdinal(name)]; } }
 

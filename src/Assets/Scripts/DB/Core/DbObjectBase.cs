@@ -91,6 +91,13 @@ public class DbObjectBase<T> : Clonable
 
 		return itemArr;
 	}
+	private static bool HasColumn(SqliteDataReader reader, string name)
+	{
+		for (int i = 0; i < reader.FieldCount; i++)
+			if (string.Equals(reader.GetName(i), name, StringComparison.OrdinalIgnoreCase))
+				return true;
+		return false;
+	}
 	// Gets the data from database specfied.
 	protected static List<T> MakeData(SqliteDataReader reader)
 	{
@@ -104,7 +111,7 @@ public class DbObjectBase<T> : Clonable
 			{
 				string fieldName = GetFieldName(fieldInfo);
 
-                if (fieldName != null && !reader.IsDBNull(reader.GetOrdinal(fieldName)))
+                if (fieldName != null && HasColumn(reader, fieldName) && !reader.IsDBNull(reader.GetOrdinal(fieldName)))
                 {
                     // Reflection enum type.
                     if (fieldInfo.FieldType.BaseType.Name == "Enum")
