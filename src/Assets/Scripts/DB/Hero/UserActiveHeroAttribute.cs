@@ -18,7 +18,7 @@ public class UserActiveHeroAttribute : DbObjectBase<UserActiveHeroAttribute>
     public static int GetUserActiveHeroId(string userId)
     {
         List<UserActiveHeroAttribute> list = GetDataFromDb(new List<TripleItem> { new TripleItem("user_id", "=", userId) });
-        return list[0].heroId;
+        return (list != null && list.Count > 0) ? list[0].heroId : default(int);
     }
 
     public static void UpdateUserActiveHero(string userId, int heroId)
