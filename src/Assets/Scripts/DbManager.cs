@@ -132,12 +132,12 @@ public class DbManager
             throw new SqliteException(" params not valid");
         }
 
-        String query = "INSERT INTO " + tableName + " VALUES (" + values[0].Replace("'", "''");
+        String query = "INSERT INTO " + tableName + " VALUES ('" + values[0].Replace("'", "''");
         for (int i = 1; i < values.Length; ++i)
         {
-            query = query + ", " + values[i].Replace("'", "''");
+            query = query + "', '" + values[i].Replace("'", "''");
         }
-        query = query + ")";
+        query = query + "')";
         return ExecuteQuery(query);
     }
     //执行InsertInto语句，例如：InsertIntoSpecific("tableName",new string[2]{"col1","col2"},new string[2]{"val1","val2"});
