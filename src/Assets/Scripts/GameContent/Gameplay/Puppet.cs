@@ -51,6 +51,7 @@ public class Puppet : Actor
         base.CheckDied();
         if (state == ActorState.eDied)
         {
+            GameData.puppetList.Remove(this);
             gameObject.SetActive(false);
  
 
