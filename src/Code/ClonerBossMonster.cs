@@ -104,7 +104,7 @@ public class ClonerBossMonster : Monster
     {
         while (isClearState)
         {
-            if (!Hero.isRoundCompleted || !MonsterBase.isRoundCompleted)
+            while (!Hero.isRoundCompleted || !MonsterBase.isRoundCompleted)
             {
                 yield return 0;
             }

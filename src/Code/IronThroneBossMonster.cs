@@ -134,7 +134,7 @@ public class IronThroneBossMonster : Monster
     {
         while (isClearState)
         {
-            if (!Hero.isRoundCompleted || !MonsterBase.isRoundCompleted)
+            while (!Hero.isRoundCompleted || !MonsterBase.isRoundCompleted)
             {
                 yield return 0;
             }

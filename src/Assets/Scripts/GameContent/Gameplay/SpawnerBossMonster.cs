@@ -106,7 +106,7 @@ public class SpawnerBossMonster : Monster
     {
         while (isClearState)
         {
-            if (!Hero.isRoundCompleted || !MonsterBase.isRoundCompleted)
+            while (!Hero.isRoundCompleted || !MonsterBase.isRoundCompleted)
             {
                 yield return 0;
             }
