@@ -970,11 +970,11 @@ public class Actor : GridBase
 		{
 			if (enemy.IsHasBuffState(ActorBuffState.eUndead))
 			{
-				dmg = Mathf.CeilToInt(enemy.LostHp * (1 - finalResistRate));
+				dmg = enemy.LostHp;
 			}
 			else
 			{
-				dmg = Mathf.CeilToInt(enemy.GetFinalDmg(attackHand) * (1 - finalResistRate));
+				dmg = enemy.GetFinalDmg(attackHand);
 			}
 		}
 		dmg = Mathf.CeilToInt(TakeExtraDmg(AttackMode.eMagicAttack, dmg) * (1 - finalResistRate));
@@ -1771,8 +1771,9 @@ public class Actor : GridBase
 			BaseAttribute attr = new BaseAttribute();
 			attr.hp += hp;
 			enhanceAttr.AddVal(attr);
+			bool wasFull = HpRate >= 1.0f;
 			maxAttr.hp += hp;
-			if (HpRate >= 1.0f)
+			if (wasFull)
 			{
 				finalAttr.hp = maxAttr.hp;
 			}
@@ -2045,6 +2046,7 @@ public class Actor : GridBase
 		ClearAffixList(gridRoundAffixList);
 		ClearAffixList(combatBeforeAtkAffixList);
 		ClearAffixList(combatAtkAffixList);
+		ClearAffixList(combatBeforeBeAtkAffixList);
 		ClearAffixList(combatBeAtkAffixList);
 		ClearAffixList(equipReplaceAffixList);
 		ClearAffixList(diedAffixList);
