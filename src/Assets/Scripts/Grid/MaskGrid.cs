@@ -70,7 +70,7 @@ public class MaskGrid : GridBase
         if (bindObject != null && bindType == MaskGridBindType.eMonster)
         {
             Monster component = bindObject.GetComponent<Monster>();
-            if (component.rangeMode == AttackRange.eRemote)
+            if (component != null && component.rangeMode == AttackRange.eRemote)
             {
                 isMultiGrid = false;
             }
