@@ -25,11 +25,11 @@ public class LevelManager
 					SkillFxManager.ShowLevelUpFx();
 					hero.StartCoroutine(DelayShow());
 					DataStatistics.data.extraBonus += 200;
-					if (heroLevel == 10)
+					if (heroLevel - deltaLvl < 10 && heroLevel >= 10)
 					{
 						Singleton2Mono<SteamWork>.GetInstance().UnlockAchievement(AchType.eACH1);
 					}
-					else if (heroLevel == 12)
+					if (heroLevel - deltaLvl < 12 && heroLevel >= 12)
 					{
 						Singleton2Mono<SteamWork>.GetInstance().UnlockAchievement(AchType.eACH4);
 					}
