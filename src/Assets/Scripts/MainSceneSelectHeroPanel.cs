@@ -464,7 +464,7 @@ public class MainSceneSelectHeroPanel : MonoBehaviour, IJoyStickPanel
         }
         else if (GameControl.GetInstance().GetButtonDown(JoyStickControl.LeftStickX) > 0)
         {
-            if (Select.index + 1 >= (mScrollIndex + 1) * mMaxItemPerView)
+            if (Select.index + 1 >= mScrollIndex + mMaxItemPerView)
             {
                 GoToIndex(mScrollIndex + 1);
             }
