@@ -88,8 +88,8 @@ public class MonsterFactory : MonoBehaviour {
 				for (int j = 0; j < monsterClone.appearNums; j++)
 				{
 					MonsterAttrClone cloneClone = (MonsterAttrClone)monsterClone.DeepClone();
-					InitEliteMonster(ref cloneClone);
 					MakeMonster(ref cloneClone);
+					InitEliteMonster(ref cloneClone);
 					finalMonsters.Add(cloneClone);
 					
 					eliteCount++;
@@ -314,8 +314,8 @@ public class MonsterFactory : MonoBehaviour {
 				if (curSpecialEliteMonsterNums < 1 && SpecialSceneManager.curSpecialScene.eliteRate != 0 && CommonUtils.CheckRate(SpecialSceneManager.curSpecialScene.eliteRate))
 				{
 					curSpecialEliteMonsterNums++;
-					InitEliteMonster(ref monsterClone);
 					MakeMonster(ref monsterClone);
+					InitEliteMonster(ref monsterClone);
 				}
 				
 				finalMonsters.Add(monsterClone);
@@ -432,6 +432,10 @@ public class MonsterFactory : MonoBehaviour {
 		{
 			if (posList.Count == 0)
 			{
+				if (neighborExceptList.Count == 0)
+				{
+					break;
+				}
 				int ranIndex = UnityEngine.Random.Range(0, neighborExceptList.Count);
 				Vector2 position = neighborExceptList[ranIndex];
 				GenerateMonsterByPosition(battleLayer2, finalMonsters[index] as MonsterAttrClone, (int)position.x, (int)position.y, isBindGrid);
@@ -556,6 +560,13 @@ public class MonsterFactory : MonoBehaviour {
 					if (bossMonster != null)
 					{
 						monsterInst.CopyTo(bossMonster);
+						
+						GameData.monsterList.Remove(monsterInst);
+						GameData.monsterList.Add(bossMonster);
+						if (GameData.remoteMonsterList.Remove(monsterInst))
+						{
+							GameData.remoteMonsterList.Add(bossMonster);
+						}
 						
 						Destroy(monsterInst);
 						
@@ -765,8 +776,8 @@ public class MonsterFactory : MonoBehaviour {
 	public static void UpgradeMonster(ref Monster monster)
 	{
 		MonsterAttrClone clone = GameData.curLvlMonsterBaseMap[monster.id].DeepClone<MonsterAttrClone>();
-		InitEliteMonster(ref clone);
 		MakeMonster(ref clone);
+		InitEliteMonster(ref clone);
 		clone.SetToMonster(monster);
 	}
 	
