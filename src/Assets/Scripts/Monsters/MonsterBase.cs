@@ -945,8 +945,9 @@ public class MonsterBase : Actor {
     }
 
     public bool IsHasSkill(int type) {
-        foreach (SkillBase skillBase in skillList) {
-            if ((int)((MonsterActiveSkillAttribute)skillBase.attr).skillType == type) {
+        foreach (object skillItem in skillList) {
+            MonsterActiveSkillAttribute skillAttr = skillItem as MonsterActiveSkillAttribute;
+            if (skillAttr != null && (int)skillAttr.skillType == type) {
                 return true;
             }
         }
@@ -1077,7 +1078,6 @@ public class MonsterBase : Actor {
                 skillBase.DoUnInit();
             }
         }
-        skillList.Clear();
     }
 
     public virtual int GetSoulCount() {
