@@ -109,7 +109,7 @@ namespace Mono.Data.Sqlite
         public void Dispose() { inner.Dispose(); }
     }
 
-    public class SqliteDataReader
+    public class SqliteDataReader : IDisposable
     {
         Ms.SqliteDataReader inner;
 
@@ -124,6 +124,7 @@ namespace Mono.Data.Sqlite
         public int GetOrdinal(string name) { return inner.GetOrdinal(name); }
         public string GetName(int i) { return inner.GetName(i); }
         public void Close() { inner.Close(); }
+        public void Dispose() { Close(); }
         public object this[string name] { get { return this[GetOrdinal(name)]; } }
 
         // Mono types a value by the column's declared type; without one, by SQLite's storage type (integers as Int64).

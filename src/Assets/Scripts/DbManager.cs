@@ -200,7 +200,9 @@ public class DbManager
             sign[i] = "=";
         }
         SqliteDataReader reader = SelectWhere(tableName, new string[] { "*" }, selectkeys, sign, selectvalues);
-        if (!reader.HasRows)
+        bool hasRows = reader.HasRows;
+        reader.Close();
+        if (!hasRows)
         {
             return InsertIntoSpecific(tableName, cols, colsvalues);
         }
@@ -315,7 +317,7 @@ public class DbManager
             }
         }
         
-        SqliteDataReader reader = ExecuteQuery(query);
+        using (SqliteDataReader reader = ExecuteQuery(query))
         if (reader.HasRows && reader.Read())
         {
             return Convert.ToInt32(reader["count"]);
@@ -328,7 +330,7 @@ public class DbManager
     public bool IsTableExist(String tableName)
     {
         String query = "SELECT count(*) as count FROM sqlite_master WHERE type='table' AND name= '" + (tableName == null ? tableName : tableName.Replace("'", "''")) + "'";
-        SqliteDataReader reader = ExecuteQuery(query);
+        using (SqliteDataReader reader = ExecuteQuery(query))
         if (!reader.HasRows || !reader.Read() || Convert.ToInt32(reader["count"]) == 0)
         {
             return false;

@@ -235,7 +235,9 @@ public class DbManagerEx
             searchList.Add(item);
         }
         SqliteDataReader reader = SelectWhere(tableName, new List<string>() { "*" }, searchList);
-        if (!reader.HasRows)
+        bool hasRows = reader.HasRows;
+        reader.Close();
+        if (!hasRows)
         {
             return InsertIntoSpecific(tableName, updateList);
         }
@@ -356,7 +358,7 @@ public class DbManagerEx
             query += " WHERE " + queries;
         }
 
-        SqliteDataReader reader = ExecuteQuery(query);
+        using (SqliteDataReader reader = ExecuteQuery(query))
         if (reader.HasRows && reader.Read())
         {
             return Convert.ToInt32(reader["count"]);
@@ -369,7 +371,7 @@ public class DbManagerEx
     public bool IsTableExist(String tableName)
     {
         String query = "SELECT count(*) as count FROM sqlite_master WHERE type='table' AND name= '" + (tableName == null ? tableName : tableName.Replace("'", "''")) + "'";
-        SqliteDataReader reader = ExecuteQuery(query);
+        using (SqliteDataReader reader = ExecuteQuery(query))
         if (!reader.HasRows || !reader.Read() || Convert.ToInt32(reader["count"]) == 0)
         {
             return false;
