@@ -81,18 +81,21 @@ public class AtkAuraExAffix : EventAffixBase
     {
         base.Suspend();
         HelpBehavior.SetMonsterDomainEffect((Monster)owner, false);
+        int ownerVal = monsterList.Count - 1;
         for (int i = monsterList.Count - 1; i >= 0; --i)
         {
             Monster monster = monsterList[i];
             if (monster != null && monster.state != ActorState.eDied)
             {
-                SetEffect(monster, (int)affectVal * -1);
+                SetEffect(monster, (int)affectVal * -(monster == (Monster)owner ? ownerVal : 1));
             }
             else
             {
                 monsterList.Remove(monster);
             }
         }
+        monsterList.Remove((Monster)owner);
+        curCount = monsterList.Count;
         isUsed = false;
     }
 
