@@ -38,7 +38,10 @@ public class ExitGuardAffix : EventAffixBase
     protected override void UnInit()
     {
         base.UnInit();
-        Suspend();
+        if (isUsed)
+        {
+            Suspend();
+        }
     }
 
     public static void Flush(int count)
