@@ -162,11 +162,6 @@ public class SkillFxManager : MonoBehaviour {
 				break;
             case MagicType.ePoison:
                 atkFxPrefab = GetInstObject(GameData.GetSpriteSheetAnimationPrefabPath("fireball_ani"));
-                UISprite component = atkFxPrefab.GetComponent<UISprite> ();
-                if (component)
-                {
-                    component.color = new Color(0.3764706f, 0.84705883f, 0.34509805f, 0.63529414f);
-                }
 				break;
             case MagicType.eThunder:
                 atkFxPrefab = GetInstObject(GameData.GetFxWZXPrefabPath("hit_lighting_guai"));
@@ -191,6 +186,13 @@ public class SkillFxManager : MonoBehaviour {
         if (parentTrans != null) {
             GameObject atkAniObj = Instantiate(atkFxPrefab) as GameObject;
             atkAniObj.SetActive(false);
+            if (monster.attackMode == AttackMode.eMagicAttack && monster.magicType == MagicType.ePoison) {
+                UISprite component = atkAniObj.GetComponent<UISprite> ();
+                if (component)
+                {
+                    component.color = new Color(0.3764706f, 0.84705883f, 0.34509805f, 0.63529414f);
+                }
+            }
             atkAniObj.transform.parent = parentTrans.transform;
             atkAniObj.transform.localPosition = monster.transform.localPosition;
             atkAniObj.transform.localScale = Vector3.one;
