@@ -72,7 +72,7 @@ public class CommonTooltipGodBox : CommonTooltipPanelBase
     {
         if(!base.DoCommonTooltipStickInput())
         {
-            if (GameControl.GetInstance().GetButtonDown(JoyStickControl.A) != 0)
+            if (GameControl.GetInstance().GetButtonDown(JoyStickControl.A) != 0 && believeBtn.isEnabled)
             {
                 OnBelieveBtnClick();
                 return true;
