@@ -184,7 +184,7 @@ public class MagicBltUI : UnityEngine.MonoBehaviour
 		{
 			magicLevel++;
 		}
-		else if (magicVal == lvList[2] && magicLevel < 3)
+		else if (magicVal >= lvList[2] && magicLevel < 3)
 		{
 			magicLevel++;
 		}
@@ -219,7 +219,7 @@ public class MagicBltUI : UnityEngine.MonoBehaviour
 					curHero.RestoreHp(magicVal - lvList[1]);
 					Singleton2Mono<AudioManager>.GetInstance().PlayDrinkMagicBottle2();
 				}
-				else if (magicVal == lvList[2])
+				else if (magicVal >= lvList[2])
 				{
 					curHero.UseMagicBottle(GetHp(1f), GetMp(6));
 					Singleton2Mono<AudioManager>.GetInstance().PlayDrinkMagicBottle3();
