@@ -110,7 +110,7 @@ public class DebugInfo : MonoBehaviour
 
     public static void UpdateEquip(ArrayList equipList)
     {
-        if (equipList != null && equipList.Count > 0) {
+        if (equipList != null) {
             xmlData.equipList = new EquipAttribute[equipList.Count];
 			
             for (int i = 0; i < equipList.Count; i++) {
@@ -125,7 +125,7 @@ public class DebugInfo : MonoBehaviour
 
     public static void UpdateItem(ArrayList itemList)
     {
-        if (itemList != null && itemList.Count > 0) {
+        if (itemList != null) {
             xmlData.itemList = new EquipAttribute[itemList.Count];
 			
             for (int i = 0; i < itemList.Count; i++) {
