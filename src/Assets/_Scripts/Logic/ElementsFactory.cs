@@ -137,7 +137,7 @@ public class ElementsFactory
         }
 
         int generateTotal = 0;
-        for (int i = 0; i < DMSystem.genKeys; i++) {
+        for (int i = 0; i < DMSystem.genKeys && ohterList.Count > 0; i++) {
             int index = Random.Range(0, ohterList.Count);
             MonsterBase monster = (MonsterBase)GameData.monsterList[ohterList[index]];
             if (monster != null) {
