@@ -73,14 +73,18 @@ public class MonsterDatabase
         SqliteDataReader reader = DbManager.GetInstance(false).ExecuteQuery(query);
 
         if (!reader.HasRows) {
+            reader.Close();
             return 0;
         }
 
         if (!reader.Read()) {
+            reader.Close();
             return 0;
         }
 
         int exp = (int)reader["give_exp"];
+
+        reader.Close();
 
         return exp;
     }
