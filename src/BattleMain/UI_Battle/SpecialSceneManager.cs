@@ -81,7 +81,7 @@ class SpecialSceneManager
                 break;
             case GameMode.eDownthrow:
                 floor = (GameData.GetCurrentLevel() > 44) ? 44 : GameData.GetCurrentLevel();
-                att = SpecialSceneDistributionDownthrowAttribute.GetByFloor(GameData.GetCurrentLevel());
+                att = SpecialSceneDistributionDownthrowAttribute.GetByFloor(floor);
                 break;
         }
 
@@ -223,7 +223,7 @@ class SpecialSceneManager
 		int index = 0;
 		Vector2 pos = Vector2.zero;
 		MaskGrid grid = null;
-		for(int i = 0;i < curSpecialScene.maxNum;i++)
+		for(int i = 0;i < curSpecialScene.maxNum && gridUsableList.Count > 0;i++)
 		{
 			index = UnityEngine.Random.Range(0,gridUsableList.Count);
 			pos = gridUsableList[index];
@@ -245,7 +245,7 @@ class SpecialSceneManager
 		int index = 0;
 		Vector2 pos = Vector2.zero;
 		MaskGrid grid = null;
-		for(int i = 0;i < curSpecialScene.maxNum;i++)
+		for(int i = 0;i < curSpecialScene.maxNum && gridUsableList.Count > 0;i++)
 		{
 			index = UnityEngine.Random.Range(0,gridUsableList.Count);
 			pos = gridUsableList[index];
