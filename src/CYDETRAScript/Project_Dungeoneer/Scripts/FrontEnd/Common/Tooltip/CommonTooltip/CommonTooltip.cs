@@ -177,7 +177,9 @@ public class CommonTooltip : MonoBehaviour
 	}
 	
 	void OnDestroy() {
-		mInstance = null;
+		if (mInstance == this) {
+			mInstance = null;
+		}
 	}
 	
 	// 技能面板
