@@ -10,7 +10,11 @@ public class ElementalEnchantingSkill : PropSkillBase
     public override bool DoWork()
     {
         base.DoWork();
-        if (rootSkill != null && rootSkill.CheckIsUsed())
+        if (rootSkill == null)
+        {
+            return false;
+        }
+        if (rootSkill.CheckIsUsed())
         {
             rootSkill.ResetRound();
         }
