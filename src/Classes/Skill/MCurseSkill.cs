@@ -57,7 +57,7 @@ public class MCurseSkill : MonsterSkillImpBase
     public override void EndWork()
     {
         BuffManagerBase.GetInstance().setDeBuff(ActorDebuffState.eTakeAdvantage, 0);
-        if (this.isUsed)
+        if (this.isUsed && isEnable)
         {
             SetEffect(attr.val);
             isEnable = false;
