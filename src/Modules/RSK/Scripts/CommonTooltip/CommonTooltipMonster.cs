@@ -37,9 +37,9 @@ public class CommonTooltipMonster : CommonTooltipPanelBase
         set
         {
             this.monster = value;
-            foreach (Transform item in this.table.transform)
+            for (int c = this.table.transform.childCount - 1; c >= 0; c--)
             {
-                NGUITools.DestroyImmediate(item.gameObject);
+                NGUITools.DestroyImmediate(this.table.transform.GetChild(c).gameObject);
             }
             if (value != null)
             {
@@ -122,9 +122,9 @@ else
     protected override void End()
     {
         base.End();
-        foreach (Transform item in this.table.transform)
+        for (int c = this.table.transform.childCount - 1; c >= 0; c--)
         {
-            NGUITools.DestroyImmediate(item.gameObject);
+            NGUITools.DestroyImmediate(this.table.transform.GetChild(c).gameObject);
         }
         if (GameData.curSceneType == SceneType.eTutorial && addTutorialIndexWhenClose)
         {
