@@ -1271,7 +1271,7 @@ public class GameData
         stack.leftTop = WallFactory.leftTop;
         stack.leftBottom = WallFactory.leftBottom;
         stack.rightTop = WallFactory.rightTop;
-        stack.leftBottom = WallFactory.leftBottom;
+        stack.rightBottom = WallFactory.rightBottom;
 
         //遮罩材质
         stack.doneTexture = MaskControl.instance.doneTexture;
@@ -1365,7 +1365,7 @@ public class GameData
         WallFactory.leftTop = stack.leftTop;
         WallFactory.leftBottom = stack.leftBottom;
         WallFactory.rightTop = stack.rightTop;
-        WallFactory.leftBottom = stack.leftBottom;
+        WallFactory.rightBottom = stack.rightBottom;
 
         if (stack.doneTexture != null) {
             MaskControl.instance.doneTexture = stack.doneTexture;
