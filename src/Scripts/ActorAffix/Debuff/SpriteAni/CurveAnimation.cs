@@ -85,6 +85,11 @@ public class CurveAnimation : MonoBehaviour
 
             //先得到波峰波谷的点，再用圆切线的r=radius的计算方式求得切点坐标  
             Vector3 tmpPoint = new Vector3(StartPos.x + keyframe.time * w_x, StartPos.y + keyframe.time * w_y, 0);
+            if (Mathf.Approximately(w_y, 0f))
+            {
+                path[i] = new Vector3(tmpPoint.x, tmpPoint.y + pointDistance * keyframe.value, 0);
+                continue;
+            }
             float lineK = (EndPos.y - StartPos.y) / (EndPos.x - StartPos.x);
             //斜率  
             float k2 = -1 / lineK;
