@@ -97,7 +97,7 @@ public class EquipBindAffixAttribute<T> : DbObjectBase<T>
                 qualityStr = qualityStr + " OR req_equip_quality = '" + equip.quality.ToString() + "')";
                 break;
             default:
-                qualityStr = qualityStr + "')";
+                qualityStr = qualityStr + ")";
                 break;
         }
         query = query + qualityStr;
