@@ -34,7 +34,7 @@ public class MonsterEliteAffixDistributionNormalAttribute : DbObjectBase<Monster
 		List<TripleItem> conditions = new List<TripleItem>();
 		conditions.Add(new TripleItem("floor_min", "<=", index.ToString()));
 		conditions.Add(new TripleItem("floor_max", ">=", index.ToString()));
-		conditions.Add(new TripleItem("scene_mode", "<=", GameData.sceneMode.ToString()));
+		conditions.Add(new TripleItem("scene_mode", "=", GameData.sceneMode.ToString()));
 		List<MonsterEliteAffixDistributionNormalAttr> data = GetDataFromDb(conditions,null,false);
 		if (CommonUtils.IsListValid(data)) {
 			foreach (MonsterEliteAffixDistributionNormalAttr attr in data) {
