@@ -32,7 +32,9 @@ public class NpcAttribute : DbObjectBase<NpcAttribute>
 		if (npcs != null) {
 			foreach (NpcAttribute npc in npcs) {
 				npc.name = GameData.localizationDBMap[npc.name];
-				npc.detail = GameData.localizationDBMap[npc.detail];
+				if (npc.detail != null && npc.detail.Length > 0) {
+					npc.detail = GameData.localizationDBMap[npc.detail];
+				}
 				npcMap.Add(npc.type, npc);
 			}
 		}
