@@ -57,7 +57,7 @@ public class AtkAuraOfBossAffix : EventAffixBase
 
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
 

@@ -83,7 +83,7 @@ public class GuardAllMonsterAffix : EventAffixBase
     }
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     public static void Reset()

@@ -58,7 +58,7 @@ public class HitRateDecAffix : EventAffixBase
     /// </summary>
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     /// <summary>

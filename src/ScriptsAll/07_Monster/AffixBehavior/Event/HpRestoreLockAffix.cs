@@ -34,7 +34,7 @@ public class HpRestoreLockAffix : EventAffixBase
     protected override void UnInit()
     {
         base.UnInit();
-        Suspend();
+        if (isUsed) Suspend();
     }
     /// <summary>
     /// 设置特效

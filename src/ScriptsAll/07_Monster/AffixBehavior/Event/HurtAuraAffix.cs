@@ -83,7 +83,7 @@ public class HurtAuraAffix : EventAffixBase
     }
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     /// <summary>

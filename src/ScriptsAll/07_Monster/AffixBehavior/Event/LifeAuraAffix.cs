@@ -85,7 +85,7 @@ public class LifeAuraAffix : EventAffixBase
     }
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     /// <summary>

@@ -34,7 +34,7 @@ public class MagicBottleLockAffix : EventAffixBase
     protected override void UnInit()
     {
         base.UnInit();
-        Suspend();
+        if (isUsed) Suspend();
     }
     /// <summary>
     /// 结束时刷新优化，比如又新加了一个相同的词缀

@@ -45,7 +45,7 @@ public class MgSunderAffix : EventAffixBase
     }
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     /// <summary>

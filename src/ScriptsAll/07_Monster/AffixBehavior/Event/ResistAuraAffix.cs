@@ -82,7 +82,7 @@ public class ResistAuraAffix : EventAffixBase
     }
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     /// <summary>

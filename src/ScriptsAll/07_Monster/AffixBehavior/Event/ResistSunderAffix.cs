@@ -31,10 +31,11 @@ public class ResistSunderAffix : EventAffixBase
     {
         base.Suspend();
         SetEffect(-1 * affectVal);
+        isUsed = false;
     }
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
     /// <summary>

@@ -31,6 +31,6 @@ class MagicTotemAffix : EventAffixBase
     protected override void UnInit()
     {
         base.UnInit();
-        Suspend();
+        if (isUsed) Suspend();
     }
 }

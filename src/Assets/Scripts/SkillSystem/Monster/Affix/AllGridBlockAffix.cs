@@ -76,7 +76,7 @@ public class AllGridBlockAffix : EventAffixBase
     protected override void UnInit()
     {
         Debug.Log("AllGridBlockAffix Uninit");
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
 

@@ -80,7 +80,7 @@ public class ArmorAllMonsterAffix : EventAffixBase
 
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
 

@@ -78,7 +78,7 @@ public class AtkAuraAffix : EventAffixBase
 
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
 

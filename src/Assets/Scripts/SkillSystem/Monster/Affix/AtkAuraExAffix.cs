@@ -101,7 +101,7 @@ public class AtkAuraExAffix : EventAffixBase
 
     protected override void UnInit()
     {
-        Suspend();
+        if (isUsed) Suspend();
         base.UnInit();
     }
 
