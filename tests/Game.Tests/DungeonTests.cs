@@ -105,6 +105,9 @@ public class DungeonTests : GameRun
             Assert.Equal(ActorState.eDied, monster.state);
             Assert.True(hero.exp > exp);
             Assert.False(monster.gameObject.activeInHierarchy);
+            Monster elite = GameData.monsterList.Cast<Monster>().First(m => m.state != ActorState.eDied);
+            MonsterFactory.UpgradeMonster(ref elite);
+            Assert.Equal(3 * Mathf.RoundToInt(elite.giveExpMulti * MonsterDatabase.GetMonsterGiveExpByLevel(elite.level)), elite.giveExp);
         });
     }
 
@@ -158,7 +161,8 @@ public class DungeonTests : GameRun
     }
 
     // Job 8: a hit (forced by the hit-call buff) on a monster's block-once buff is blocked and takes nothing; on its
-    // armour the armour takes the hit's damage (less the monster's magic-guard rate) and the hp stays.
+    // armour the armour takes the hit's damage (less the monster's magic-guard rate) and the hp stays. A magic hit on the
+    // hero is lessened by its resist once.
     [Fact]
     public void ABlockTakesNothingAndArmourTakesTheHitsDamage()
     {
@@ -181,6 +185,13 @@ public class DungeonTests : GameRun
             int dmg = Mathf.CeilToInt(hero.FinalAttr.damage * (1 - monster.FinalAttr.extAttr.mgRate));
             Assert.Equal(hp, monster.Hp);
             Assert.Equal(100 - dmg, monster.CurArmor);
+            BaseAttribute strong = new BaseAttribute();
+            strong.extAttr.dmgExtra = 20;
+            monster.AttrMaxEnhance(strong);
+            hero.FinalAttr.extAttr.resistRate = 0.5f;
+            int heroHp = hero.Hp;
+            hero.BeMagicalAttacked(monster, 0, MagicType.eFire, EquipSlot.eMainHand);
+            Assert.Equal(heroHp - Mathf.CeilToInt(Mathf.CeilToInt(monster.GetFinalDmg(EquipSlot.eMainHand) * 0.5f) * (1 - hero.FinalAttr.extAttr.mgRate)), hero.Hp);
         });
     }
 
@@ -292,6 +303,11 @@ public class DungeonTests : GameRun
             Assert.Equal(hp + Mathf.CeilToInt(hero.MaxHp * 0.15f), hero.Hp);
             Assert.Equal(7, hero.Mp);
             Assert.Equal(0, MagicBltUI.MagicVal());
+            hero.LoseHp(10);
+            MagicBltUI.IncMaxLvl(20);
+            MagicBltUI.IncreaseVal(70);
+            Click("magicBottle");
+            Assert.Equal(hero.MaxHp, hero.Hp);
             PropUIManager.AddProp(GameData.propMap[PropType.eTrapMark], 0);
             Click("prop_0");
             Assert.Null(PropUI.GetCurrentSkill());
@@ -421,6 +437,7 @@ public class DungeonTests : GameRun
             Assert.True(GameData.isBossBattle);
             Monster boss = EngineLoop.FindForHost("monster_" + GameMacro.gridRows / 2 + GameMacro.gridCols / 2).GetComponent<Monster>();
             Assert.Equal(MonsterLevelType.eBoss, boss.monsterLvlType);
+            Assert.Contains(boss, GameData.monsterList.Cast<Monster>());
             CloseTips();
             Hero hero = Hero.GetCurHero();
             for (int i = 0; i < 40 && boss.state != ActorState.eDied; i++)
