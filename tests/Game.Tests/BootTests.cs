@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-2: boot, logos, cartoon, Enter loads the data and reaches the main menu.
+// Boot, logos, cartoon, Enter loads the data and reaches the main menu.
 public class BootTests : GameRun
 {
     [Fact]

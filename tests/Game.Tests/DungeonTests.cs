@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7-8: a dungeon floor, entered through the menus (main menu, shop, god select), played by clicks.
+// A dungeon floor, entered through the menus (main menu, shop, god select), played by clicks.
 public class DungeonTests : GameRun
 {
     // A click as NGUI delivers it; the host waits 0.3 s after each (GridBase drops clicks < 0.25 s apart).
@@ -160,7 +160,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 8: a hit (forced by the hit-call buff) on a monster's block-once buff is blocked and takes nothing; on its
+    // A hit (forced by the hit-call buff) on a monster's block-once buff is blocked and takes nothing; on its
     // armour the armour takes the hit's damage (less the monster's magic-guard rate) and the hp stays. A magic hit on the
     // hero is lessened by its resist once.
     [Fact]
@@ -195,7 +195,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Jobs 8, 10: a kill's soul and its mana tag's mana come when their fly FX end, which leave the floor; a coin box
+    // A kill's soul and its mana tag's mana come when their fly FX end, which leave the floor; a coin box
     // the kill drops and a blood vial give their coins and hp when their FX end, not before.
     [Fact]
     public void FlyFxGiveTheirResultsWhenTheyEnd()
@@ -234,7 +234,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 9: the hero's stun skill on a monster costs its mana; without the mana the skill is not taken up.
+    // The hero's stun skill on a monster costs its mana; without the mana the skill is not taken up.
     [Fact]
     public void ASkillNeedsItsMana()
     {
@@ -255,7 +255,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 10: a picked-up prop needs its soul cost, is used up by one use, and a prop can be dropped.
+    // A picked-up prop needs its soul cost, is used up by one use, and a prop can be dropped.
     [Fact]
     public void APropIsUsedUp()
     {
@@ -281,7 +281,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Jobs 8, 10: the soul bottle shows the souls and refuses the hero short of 20; with them it gives back life and
+    // The soul bottle shows the souls and refuses the hero short of 20; with them it gives back life and
     // mana and empties. The trap mark prop is refused short of its souls; paid, it marks the cell chosen.
     [Fact]
     public void TheSoulBottleAndATrapMarkArePaidInSouls()
@@ -321,9 +321,9 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 15: the locked exit stays shut without a key; the monster that carries the key drops it, and its fly FX adds
+    // The locked exit stays shut without a key; the monster that carries the key drops it, and its fly FX adds
     // the key when it ends; the key opens the
-    // exit, which leads to floor 2, where the adventurer's passive skill restores a tenth of his hp and one per kill (job 9).
+    // exit, which leads to floor 2, where the adventurer's passive skill restores a tenth of his hp and one per kill.
     [Fact]
     public void ALockedPortalNeedsAKey()
     {
@@ -359,7 +359,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 16: the hero dies after a kill: the game over page scores the run; its OK ends the run (back to the shop,
+    // The hero dies after a kill: the game over page scores the run; its OK ends the run (back to the shop,
     // where a carry-over bought is kept after a restart) and leaves the gift, which the next run finds on that floor
     // in a tombstone.
     [Fact]
@@ -414,7 +414,7 @@ public class DungeonTests : GameRun
         });
     }
 
-    // Job 15: a run continued on floor 19 (the floor the game saved) is the floor before the boss; its boss entry
+    // A run continued on floor 19 (the floor the game saved) is the floor before the boss; its boss entry
     // (shown when the floor is cleared) leads to floor 20, the boss battle, with a boss in the middle. The boss's
     // immunity (taken on half its hits) ends with the round; the hero hurts it (or its minions, while it is stone)
     // until it dies and the end poem shows.

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Dungeon NPCs, gods and sub-scenes on floor 1 (JOBS.md 12-14), placed by the game's own generation for a fixed seed.
+// Dungeon NPCs, gods and sub-scenes on floor 1, placed by the game's own generation for a fixed seed.
 public class ItemsFloorTests : GameRun
 {
     // god: a god worshipped in the god select scene before the floor (the coins it costs as an earlier run leaves them).
@@ -141,7 +141,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 11: a kill drops a treasure box (killer mode: the box is what matters, not the fight); its tooltip hands the equipment on.
+    // A kill drops a treasure box (killer mode: the box is what matters, not the fight); its tooltip hands the equipment on.
     [Fact]
     public void ATreasureBoxFromAKillGivesItsEquipment()
     {
@@ -160,7 +160,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Issue 8: an elite's magic drop carries its rolled affixes in its name; wearing it adds the suffix's armor, taking it off removes it.
+    // An elite's magic drop carries its rolled affixes in its name; wearing it adds the suffix's armor, taking it off removes it.
     [Fact]
     public void AMagicDropCarriesItsAffixesOntoTheHero()
     {
@@ -191,7 +191,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 12: the prop trader sells a prop for coins (coins as an earlier run leaves them); the coins are saved.
+    // The prop trader sells a prop for coins (coins as an earlier run leaves them); the coins are saved.
     [Fact]
     public void ThePropTraderSellsAProp()
     {
@@ -211,7 +211,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Jobs 13, 19: a kill drops a rune stone, the hero picks it up and installs it in the life temple for more life.
+    // A kill drops a rune stone, the hero picks it up and installs it in the life temple for more life.
     [Fact]
     public void ARuneStoneFromAKillIsInstalledInTheLifeTemple()
     {
@@ -235,7 +235,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: a god worshipped before the run is betrayed for the floor's god; the betrayed god's debuff reaches the hero.
+    // A god worshipped before the run is betrayed for the floor's god; the betrayed god's debuff reaches the hero.
     [Fact]
     public void PrayingToAnotherGodBetraysTheFirstWithItsDebuff()
     {
@@ -255,7 +255,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: the ballista, turned toward a monster in its row, shoots it.
+    // The ballista, turned toward a monster in its row, shoots it.
     [Fact]
     public void TheBallistaShootsAlongItsRow()
     {
@@ -274,7 +274,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 12: the tattooist serves only a hero whom a god blesses: then it shows the god's tattoos.
+    // The tattooist serves only a hero whom a god blesses: then it shows the god's tattoos.
     [Fact]
     public void TheTattooistServesOnlyABlessedHero()
     {
@@ -314,7 +314,7 @@ public class ItemsFloorTests : GameRun
         Assert.Equal(50, GameData.userProperty.goldCoins);
     }
 
-    // Job 14: the arena, cleared, gives its first level's coins, counts the next level and lets the hero out.
+    // The arena, cleared, gives its first level's coins, counts the next level and lets the hero out.
     [Fact]
     public void TheArenaClearedGivesItsRewardAndLetsTheHeroOut()
     {
@@ -332,7 +332,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 14: the deposit brings a hero who dies in the arena back to the floor alive, once.
+    // The deposit brings a hero who dies in the arena back to the floor alive, once.
     [Fact]
     public void TheArenaDepositRevivesTheHeroOnce()
     {
@@ -348,7 +348,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 14: the carnival: coins to pick for ten seconds, bombs that blow the coins around them away; then back to the floor.
+    // The carnival: coins to pick for ten seconds, bombs that blow the coins around them away; then back to the floor.
     [Fact]
     public void TheCarnivalGivesTheCoinsPickedInItsTime()
     {
@@ -371,7 +371,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Jobs 14, 19: floor 2 is an acid floor, as the save records; the conquer lying on it is unlocked for good when picked up.
+    // Floor 2 is an acid floor, as the save records; the conquer lying on it is unlocked for good when picked up.
     [Fact]
     public void AnAcidFloorAndAConquerPickedUpOnIt()
     {
@@ -390,7 +390,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 12: the cleared floor's reward leads to the skill trader once a skill slot is free (level 3); a skill is learned for coins.
+    // The cleared floor's reward leads to the skill trader once a skill slot is free (level 3); a skill is learned for coins.
     [Fact]
     public void TheSkillTraderOfTheFloorRewardTeachesASkill()
     {
@@ -415,7 +415,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: an opened pillar stands animated; lit for 10 souls (five kills' worth; killer mode spares the fights) it marks the monsters around it.
+    // An opened pillar stands animated; lit for 10 souls (five kills' worth; killer mode spares the fights) it marks the monsters around it.
     [Fact]
     public void APillarLitWithSoulsMarksTheMonstersAroundIt()
     {
@@ -446,7 +446,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: the tent restores life by half the opened cells, once.
+    // The tent restores life by half the opened cells, once.
     [Fact]
     public void TheTentRestoresLifeOnce()
     {
@@ -467,7 +467,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: the floor's hint shows its text once; it is kept as shown.
+    // The floor's hint shows its text once; it is kept as shown.
     [Fact]
     public void TheFloorsHintShowsOnceAndIsKeptAsShown()
     {
@@ -481,7 +481,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: an acid floor's trap etches the hero; its etch cleaner takes the etch away.
+    // An acid floor's trap etches the hero; its etch cleaner takes the etch away.
     [Fact]
     public void TheEtchCleanerOfAnAcidFloorTakesTheEtchAway()
     {
@@ -502,7 +502,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 14: an ogre room floor holds the room's ogres only.
+    // An ogre room floor holds the room's ogres only.
     [Fact]
     public void AnOgreRoomFloorHoldsItsOgres()
     {
@@ -517,7 +517,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: a life idol refuses the hero short of its 40 souls; with them it takes them for a fifth of his life, once.
+    // A life idol refuses the hero short of its 40 souls; with them it takes them for a fifth of his life, once.
     [Fact]
     public void ALifeIdolTradesFortySoulsForLifeAndRefusesWithoutThem()
     {
@@ -544,7 +544,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Jobs 13, 19: a rune stone installed in the resist temple raises the hero's resistance.
+    // A rune stone installed in the resist temple raises the hero's resistance.
     [Fact]
     public void ARuneStoneInTheResistTempleRaisesTheHerosResistance()
     {
@@ -564,7 +564,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: the monster cleaner takes 60 souls for a wound to every monster on the floor.
+    // The monster cleaner takes 60 souls for a wound to every monster on the floor.
     [Fact]
     public void TheMonsterCleanerTakesSixtySoulsToWoundEveryMonster()
     {
@@ -585,7 +585,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: a tombstone (seed 1: the curse, not the wider soul bar) is broken once.
+    // A tombstone (seed 1: the curse, not the wider soul bar) is broken once.
     [Fact]
     public void ATombstoneBrokenCursesTheHeroOnce()
     {
@@ -603,7 +603,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Job 13: the curse cleaner lifts the hero's curses.
+    // The curse cleaner lifts the hero's curses.
     [Fact]
     public void TheCurseCleanerLiftsTheCurses()
     {
@@ -619,7 +619,7 @@ public class ItemsFloorTests : GameRun
         });
     }
 
-    // Jobs 13, 19: the robot, given a rune stone, strikes a monster with thunder as each cell is opened.
+    // The robot, given a rune stone, strikes a monster with thunder as each cell is opened.
     [Fact]
     public void TheRobotGivenARuneStoneStrikesAMonsterAsACellOpens()
     {

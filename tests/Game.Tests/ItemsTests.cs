@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Equipment and backpack, dungeon NPCs, rune stones (JOBS.md 11, 12, 19), on floor 1 entered through the menus.
+// Equipment and backpack, dungeon NPCs, rune stones on floor 1 entered through the menus.
 public class ItemsTests : GameRun
 {
     Hero hero;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 3-6: main menu, tutorial, pre-run shop, god select, through the game's own handlers.
+// Main menu, tutorial, pre-run shop, god select, through the game's own handlers.
 public class MenuTests : GameRun
 {
     void EnterMainMenu()
@@ -71,7 +71,7 @@ public class MenuTests : GameRun
         });
     }
 
-    // Job 5: the hero selected in the shop is the one on floor 1, with its own life, attack and avatar.
+    // The hero selected in the shop is the one on floor 1, with its own life, attack and avatar.
     [Fact]
     public void TheWitchSelectedInTheShopReachesFloorOneWithHerOwnStats()
     {

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17, 18, 20: events and dialogue, save and resume, purchases.
+// Events and dialogue, save and resume, purchases.
 public class StoryTests : GameRun
 {
     void StartToMain()
@@ -119,7 +119,7 @@ public class StoryTests : GameRun
         });
     }
 
-    // Job 20: a run goes down floor by floor (as the exit portal leads); from floor 5 the unpaid game shows the
+    // A run goes down floor by floor (as the exit portal leads); from floor 5 the unpaid game shows the
     // purchase panel once, and again when the run is left and continued; the billing stand-in answers unpaid until
     // a test sets the purchase.
     [Fact]
@@ -164,7 +164,7 @@ public class StoryTests : GameRun
         });
     }
 
-    // Job 17: the event NPC the floor holds starts its conversation when its cell is opened; the answer's result
+    // The event NPC the floor holds starts its conversation when its cell is opened; the answer's result
     // (strength +2) applies, the conversation ends and the dispatcher is free for the next event.
     [Fact]
     public void AnEventNpcOnAFloorPlaysItsConversationAndItsAnswerApplies()
@@ -200,7 +200,7 @@ public class StoryTests : GameRun
         });
     }
 
-    // Job 18: the in-game settings' Main Menu stashes the run (PlayerPrefs and rsk.sav); after a restart the main
+    // The in-game settings' Main Menu stashes the run (PlayerPrefs and rsk.sav); after a restart the main
     // menu offers Continue, which brings back the floor, the hero as he was (his damage buff too: a safe exit) and the
     // events already met.
     [Fact]
@@ -232,7 +232,7 @@ public class StoryTests : GameRun
         });
     }
 
-    // Job 18: quitting the program in the middle of a run (the host's quit) stashes it as it is then.
+    // Quitting the program in the middle of a run (the host's quit) stashes it as it is then.
     [Fact]
     public void QuittingTheProgramInARunKeepsItForContinue()
     {
