@@ -282,7 +282,8 @@ public class DungeonTests : GameRun
     }
 
     // The soul bottle shows the souls and refuses the hero short of 20; with them it gives back life and
-    // mana and empties. The trap mark prop is refused short of its souls; paid, it marks the cell chosen.
+    // mana and empties; past 60 souls (a raised bar) it gives full life. The trap mark prop is refused short of its
+    // souls; paid, it marks the cell chosen.
     [Fact]
     public void TheSoulBottleAndATrapMarkArePaidInSouls()
     {

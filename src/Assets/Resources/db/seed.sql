@@ -102,7 +102,7 @@ INSERT INTO monster_elite_affix_templete (id, level, name, detail, type, effect_
  (1, 1, 'monster_affix_name_special_attack', 'monster_affix_detail_special_attack', 'eSpecialAttack', 0.3),
  (2, 1, 'monster_affix_name_iron_skin', 'monster_affix_detail_iron_skin', 'eIronSkin', 0.3),
  (3, 1, 'monster_affix_name_thorn_armor', 'monster_affix_detail_thorn_armor', 'eThornArmor', 0.2);
--- scene_mode is queried with "scene_mode <= current": 'eHell' (the lowest name) matches every mode.
+-- scene_mode is queried with "scene_mode = current": each affix is given to every mode.
 INSERT INTO monster_elite_affix_distribution_templete (affix_id, floor_min, floor_max, scene_mode) SELECT id, 1, 9999, mode FROM monster_elite_affix_templete, (SELECT 'eNormal' AS mode UNION ALL SELECT 'eNightmare' UNION ALL SELECT 'eHell');
 INSERT INTO monster_elite_affix_distribution_templete_downthrow (affix_id, floor_min, floor_max) SELECT id, 1, 9999 FROM monster_elite_affix_templete;
 INSERT INTO monster_elite_affix_distribution_templete_infinite (affix_id, floor_min, floor_max) SELECT id, 1, 9999 FROM monster_elite_affix_templete;
