@@ -162,7 +162,7 @@ public class DungeonTests : GameRun
 
     // A hit (forced by the hit-call buff) on a monster's block-once buff is blocked and takes nothing; on its
     // armour the armour takes the hit's damage (less the monster's magic-guard rate) and the hp stays. A magic hit on the
-    // hero is lessened by its resist once.
+    // hero is lessened by its resist once. A petrify stone takes the monster's affixes, its armour-piercing with them.
     [Fact]
     public void ABlockTakesNothingAndArmourTakesTheHitsDamage()
     {
@@ -192,6 +192,17 @@ public class DungeonTests : GameRun
             int heroHp = hero.Hp;
             hero.BeMagicalAttacked(monster, 0, MagicType.eFire, EquipSlot.eMainHand);
             Assert.Equal(heroHp - Mathf.CeilToInt(Mathf.CeilToInt(monster.GetFinalDmg(EquipSlot.eMainHand) * 0.5f) * (1 - hero.FinalAttr.extAttr.mgRate)), hero.Hp);
+            AffixSkillBase puncture = MonsterAffixFactory.GenerateByType(MonsterAffixType.ePuncture);
+            puncture.SetOwner(monster);
+            puncture.SetTarget(monster);
+            Assert.True(monster.IsHasBuffState(ActorBuffState.eArmorIgnorByWeapon));
+            PropUIManager.AddProp(GameData.propMap[PropType.ePetrochemical], 0);
+            MagicBltUI.IncreaseVal(60);
+            EngineLoop.RunFor(2);
+            Click("prop_0");
+            Click(monster.name);
+            Assert.True(monster.IsHasDebuffState(ActorDebuffState.ePetrochemical));
+            Assert.False(monster.IsHasBuffState(ActorBuffState.eArmorIgnorByWeapon));
         });
     }
 

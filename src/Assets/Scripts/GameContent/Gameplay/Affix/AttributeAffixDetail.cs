@@ -35,6 +35,12 @@ public class ArmorIgnorAffix : AttributeAffixBase
         target.AddBuffState(ActorBuffState.eArmorIgnorByWeapon);
     }
 
+    public override void RemoveTarget()
+    {
+        base.RemoveTarget();
+        target.RemoveBuffState(ActorBuffState.eArmorIgnorByWeapon);
+    }
+
 }
 public class ArmorRateAffix : AttributeAffixBase
 {
