@@ -61,6 +61,7 @@ public class HeroSuckSkill : SkillBase
     {
         isInSuckSkill = false;
         //移除吸血效果
+        owner.RemoveBuffState(ActorBuffState.eHitCall);
         BuffManagerBase.GetInstance().setBuff(ActorBuffState.eSuckAttack, 0);
         isUsed = false;
     }
