@@ -45,8 +45,11 @@ public class MEnchantingSkill : SkillBase
         {
             return false;
         }
-        this.owner.isEnchanting = true;
-        this.owner.AttackModePush(AttackMode.eMagicAttack, magicType);
+        if (!this.owner.isEnchanting)
+        {
+            this.owner.isEnchanting = true;
+            this.owner.AttackModePush(AttackMode.eMagicAttack, magicType);
+        }
         return true;
     }
 }

@@ -18,8 +18,11 @@ public class FireEnchantingSkill : SkillBase
         {
             this.isUsed = true;
         }
-        this.owner.isEnchanting = true;
-        this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eFire);
+        if (!this.owner.isEnchanting)
+        {
+            this.owner.isEnchanting = true;
+            this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eFire);
+        }
         return true;
     }
 

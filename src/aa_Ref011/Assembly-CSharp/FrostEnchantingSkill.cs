@@ -18,8 +18,11 @@ public class FrostEnchantingSkill : SkillBase
         {
             this.isUsed = true;
         }
-        this.owner.isEnchanting = true;
-        this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eFrost);
+        if (!this.owner.isEnchanting)
+        {
+            this.owner.isEnchanting = true;
+            this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eFrost);
+        }
         return true;
     }
 

@@ -18,8 +18,11 @@ public class PoisonEnchantingSkill : SkillBase
         {
             this.isUsed = true;
         }
-        this.owner.isEnchanting = true;
-        this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.ePoison);
+        if (!this.owner.isEnchanting)
+        {
+            this.owner.isEnchanting = true;
+            this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.ePoison);
+        }
         return true;
     }
 

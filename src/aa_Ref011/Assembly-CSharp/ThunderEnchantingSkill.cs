@@ -18,8 +18,11 @@ public class ThunderEnchantingSkill : SkillBase
         {
             this.isUsed = true;
         }
-        this.owner.isEnchanting = true;
-        this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eThunder);
+        if (!this.owner.isEnchanting)
+        {
+            this.owner.isEnchanting = true;
+            this.owner.AttackModePush(AttackMode.eMagicAttack, MagicType.eThunder);
+        }
         return true;
     }
 
