@@ -556,7 +556,10 @@ public class Actor : GridBase
 		CheckState();
 		if (state == ActorState.eDied)
 		{
-			DoDiedAffixWork();
+			if (preFrameState != ActorState.eDied)
+			{
+				DoDiedAffixWork();
+			}
 			isRoundEnd = true;
 		}
 		if (state == ActorState.eDied)
