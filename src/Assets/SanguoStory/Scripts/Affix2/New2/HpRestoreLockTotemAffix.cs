@@ -49,7 +49,10 @@ class HpRestoreLockTotemAffix : EventAffixBase
     public override void Suspend()
     {
         base.Suspend();  
-          
+        foreach (Monster monster in GameData.GetAvailableMonsterList())
+        {
+            monster.RemoveBehaviorState(ActorBehaviorState.eHpCanNotBeRestored);
+        }
         isUsed = false;
     }
 
